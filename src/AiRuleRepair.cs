@@ -1,0 +1,34 @@
+namespace Planetbase
+{
+    /// <summary>AI rule for repairing buildable.</summary>
+    public class AiRuleRepair : AiTargetRule
+    {
+        public override bool update(Character character)
+        {
+            // Skip critical injuries so that characters don't try to repair.
+            if (character.isFitForCriticalWork())
+            {
+                Buildable buildable = character.getTargetBuildable();
+                // The character must be in the same location as the buildable.
+                if (buildable != null && character.getLocation() == buildable.getLocation())
+                {
+                    ResourceType resourceType = buildable.getRepairResource();
+                    // Repair without materials needs empty hands. Material repair needs the
+                    // carried resource to match the buildable's repair resource, found by its type
+                    // name. Carrying any other resource blocks repair.
+                    if ((resourceType == null && !(character.isLoaded()))
+                        || (resourceType != null && character.isCarrying(TypeList<ResourceType, ResourceTypeList>.find(resourceType.GetType().Name))))
+                    {
+                        if (buildable.isDamaged(character.getSpecialization()))
+                        {
+                            Interaction.create<InteractionRepairBuildable>(character, buildable);
+                            return true;
+                        }
+                    }
+                }
+            }
+
+            return false;
+        }
+    }
+}

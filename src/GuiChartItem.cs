@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using UnityEngine;
+namespace Planetbase
+{
+	public class GuiChartItem : GuiWindowItem
+	{
+		public Dictionary<string, CountHistory> getData()
+		{
+			return mData;
+		}
+
+		public bool isStatEnabled(string name)
+		{
+			// Return false if mObjectsToShow dont contain the name of the stat, otherwise return its value
+			return mObjectsToShow.ContainsKey(name) && mObjectsToShow[name].get ();
+		}
+		private Dictionary<string, CountHistory> mData;
+		// Sets a bool if a stat should be shown my chart
+		private Dictionary<string, RefBool> mObjectsToShow;
+	}
+}

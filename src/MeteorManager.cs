@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+
+namespace Planetbase
+{
+    public class MeteorManager : Singleton<MeteorManager>
+    {
+        public void update(float timeStep)
+        {
+            if (PlanetManager.getCurrentPlanet().getMeteorRisk() != MeteorRisk.None)
+            {
+                // This uses Unity's frame delta instead of the timeStep argument, so the meteor
+                // timer does not follow the passed step.
+                mTime += Time.deltaTime;
+                if (mTime > mMeteorFrequency)
+                {
+                    spawnMeteor();
+                }
+            }
+        }
+
+        public void spawnMeteor(Vector3 target = new Vector3())
+        {
+			// Each meteor is built from the first cached seed, so a restored seed list reproduces
+			// the same meteors.
+			System.Random random = new System.Random( mSeeds[0] );
+
+			mIndex++;
+
+            GameObject []prefabMeteors = ResourceList.getInstance().PrefabMeteors;
+            GameObject meteor = GameObject.Instantiate(prefabMeteors[ random.Next( 0, prefabMeteors.Length )]);
+			Vector3 center = Singleton<TerrainGenerator>.getInstance().getCenter();
+			
+            // Every child object is moved to layer 9 along with the root.
+            meteor.setLayerRecursive(9 );
+
+			float scale = Util.range( random , 0.75f, 1.25f );
+
+            meteor.transform.localScale = new Vector3(scale, scale, scale );
+            meteor.name = "Meteor " + mIndex;
+
+            Rigidbody rigidbody = meteor.GetComponent<Rigidbody>();
+            // A zero vector means no target was given, so (0,0,0) itself can never be aimed at.
+            if (target == new Vector3())
+            {
+                // The meteor starts 200 units above a random point within 700 units of the terrain
+                // centre on each axis.
+                meteor.transform.position = center + new Vector3( Util.range(random, -MeteorRadius, +MeteorRadius), 200.0f, Util.range(random, -MeteorRadius, +MeteorRadius));
+                rigidbody.velocity = new Vector3( Util.range(random, -100.0f, 100.0f), -Util.range(random, 80.0f, 100.0f), Util.range(random, -100.0f, 100.0f));
+            }
+            else
+            {
+                meteor.transform.position = target + new Vector3( Util.range(random, -200.0f, 200.0f), 200.0f, Util.range(random, -200.0f, 200.0f));
+                // The velocity points from the spawn point at the target, with a speed between 80
+                // and 100.
+                rigidbody.velocity = (target - rigidbody.position).normalized * Util.range(random, 80.0f, 100.0f);
+            }
+            rigidbody.angularVelocity = new Vector3( Util.range(random, -10.0f, 10.0f), Util.range(random, -10.0f, 10.0f), Util.range(random, -10.0f, 10.0f));
+            // The meteor is turned so its forward axis points back along its flight path.
+            meteor.transform.localRotation = Quaternion.LookRotation(-rigidbody.velocity.normalized);
+
+            // A random roll decides interception; the debug switch forces it to succeed.
+            if (Util.range( random , 0.0f, 1.0f) <= Colony.getInstance().getDisasterInterceptionChance() || DebugManager.getInstance().is100PercentInterceptionChance())
+            {
+                Module laser = Module.findLaser(meteor.transform.position);
+                // With no laser in range the meteor is not intercepted, even when the roll
+                // succeeds.
+                if (laser != null )
+                {
+                    laser.setTargetMeteor(meteor);
+                }
+            }
+
+            mTime = 0.0f;
+            
+            // The seed that was used is dropped and the list is refilled to 30, so the next meteor
+            // uses the next seed.
+            mSeeds.RemoveAt( 0 );
+            generateSeeds();
+
+            mMeteors.Add( meteor );
+		}
+
+        public void remove(GameObject meteor)
+        {
+            mMeteors.Remove(meteor);
+            GameObject.Destroy(meteor);
+        }
+
+        public void serialize(XmlNode rootNode, string name)
+        {
+            XmlNode meteorsNode = Serialization.createNode(rootNode, name);
+
+            // Only the seeds are saved; meteors in flight are not restored on load.
+            Serialization.serializeList(meteorsNode, "seeds", mSeeds);
+        }
+
+        public void deserialize(XmlNode node)
+        {
+            // When the node or its seed list is missing, the current seeds are kept.
+            if( node != null && node[ "seeds" ] != null )
+            {
+                mSeeds = Serialization.deserializeList<int>(node["seeds"]);
+            }
+        }
+
+        public override void destroy()
+        {
+			foreach (GameObject meteor in mMeteors)
+			{
+                GameObject.Destroy(meteor);
+            }
+        }
+
+        private void generateSeeds()
+        {
+            while( mSeeds.Count < CachedSeeds )
+            {
+                mSeeds.Add(mSeedRandom.Next());
+            }
+        }
+
+		private const float MeteorFrequency = 5.0f;
+		private const float MeteorRadius = 700.0f;
+        private const int CachedSeeds = 30;
+
+        private List<int> mSeeds;
+        private List<GameObject> mMeteors;
+        private System.Random mSeedRandom;
+        private float mTime;
+        private int mIndex;
+        private float mMeteorFrequency;
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace Planetbase
+{
+	/// <summary>
+	/// Small food resource; mFlags is a bit set read by ResourceType.
+	/// </summary>
+	public class Vitromeat : ResourceType
+	{
+		public Vitromeat() : base()
+		{
+			mStatsColor = new Color32(255, 56, 56, 255);
+			mModel = loadModel();
+			mIcon = loadIcon();
+			mValue = 5;
+			mSize = SmallResourceSize;
+			mMerchantCategory = MerchantCategory.Food;
+			mFlags = 4;
+		}
+	}
+} // namespace Planetbase
