@@ -20,7 +20,7 @@ namespace Planetbase
 						{
 							// Interior characters exit; any other location counts as outside and
 							// enters.
-							if(character.getLocation() == Character.Location.Interior)
+							if(character.getLocation() == Location.Interior)
 							{
 								Interaction.create<InteractionAirlockExit>(character, airlock);
 							}

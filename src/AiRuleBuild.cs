@@ -7,7 +7,7 @@ namespace Planetbase
         {
             // Needs an empty-handed character with the Build flag, at a buildable in the same
             // location that is awaiting a builder.
-            if (!character.isLoaded() && character.hasFlag(Character.Flags.Build))
+            if (!character.isLoaded() && character.hasFlag(Character.Flags.CanBuild))
             {
                 Buildable buildable = character.getTargetBuildable();
                 if (buildable != null && buildable.getBuildLocation() == character.getLocation() && buildable.isAwaitingBuilder())

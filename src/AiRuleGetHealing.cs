@@ -20,7 +20,7 @@ namespace Planetbase
 						{
 							// The pod must be operational and flagged Medical; any other target
 							// component leaves the rule unmatched.
-							if(medicalPod.hasFlag(ConstructionComponent.Flags.Medical))
+							if(medicalPod.hasFlag(ConstructionComponent.FlagHealer))
 							{
 								// Start a timer that tends their health.
 								Interaction.create<InteractionWaitForHealing>(character, medicalPod);

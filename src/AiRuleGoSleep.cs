@@ -32,11 +32,11 @@ namespace Planetbase
                     ConstructionComponent component = null;
                     if (human != null)
                     {
-                        component = human.findOwnedComponent(ConstructionComponent.Type.Bed);
+                        component = human.findOwnedComponent(ConstructionComponent.FlagBed);
                     }
                     if (component == null)
                     {
-                        component = ConstructionComponent.findFree(character, ConstructionComponent.Type.Bed);
+                        component = ConstructionComponent.findFree(character, ConstructionComponent.FlagBed);
                     }
 
                     if (component != null)

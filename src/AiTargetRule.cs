@@ -22,7 +22,7 @@ namespace Planetbase
             if (resource != null && !(resource.isDestroyed()) && !(character.isLoaded()))
             {
                 // Check resource is still in dropped state for use, or is stored state for consumption/fuel.
-                if (resource.getState() == Resource.State.Dropped || resource.getState() == Resource.State.Stored)
+                if (resource.getState() == Resource.State.Idle || resource.getState() == Resource.State.Stored)
                 {
                     if (resource.isEmbedded())
                     {

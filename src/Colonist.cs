@@ -22,7 +22,7 @@ namespace Planetbase
 			foreach (Character otherCharacter in Character.mCharacters)
 			{
 				Colonist otherColonist = otherCharacter as Colonist;
-				if (otherColonist != character && otherColonist != null && !otherColonist.isDead() && !otherColonist.isKo() && otherColonist.getLocation() == Location.Outside)
+				if (otherColonist != character && otherColonist != null && !otherColonist.isDead() && !otherColonist.isKo() && otherColonist.getLocation() == Location.Exterior)
 				{
 					// Squared distances keep the same order as real distances without a square
 					// root. A tie keeps the colonist found first.
@@ -48,7 +48,7 @@ namespace Planetbase
 			foreach (Character otherCharacter in Character.mCharacters)
 			{
 				Colonist otherColonist = otherCharacter as Colonist;
-				if (otherColonist != null && otherColonist.getLocation() == Location.Outside && otherColonist != character && !otherColonist.hasFlag(Flags.Protected) && !otherColonist.isDead())
+				if (otherColonist != null && otherColonist.getLocation() == Location.Exterior && otherColonist != character && !otherColonist.hasFlag(Flags.Protected) && !otherColonist.isDead())
 				{
 					float distanceSqr = (character.getPosition() - otherColonist.getPosition()).sqrMagnitude;
 					if (distanceSqr < minDistanceSqr)

@@ -2,6 +2,13 @@ namespace Planetbase
 {
 	public class GuiButtonItem : GuiWindowItem
 	{
+		public GuiButtonItem(string text, GuiDefinitions.Callback callback, FontType fontType)
+		{
+			mText = text;
+			mCallback = callback;
+			mFontType = fontType;
+		}
+
 		/// <summary>
 		/// Height plus one icon margin; children are not counted.
 		/// </summary>

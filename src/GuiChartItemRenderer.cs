@@ -87,7 +87,7 @@ namespace Planetbase
             // Draws three grid lines in each direction, at 25%, 50% and 75%.
             for (float step = 0.25f; step < 1f; step += 0.25f)
             {
-                drawSegment(new Vector2(graphX, graphY + height * step), new Vector2(graphX + graphWidth, graphY + height * step), lineSize);
+                drawSegment(new Vector2(graphX, graphY + graphHeight * step), new Vector2(graphX + graphWidth, graphY + graphHeight * step), lineSize);
             }
             for (float step = 0.25f; step < 1f; step += 0.25f)
             {

@@ -139,7 +139,7 @@ namespace Planetbase
                     {
                         // Horizontal gauges stack downward. Vertical gauges go left to right, and
                         // their height is added once after the loop.
-                        if (indicator.getOrientation() == Indicator.Orientation.Horizontal)
+                        if (indicator.getOrientation() == IndicatorOrientation.Horizontal)
                         {
                             var indicatorRect = new Rect(x3, y, rect.width - margin * 2.5f, indicatorSize);
                             mGuiRenderer.renderIndicator(indicatorRect, indicator, subtitleStyle);
@@ -287,7 +287,7 @@ namespace Planetbase
                 var resource = (i >= count) ? null : resources[i];
                 var icon = (i >= count) ? null : resources[i].getIcon();
                 string text = (i >= count) ? string.Empty : resources[i].getName();
-                if ((resource != null) && (resource.getSubtype() != ResourceType.Subtype.None))
+                if ((resource != null) && (resource.getSubtype() != ResourceSubtype.None))
                 {
                     text = text + " (" + resources[i].getSubtitle() + ")";
                 }

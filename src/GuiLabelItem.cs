@@ -24,7 +24,7 @@ namespace Planetbase
 		
 		// Add a callback function and a parameter to this item.
 		// The parameter will be filled with the object this item originate from.
-		public void addCallback(GuiDefinitions.Callback callback, object callbackParameter)
+		public void addCallback(GuiDefinitions.Callback callback, object callbackParameter = null)
 		{
 			mCallback = callback;
 			mCallbackParameter = callbackParameter;

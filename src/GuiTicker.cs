@@ -135,7 +135,7 @@ namespace Planetbase
             else if (count + 3 == mLastItem)
             {
                 mItems.Add(new GuiTickerItem(Module.getOverallWaterStorage().ToString(), ResourceList.StaticIcons.Water, StringList.get("water_storage")));
-                mLastItem = 0;
+                mLastItem = -1;
             }
             else if (count > 0)
             {

@@ -10,7 +10,7 @@ namespace Planetbase
 	public class InteractionBuild : InteractionBuildable
 	{
 		protected State mState;											// Current state of this interaction since we can have the character moving around.
-		protected int mSoundId;											// Sound id so we know which sound to stop when this interaction ends.
+		protected int mSoundId = -1;											// Sound id so we know which sound to stop when this interaction ends.
 		protected ParticleSystemData mSparks;							// Sparks that are created coming out of the item the character is carrying as part of this interaction.
 
 

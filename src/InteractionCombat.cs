@@ -191,7 +191,7 @@ namespace Planetbase
 				if(characterA.hasStatusFlag(CharacterStatus.Armed))
 				{
 					// Fighters take less damage from being shot.
-					float speed = !characterB.getSpecialization().hasFlag(CharacterSpecialization.Flags.Fighter) ? 1.0f : 0.8f;
+					float speed = !characterB.getSpecialization().hasFlag(Specialization.FlagSecurity) ? 1.0f : 0.8f;
 
 					// Apply a random amount of damage scaled by the time step and speed.
 					characterB.setCondition(TypeList<ConditionType, ConditionTypeList>.find<ConditionCombatWounds>());

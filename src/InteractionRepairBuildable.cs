@@ -14,7 +14,7 @@ namespace Planetbase
             base.postInit();
 
             // Only characters with the Build flag get sparks and the looping repair sound.
-            if (mCharacter != null && mCharacter.hasFlag(Character.Flags.Build))
+            if (mCharacter != null && mCharacter.hasFlag(Character.Flags.CanBuild))
             {
                 mSparks = Singleton<ParticleManager>.getInstance().create(ResourceList.getInstance().Particles.Sparks);
                 var sparksObject = mSparks.getGameObject();
@@ -67,7 +67,7 @@ namespace Planetbase
             }
 
             // -1 means no loop is playing, so the loop starts only once per interaction.
-            if (mCharacter.hasFlag(Character.Flags.Build) && mSoundId == -1)
+            if (mCharacter.hasFlag(Character.Flags.CanBuild) && mSoundId == -1)
             {
                 mSoundId = mSelectable.playSoundLoop(SoundList.getInstance().ConstructionRepair);
             }

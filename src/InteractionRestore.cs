@@ -72,7 +72,7 @@ namespace Planetbase
         {
             if (mSelectable is Human)
             {
-                return base.getDescription() + StringList.get("being_healed", mSelectable.getName());
+                return base.getDescription() + StringList.get("being_healed", mCharacter.getName());
             }
             else
             {

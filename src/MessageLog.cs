@@ -39,7 +39,7 @@ namespace Planetbase
 						{
 							condensedMessage.init();
 						}
-						condensedMessage.setTargetPosition(m.getTargetPosition());
+						condensedMessage.setTargetPosition(message.getTargetPosition());
 						condensedMessage.setCondensationCount(condensedMessage.getCondensationCount() + 1);
 						return;
 					}

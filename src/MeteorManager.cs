@@ -10,9 +10,7 @@ namespace Planetbase
         {
             if (PlanetManager.getCurrentPlanet().getMeteorRisk() != MeteorRisk.None)
             {
-                // This uses Unity's frame delta instead of the timeStep argument, so the meteor
-                // timer does not follow the passed step.
-                mTime += Time.deltaTime;
+                mTime += timeStep;
                 if (mTime > mMeteorFrequency)
                 {
                     spawnMeteor();

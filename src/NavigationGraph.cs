@@ -136,10 +136,8 @@ namespace Planetbase
                                 NavigationNode.link(node, prevAbove);
                             }
 
-                            // The test is column > 1, not column > 0, so column 1 never links to
-                            // its upper-left neighbour. The index arithmetic itself would be valid
-                            // from column 1 onward.
-                            if (column > 1)
+                            // The index arithmetic is valid from column 1 onward.
+                            if (column > 0)
                             {
                                 NavigationNode prevLeftAbove = allNodes[allNodes.Count - NodeCount - 1];
                                 if (prevLeftAbove.isActive())

@@ -12,8 +12,13 @@ namespace Planetbase
     {
         private static LT mInstance;
 
-        protected List<T> mTypeList;
-        protected Dictionary<string, T> mTypeDictionary;
+        protected List<T> mTypeList = new List<T>();
+        protected Dictionary<string, T> mTypeDictionary = new Dictionary<string, T>();
+
+        protected TypeList()
+        {
+            Singleton<TypeListManager>.getInstance().addList(this);
+        }
 
         protected void add(T t)
         {

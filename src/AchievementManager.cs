@@ -1,0 +1,32 @@
+namespace Planetbase
+{
+	/// <summary>
+	/// Completes achievements into the player's profile; there is no platform service behind it.
+	/// </summary>
+	public class AchievementManager : Singleton<AchievementManager>
+	{
+		public string getInterfaceName()
+		{
+			return "Profile";
+		}
+
+		public bool isAchievementCompleted(Achievement achievement)
+		{
+			return Singleton<Profile>.getInstance().isAchievementCompleted(achievement.GetType().Name);
+		}
+
+		/// <summary>
+		/// Checks the achievements not yet completed and completes those now reached.
+		/// </summary>
+		public void update()
+		{
+			foreach (Achievement achievement in AchievementList.get())
+			{
+				if (!isAchievementCompleted(achievement) && achievement.check())
+				{
+					Singleton<Profile>.getInstance().setAchievementCompleted(achievement.GetType().Name);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+namespace Planetbase
+{
+	/// <summary>
+	/// A robot. Its condition wears down over time and is restored by engineers; a bot whose
+	/// condition runs out breaks down until restored.
+	/// </summary>
+	public class Bot : Character
+	{
+		public Bot()
+		{
+			mVitalIndicator = CharacterIndicator.Condition;
+			mWalkingSpeed = GameplayConstants.BotWalkingSpeed;
+			addIndicator(CharacterIndicator.Condition, ResourceList.StaticIcons.Condition, IndicatorType.Condition);
+		}
+
+		/// <summary>
+		/// Bots are named after their specialization and their own bot number.
+		/// </summary>
+		public override void init(Specialization specialization, Vector3 position, Location location)
+		{
+			mName = specialization.getName() + " " + IdGenerator.getInstance().generateBot();
+			base.init(specialization, position, location);
+		}
+
+		protected override void updateIndicators(float timeStep)
+		{
+			decayIndicator(CharacterIndicator.Condition, timeStep / GameplayConstants.BotConditionDecayTime);
+			setKo(mIndicators[(int)CharacterIndicator.Condition].isMin());
+		}
+
+		public override Specialization getRestorerSpecialization()
+		{
+			return TypeList<Specialization, SpecializationList>.find<Engineer>();
+		}
+	}
+}

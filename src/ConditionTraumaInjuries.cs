@@ -1,0 +1,6 @@
+namespace Planetbase
+{
+	public class ConditionTraumaInjuries : ConditionType
+	{
+	}
+}

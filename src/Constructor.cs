@@ -1,0 +1,17 @@
+namespace Planetbase
+{
+	/// <summary>
+	/// Bot role that builds and repairs.
+	/// </summary>
+	public class Constructor : Specialization
+	{
+		public Constructor()
+		{
+			mAi = ConstructorAi.getInstance();
+			mIcon = loadIconBot();
+			mModel = loadModelBot();
+			mFlags = FlagBuilder;
+			mCharacterType = typeof(Bot);
+		}
+	}
+} // namespace Planetbase

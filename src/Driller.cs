@@ -1,0 +1,17 @@
+namespace Planetbase
+{
+	/// <summary>
+	/// Bot role that mines.
+	/// </summary>
+	public class Driller : Specialization
+	{
+		public Driller()
+		{
+			mAi = DrillerAi.getInstance();
+			mIcon = loadIconBot();
+			mModel = loadModelBot();
+			mFlags = FlagMiner;
+			mCharacterType = typeof(Bot);
+		}
+	}
+} // namespace Planetbase

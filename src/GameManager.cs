@@ -1,0 +1,60 @@
+using UnityEngine;
+
+namespace Planetbase
+{
+	/// <summary>
+	/// The component the engine runs: it holds the current game state and passes it the frames.
+	/// </summary>
+	public class GameManager : MonoBehaviour
+	{
+		private static GameManager mInstance;
+
+		private GameState mGameState;
+
+		public static GameManager getInstance()
+		{
+			return mInstance;
+		}
+
+		private void Awake()
+		{
+			mInstance = this;
+			QualitySettings.SetQualityLevel(Singleton<Profile>.getInstance().getQualitySetting());
+			initQualitySettings();
+			setGameStateTitle();
+		}
+
+		private void Update()
+		{
+			mGameState.update(Time.deltaTime);
+		}
+
+		private void OnGUI()
+		{
+			mGameState.onGui();
+		}
+
+		public void setGameStateTitle()
+		{
+			setGameState(new GameStateTitle());
+		}
+
+		private void setGameState(GameState gameState)
+		{
+			if (mGameState != null)
+			{
+				mGameState.destroy();
+			}
+			mGameState = gameState;
+		}
+
+		/// <summary>
+		/// Applies what depends on the current quality level; the level's own settings are all the
+		/// stand-in engine has, so this only reports it.
+		/// </summary>
+		public static void initQualitySettings()
+		{
+			Debug.Log("Quality level: " + QualitySettings.GetQualityLevel());
+		}
+	}
+}

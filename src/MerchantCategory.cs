@@ -1,0 +1,12 @@
+namespace Planetbase
+{
+	/// <summary>
+	/// The kind of goods a merchant deals in.
+	/// </summary>
+	public enum MerchantCategory
+	{
+		Food,
+		Industrial,
+		Medical
+	}
+}

@@ -1,0 +1,9 @@
+namespace Planetbase
+{
+	public enum MeteorRisk
+	{
+		None,
+		Low,
+		High
+	}
+}

@@ -1,0 +1,362 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Planetbase
+{
+	// A construction of a module type and size. Its type says what it makes, uses and stores of
+	// power, water and oxygen; it keeps what its grid stored in it.
+	public class Module : Construction
+	{
+		private ModuleType mModuleType;
+		private int mSize;
+		private ConstructionComponent mOperatorComponent;	// a component elsewhere that operates it
+		private GameObject mTargetMeteor;
+		private float mPowerStored;
+		private float mWaterStored;
+
+		public Module( ModuleType moduleType, int size, Vector3 position ) : base( "Module (" + moduleType.getName() + ")", position )
+		{
+			mModuleType = moduleType;
+			mSize = size;
+			mFlags = moduleType.getFlags();
+			mModel = moduleType.createModel( size );
+			mModel.transform.SetParent( mObject.transform, false );
+		}
+
+		// Finders
+
+		public static Module findClosest( Vector3 position )
+		{
+			Module best = null;
+			float bestDistance = float.MaxValue;
+			foreach( Module module in getModules() )
+			{
+				float distance = ( module.getPosition() - position ).magnitude;
+				if( distance < bestDistance )
+				{
+					best = module;
+					bestDistance = distance;
+				}
+			}
+			return best;
+		}
+
+		// The nearest operational laser, to shoot down a meteor.
+		public static Module findLaser( Vector3 position )
+		{
+			Module best = null;
+			float bestDistance = float.MaxValue;
+			foreach( Module module in getModules() )
+			{
+				float distance = ( module.getPosition() - position ).magnitude;
+				if( module.hasFlag( Flags.Laser ) && module.isOperational() && module.mTargetMeteor == null && distance < bestDistance )
+				{
+					best = module;
+					bestDistance = distance;
+				}
+			}
+			return best;
+		}
+
+		public static Module findOfType( ModuleType moduleType )
+		{
+			foreach( Module module in getModules() )
+			{
+				if( module.mModuleType == moduleType )
+				{
+					return module;
+				}
+			}
+			return null;
+		}
+
+		public static Module findOperational( ModuleType moduleType )
+		{
+			foreach( Module module in getModules() )
+			{
+				if( module.mModuleType == moduleType && module.isOperational() )
+				{
+					return module;
+				}
+			}
+			return null;
+		}
+
+		// An operational module of the type that no component operates yet.
+		public static Module findUnoperated( ModuleType moduleType )
+		{
+			foreach( Module module in getModules() )
+			{
+				if( module.mModuleType == moduleType && module.isOperational() && module.mOperatorComponent == null )
+				{
+					return module;
+				}
+			}
+			return null;
+		}
+
+		public static int getOperationalCountOfType( ModuleType moduleType )
+		{
+			int count = 0;
+			foreach( Module module in getModules() )
+			{
+				if( module.mModuleType == moduleType && module.isOperational() )
+				{
+					count++;
+				}
+			}
+			return count;
+		}
+
+		public static bool isModuleTypeBuilt( ModuleType moduleType )
+		{
+			foreach( Module module in getModules() )
+			{
+				if( module.mModuleType == moduleType && module.isBuilt() )
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public static bool isModuleTypeBuilt( ModuleType moduleType, int size )
+		{
+			foreach( Module module in getModules() )
+			{
+				if( module.mModuleType == moduleType && module.mSize == size && module.isBuilt() )
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		// Placed includes built.
+		public static bool isModuleTypePlaced( ModuleType moduleType, int size )
+		{
+			foreach( Module module in getModules() )
+			{
+				if( module.mModuleType == moduleType && module.mSize == size )
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		// Overall figures, over all modules
+
+		public static int getOverallOxygenGeneration()
+		{
+			int generation = 0;
+			foreach( Module module in getModules() )
+			{
+				if( module.isOperational() )
+				{
+					generation += module.getOxygenGeneration();
+				}
+			}
+			return generation;
+		}
+
+		public static int getOverallPowerBalance()
+		{
+			int balance = 0;
+			foreach( Module module in getModules() )
+			{
+				if( module.isBuilt() && module.isEnabled() )
+				{
+					balance += module.getPowerGeneration();
+				}
+			}
+			return balance;
+		}
+
+		public static int getOverallWaterBalance()
+		{
+			int balance = 0;
+			foreach( Module module in getModules() )
+			{
+				if( module.isBuilt() && module.isEnabled() )
+				{
+					balance += module.getWaterGeneration();
+				}
+			}
+			return balance;
+		}
+
+		public static int getOverallPowerStorage()
+		{
+			float stored = 0.0f;
+			foreach( Module module in getModules() )
+			{
+				stored += module.mPowerStored;
+			}
+			return Mathf.RoundToInt( stored );
+		}
+
+		public static int getOverallWaterStorage()
+		{
+			float stored = 0.0f;
+			foreach( Module module in getModules() )
+			{
+				stored += module.mWaterStored;
+			}
+			return Mathf.RoundToInt( stored );
+		}
+
+		private static List<Module> getModules()
+		{
+			List<Module> modules = new List<Module>();
+			foreach( Construction construction in mConstructions )
+			{
+				Module module = construction as Module;
+				if( module != null )
+				{
+					modules.Add( module );
+				}
+			}
+			return modules;
+		}
+
+		// Links: a link is either a module or a connection whose other end is a module.
+		public Module getLinkedModule( int index )
+		{
+			Construction link = getLink( index );
+			Module module = link as Module;
+			if( module != null )
+			{
+				return module;
+			}
+
+			for( int linkIndex = 0; linkIndex < link.getLinkCount(); ++linkIndex )
+			{
+				module = link.getLink( linkIndex ) as Module;
+				if( module != null && module != this )
+				{
+					return module;
+				}
+			}
+			return null;
+		}
+
+		public void setOperatorComponent( ConstructionComponent component )
+		{
+			mOperatorComponent = component;
+		}
+
+		// The meteor is shot down on the next step.
+		public void setTargetMeteor( GameObject meteor )
+		{
+			mTargetMeteor = meteor;
+		}
+
+		public override void destroy()
+		{
+			if( mOperatorComponent != null )
+			{
+				mOperatorComponent.clearRemoteModule();
+			}
+			base.destroy();
+		}
+
+		public override void tick( float timeStep )
+		{
+			base.tick( timeStep );
+			if( mTargetMeteor != null )
+			{
+				Singleton<MeteorManager>.getInstance().remove( mTargetMeteor );
+				mTargetMeteor = null;
+			}
+		}
+
+		// Storage: takes what fits of a surplus (amount > 0) or gives what it has to a shortfall
+		// (amount < 0); returns the rest.
+		public float store( float amount, bool water )
+		{
+			float stored = getStored( water );
+			float newStored = Mathf.Clamp( stored + amount, 0.0f, getStorageCapacity( water ) );
+			if( water )
+			{
+				mWaterStored = newStored;
+			}
+			else
+			{
+				mPowerStored = newStored;
+			}
+			return amount - ( newStored - stored );
+		}
+
+		public float getStored( bool water )
+		{
+			return water ? mWaterStored : mPowerStored;
+		}
+
+		public int getStorageCapacity( bool water )
+		{
+			if( !isBuilt() )
+			{
+				return 0;
+			}
+			return water ? mModuleType.getWaterStorageCapacity() : mModuleType.getPowerStorageCapacity();
+		}
+
+		// Type
+
+		public ModuleType getModuleType()
+		{
+			return mModuleType;
+		}
+
+		public int getSize()
+		{
+			return mSize;
+		}
+
+		public override int getPowerGeneration()
+		{
+			return mModuleType.getPowerGeneration() + base.getPowerGeneration();
+		}
+
+		public override int getWaterGeneration()
+		{
+			return mModuleType.getWaterGeneration() + base.getWaterGeneration();
+		}
+
+		public override int getOxygenGeneration()
+		{
+			return mModuleType.getOxygenGeneration() + base.getOxygenGeneration();
+		}
+
+		public override string getName()
+		{
+			return mModuleType.getName();
+		}
+
+		public override Texture2D getIcon()
+		{
+			return mModuleType.getIcon();
+		}
+
+		public override string getHelpId()
+		{
+			return mModuleType.GetType().Name;
+		}
+
+		public override float getRadius()
+		{
+			return mModuleType.getRadius( mSize );
+		}
+
+		public override int getMaxUsers()
+		{
+			return mModuleType.getMaxUsers();
+		}
+
+		public override ResourceAmounts calculateCost()
+		{
+			return mModuleType.calculateCost( mSize );
+		}
+	}
+}

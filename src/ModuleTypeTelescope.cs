@@ -1,0 +1,10 @@
+namespace Planetbase
+{
+	public class ModuleTypeTelescope : ModuleType
+	{
+		public ModuleTypeTelescope()
+		{
+			mFlags = Construction.Flags.Interior;
+		}
+	}
+}

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Xml;
+using UnityEngine;
+
+namespace Planetbase
+{
+	/// <summary>
+	/// XML helpers for saving and loading. A value is an element named after it with a "value"
+	/// attribute (<time value="1.5"/>); vectors and quaternions keep their components in x, y, z
+	/// (and w) attributes; a node may carry its type name in a "type" attribute.
+	/// A save file is one document: <save version="8"><metadata><base-name value=".."/>
+	/// <planet-index value=".."/></metadata>...</save>.
+	/// </summary>
+	public static class Serialization
+	{
+		public const int VersionNumber = 8;
+
+		private static readonly CultureInfo Culture = CultureInfo.InvariantCulture;
+
+		public static XmlNode createNode(XmlNode parent, string name, string type)
+		{
+			XmlDocument document = parent as XmlDocument ?? parent.OwnerDocument;
+			XmlElement element = document.CreateElement(name);
+			if (type != null)
+			{
+				element.SetAttribute("type", type);
+			}
+			parent.AppendChild(element);
+			return element;
+		}
+
+		public static XmlNode createNode(XmlNode parent, string name)
+		{
+			return createNode(parent, name, null);
+		}
+
+		public static string deserializeType(XmlNode node)
+		{
+			return ((XmlElement)node).GetAttribute("type");
+		}
+
+		private static void serializeValue(XmlNode parent, string name, string value)
+		{
+			((XmlElement)createNode(parent, name)).SetAttribute("value", value);
+		}
+
+		public static void serializeString(XmlNode parent, string name, string value)
+		{
+			serializeValue(parent, name, value);
+		}
+
+		public static void serializeInt(XmlNode parent, string name, int value)
+		{
+			serializeValue(parent, name, value.ToString(Culture));
+		}
+
+		public static void serializeFloat(XmlNode parent, string name, float value)
+		{
+			serializeValue(parent, name, value.ToString("R", Culture));
+		}
+
+		public static void serializeBool(XmlNode parent, string name, bool value)
+		{
+			serializeValue(parent, name, value ? "true" : "false");
+		}
+
+		public static void serializeVector3(XmlNode parent, string name, Vector3 value)
+		{
+			XmlElement element = (XmlElement)createNode(parent, name);
+			element.SetAttribute("x", value.x.ToString("R", Culture));
+			element.SetAttribute("y", value.y.ToString("R", Culture));
+			element.SetAttribute("z", value.z.ToString("R", Culture));
+		}
+
+		public static void serializeQuaternion(XmlNode parent, string name, Quaternion value)
+		{
+			XmlElement element = (XmlElement)createNode(parent, name);
+			element.SetAttribute("x", value.x.ToString("R", Culture));
+			element.SetAttribute("y", value.y.ToString("R", Culture));
+			element.SetAttribute("z", value.z.ToString("R", Culture));
+			element.SetAttribute("w", value.w.ToString("R", Culture));
+		}
+
+		/// <summary>
+		/// The items go space separated into the value: "3 5 8".
+		/// </summary>
+		public static void serializeList<T>(XmlNode parent, string name, List<T> list)
+		{
+			string[] items = new string[list.Count];
+			for (int i = 0; i < list.Count; ++i)
+			{
+				items[i] = Convert.ToString(list[i], Culture);
+			}
+			serializeValue(parent, name, string.Join(" ", items));
+		}
+
+		public static string deserializeString(XmlElement element)
+		{
+			return element.GetAttribute("value");
+		}
+
+		public static int deserializeInt(XmlElement element)
+		{
+			return int.Parse(element.GetAttribute("value"), Culture);
+		}
+
+		public static int deserializeId(XmlElement element)
+		{
+			return deserializeInt(element);
+		}
+
+		public static float deserializeFloat(XmlElement element)
+		{
+			return parseFloat(element, "value");
+		}
+
+		public static bool deserializeBool(XmlElement element)
+		{
+			return element.GetAttribute("value") == "true";
+		}
+
+		public static Vector3 deserializeVector3(XmlElement element)
+		{
+			return new Vector3(parseFloat(element, "x"), parseFloat(element, "y"), parseFloat(element, "z"));
+		}
+
+		public static Quaternion deserializeQuaternion(XmlElement element)
+		{
+			return new Quaternion(parseFloat(element, "x"), parseFloat(element, "y"), parseFloat(element, "z"), parseFloat(element, "w"));
+		}
+
+		public static List<T> deserializeList<T>(XmlElement element)
+		{
+			List<T> list = new List<T>();
+			foreach (string item in element.GetAttribute("value").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				list.Add((T)Convert.ChangeType(item, typeof(T), Culture));
+			}
+			return list;
+		}
+
+		private static float parseFloat(XmlElement element, string attribute)
+		{
+			return float.Parse(element.GetAttribute(attribute), Culture);
+		}
+
+		/// <summary>
+		/// Reads only the root element of a save; -1 when the file is not a readable save.
+		/// </summary>
+		public static int getVersionNumber(string path)
+		{
+			try
+			{
+				using (XmlReader reader = XmlReader.Create(path))
+				{
+					reader.MoveToContent();
+					return int.Parse(reader.GetAttribute("version"), Culture);
+				}
+			}
+			catch (Exception e)
+			{
+				Debug.LogWarning("Could not read save version: " + path + ": " + e.Message);
+				return -1;
+			}
+		}
+
+		public static bool getMetadata(string path, out string baseName, out int planetIndex)
+		{
+			baseName = null;
+			planetIndex = 0;
+			try
+			{
+				XmlDocument document = new XmlDocument();
+				document.Load(path);
+				XmlNode metadata = document.DocumentElement["metadata"];
+				baseName = deserializeString(metadata["base-name"]);
+				planetIndex = deserializeInt(metadata["planet-index"]);
+				return true;
+			}
+			catch (Exception e)
+			{
+				Debug.LogWarning("Could not read save metadata: " + path + ": " + e.Message);
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Saves carry no screenshot yet (writing a whole save is still to come), so there is none
+		/// to read.
+		/// </summary>
+		public static void getScreenshot(string path, out Texture2D screenshot)
+		{
+			screenshot = null;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Planetbase
+{
+	public enum VisitorShipType
+	{
+		Civillian,
+		Military
+	}
+}

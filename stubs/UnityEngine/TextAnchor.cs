@@ -1,0 +1,10 @@
+// Stand-in for the engine: where text sits in its rect.
+namespace UnityEngine
+{
+	public enum TextAnchor
+	{
+		UpperLeft, UpperCenter, UpperRight,
+		MiddleLeft, MiddleCenter, MiddleRight,
+		LowerLeft, LowerCenter, LowerRight
+	}
+}

@@ -1,0 +1,73 @@
+// Stand-in for the engine: a 2D texture of a given size with its pixels kept (nothing is drawn).
+// Missing art textures are blank 4 x 4 textures, like the engine's whiteTexture.
+namespace UnityEngine
+{
+	public class Texture2D : Texture
+	{
+		private static Texture2D mWhiteTexture;
+
+		private Color[] mPixels;
+
+		public Texture2D(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+			mPixels = new Color[width * height];
+		}
+
+		public static Texture2D whiteTexture
+		{
+			get
+			{
+				if (mWhiteTexture == null)
+				{
+					mWhiteTexture = new Texture2D(4, 4);
+					mWhiteTexture.name = "UnityWhite";
+					mWhiteTexture.SetPixels(new Color[] { Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white });
+				}
+				return mWhiteTexture;
+			}
+		}
+
+		public Color GetPixel(int x, int y)
+		{
+			return mPixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
+		}
+
+		public void SetPixel(int x, int y, Color color)
+		{
+			mPixels[y * width + x] = color;
+		}
+
+		public Color[] GetPixels()
+		{
+			return (Color[])mPixels.Clone();
+		}
+
+		public void SetPixels(Color[] colors)
+		{
+			mPixels = (Color[])colors.Clone();
+		}
+
+		public Color32[] GetPixels32()
+		{
+			return System.Array.ConvertAll(mPixels, c => (Color32)c);
+		}
+
+		public void SetPixels32(Color32[] colors)
+		{
+			mPixels = System.Array.ConvertAll(colors, c => (Color)c);
+		}
+
+		public void Apply()
+		{
+		}
+
+		internal override Object clone()
+		{
+			Texture2D copy = (Texture2D)base.clone();
+			copy.mPixels = (Color[])mPixels.Clone();
+			return copy;
+		}
+	}
+}
