@@ -2046,15 +2046,13 @@ namespace Planetbase
 						distance -= 100.0f;
 					}
 
-					// The very-low check comes first, so the extremely-low bonus applies only when
-					// the very-low test is false.
-					if( component.mConditionIndicator.isVeryLow() )
-					{
-						distance -= 10.0f;
-					}
-					else if( component.mConditionIndicator.isExtremelyLow() )
+					if( component.mConditionIndicator.isExtremelyLow() )
 					{
 						distance -= 20.0f;
+					}
+					else if( component.mConditionIndicator.isVeryLow() )
+					{
+						distance -= 10.0f;
 					}
 
 					if( distance < bestDistance )
