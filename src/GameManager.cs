@@ -39,6 +39,16 @@ namespace Planetbase
 			setGameState(new GameStateTitle());
 		}
 
+		public void setGameStateSettings()
+		{
+			setGameState(new GameStateSettings());
+		}
+
+		public void setGameStateCredits()
+		{
+			setGameState(new GameStateCredits());
+		}
+
 		private void setGameState(GameState gameState)
 		{
 			if (mGameState != null)

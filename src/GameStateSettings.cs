@@ -28,6 +28,15 @@ namespace Planetbase
 
 		#endregion // Members
 
+		public GameStateSettings()
+		{
+			mVideoSettings = new List<Setting>();
+			mAudioSettings = new List<Setting>();
+			mGuiRenderer = new GuiRenderer();
+
+			initSettings();
+		}
+
 		/// <summary>
 		/// Also called again after a language change so every label is rebuilt in the new language;
 		/// the lists are cleared first so entries are not duplicated.

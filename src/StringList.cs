@@ -22,18 +22,6 @@ namespace Planetbase
 			{
 				SystemLanguage.English,
 				"en"
-			},
-			{
-				SystemLanguage.German,
-				"de"
-			},
-			{
-				SystemLanguage.French,
-				"fr"
-			},
-			{
-				SystemLanguage.Spanish,
-				"es"
 			}
 		};
 
@@ -84,7 +72,7 @@ namespace Planetbase
 			}
 			else
 			{
-				text = File.ReadAllText(path + ".xml");
+				text = File.Exists(path + ".xml") ? File.ReadAllText(path + ".xml") : null;
 			}
 			if (text == null)
 			{

@@ -11,6 +11,14 @@ namespace Planetbase
 		private const float SlideSpeed = 8.0f;
 
 		/// <summary>
+		/// The top right corner of the title menu.
+		/// </summary>
+		public Vector2 getMenuLocation()
+		{
+			return new Vector2(Screen.width - Screen.height * 0.1f, Screen.height * 0.3f);
+		}
+
+		/// <summary>
 		/// The top right corner of the settings panel.
 		/// </summary>
 		public Vector2 getSettingsLocation()

@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Planetbase;
+using UnityEngine;
+using Xunit;
+
+// The tests share the game's static state (singletons, string tables), so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Planetbase.Tests
+{
+	/// <summary>
+	/// Runs the game as the Player does: the GameManager component, its frames and the clicks.
+	/// </summary>
+	public static class Game
+	{
+		private static GameManager mManager;
+
+		// The player's files go to a fresh temp folder, set before any class reads it.
+		[ModuleInitializer]
+		internal static void initFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "planetbase-tests-" + Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder);
+		}
+
+		public static void start()
+		{
+			mManager = new GameObject("GameManager").AddComponent<GameManager>();
+			call("Awake");
+			frame();
+		}
+
+		public static void frame()
+		{
+			Time.beginFrame(1.0f / 30.0f);
+			call("Update");
+			DrawRecord.beginFrame();
+			call("OnGUI");
+			DrawRecord.endFrame();
+			Input.endFrame();
+		}
+
+		public static void clickAt(Vector2 point)
+		{
+			Input.setMouseGuiPosition(point.x, point.y);
+			Input.pressMouse(0);
+			frame();
+			Input.releaseMouse(0);
+			frame();
+		}
+
+		public static void click(string text)
+		{
+			clickAt(DrawRecord.find(text).rect.center);
+		}
+
+		/// <summary>
+		/// Clicks the button with the text on the row of the label.
+		/// </summary>
+		public static void click(string label, string text)
+		{
+			float y = DrawRecord.find(label).rect.y;
+			clickAt(DrawRecord.lastFrame.Find(d => d.kind == "Button" && d.text == text && d.rect.y == y).rect.center);
+		}
+
+		private static void call(string method)
+		{
+			typeof(GameManager).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mManager, null);
+		}
+	}
+}
