@@ -192,7 +192,7 @@ namespace Planetbase
 			{
 				mFlags |= Flags.CanBuild;
 			}
-			mModel = createModel();
+			mModel = createClickableModel();
 			mModel.transform.position = position;
 			mCharacters.Add(this);
 			playIdleAnimation();
@@ -204,6 +204,20 @@ namespace Planetbase
 		protected void addIndicator(CharacterIndicator indicator, Texture2D icon, IndicatorType type = IndicatorType.Normal)
 		{
 			mIndicators[(int)indicator] = new Indicator(StringList.get(indicator.ToString().ToLower()), icon, type, 1f, 1f);
+		}
+
+		/// <summary>
+		/// Blank art has no collider: a box of a person's size lets a click find the character,
+		/// whose name the model takes.
+		/// </summary>
+		private GameObject createClickableModel()
+		{
+			GameObject model = createModel();
+			model.name = mName;
+			BoxCollider collider = model.AddComponent<BoxCollider>();
+			collider.center = new Vector3(0f, 1f, 0f);
+			collider.size = new Vector3(1f, 2f, 1f);
+			return model;
 		}
 
 		protected virtual GameObject createModel()
@@ -302,7 +316,8 @@ namespace Planetbase
 
 		/// <summary>
 		/// Follows the path node by node, then goes straight to the target and stops within its
-		/// radius. A path still being computed is waited for; a blocked one gives up the target.
+		/// radius. A path still being computed is waited for; a blocked one gives up the target, and
+		/// so does a partial one once its end is reached.
 		/// </summary>
 		private void updateWalking(float timeStep)
 		{
@@ -317,6 +332,12 @@ namespace Planetbase
 			}
 
 			bool lastLeg = mPath == null || !mPath.anyNodes();
+			// A partial path ends at the node nearest the target, which cannot be reached.
+			if (lastLeg && mPath != null && mPath.isPartial())
+			{
+				setIdle();
+				return;
+			}
 			Vector3 goal = lastLeg ? mTarget.getPosition() : mPath.getFirstNode().getPosition();
 			float stopDistance = lastLeg ? mTarget.getRadius() : 0f;
 			float step = mWalkingSpeed * mSpecialization.getSpeedFactor() * timeStep;
@@ -582,7 +603,7 @@ namespace Planetbase
 			mProp = null;
 			mPropType = CharacterProp.Count;
 
-			mModel = createModel();
+			mModel = createClickableModel();
 			mModel.transform.position = position;
 			mModel.transform.rotation = rotation;
 			if (mLoadedResource != null)
@@ -666,6 +687,14 @@ namespace Planetbase
 		}
 
 		// Indicators
+
+		/// <summary>
+		/// One entry per CharacterIndicator, null for those this character lacks.
+		/// </summary>
+		public List<Indicator> getIndicators()
+		{
+			return new List<Indicator>(mIndicators);
+		}
 
 		private Indicator getIndicator(CharacterIndicator indicator)
 		{
@@ -984,9 +1013,9 @@ namespace Planetbase
 		public virtual void deserialize(XmlNode node)
 		{
 			Specialization specialization = TypeList<Specialization, SpecializationList>.find(Serialization.deserializeString(node["specialization"]));
+			mName = Serialization.deserializeString(node["name"]);
 			setup(specialization, Serialization.deserializeVector3(node["position"]), (Location)Serialization.deserializeInt(node["location"]));
 			mModel.transform.rotation = Serialization.deserializeQuaternion(node["orientation"]);
-			mName = Serialization.deserializeString(node["name"]);
 			mFlags = (Flags)Serialization.deserializeInt(node["flags"]);
 			setArmed(Serialization.deserializeBool(node["armed"]));
 			for (int i = 0; i < mIndicators.Length; ++i)

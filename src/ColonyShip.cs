@@ -5,6 +5,10 @@ namespace Planetbase
 	// The ship that brings the first colonists. It lands playing its model's landing animation.
 	public class ColonyShip : Selectable
 	{
+		// The ground the ship stands on, kept clear of walkers, and its height.
+		private const float Radius = 8.0f;
+		private const float Height = 12.0f;
+
 		private GameObject mObject;
 		private Animation mAnimation;
 
@@ -14,6 +18,11 @@ namespace Planetbase
 			mObject.name = "Colony Ship";
 			mObject.transform.position = position;
 			mObject.transform.rotation = rotation;
+			// Blank art has no collider: a box of the ship's size lets a click find it.
+			BoxCollider collider = mObject.AddComponent<BoxCollider>();
+			collider.center = new Vector3( 0.0f, Height * 0.5f, 0.0f );
+			collider.size = new Vector3( Radius * 2.0f, Height, Radius * 2.0f );
+			NavigationGraph.getExterior().addBlocker( position, Radius );
 			mAnimation = mObject.GetComponent<Animation>();
 			if( mAnimation != null )
 			{
@@ -36,6 +45,7 @@ namespace Planetbase
 		public void destroy()
 		{
 			Ship.remove( this );
+			NavigationGraph.getExterior().removeBlocker( mObject.transform.position, Radius );
 			GameObject.Destroy( mObject );
 			mObject = null;
 		}

@@ -274,6 +274,7 @@ namespace Planetbase
 
         public void toggle()
         {
+            mEnabled = !mEnabled;
         }
 
         public void logAi(Character character, string message)

@@ -49,6 +49,16 @@ namespace Planetbase
 			setGameState(new GameStateCredits());
 		}
 
+		public void setGameStatePlanetSelection()
+		{
+			setGameState(new GameStatePlanetSelection());
+		}
+
+		public void setGameStateGame(int planetIndex)
+		{
+			setGameState(new GameStateGame(planetIndex));
+		}
+
 		private void setGameState(GameState gameState)
 		{
 			if (mGameState != null)

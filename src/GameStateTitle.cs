@@ -25,6 +25,12 @@ namespace Planetbase
 			GUI.Label(new Rect(location.x - size.x, location.y, size.x, size.y), StringList.get("game_title"), titleStyle);
 			location.y += step * 2.0f;
 
+			if (mGuiRenderer.renderBigButton(new Rect(location.x - size.x, location.y, size.x, size.y), StringList.get("new_game"), FontSize.Huge))
+			{
+				GameManager.getInstance().setGameStatePlanetSelection();
+			}
+			location.y += step;
+
 			if (mGuiRenderer.renderBigButton(new Rect(location.x - size.x, location.y, size.x, size.y), StringList.get("settings"), FontSize.Huge))
 			{
 				GameManager.getInstance().setGameStateSettings();

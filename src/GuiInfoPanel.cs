@@ -13,6 +13,7 @@ namespace Planetbase
 		{
 			mSelectable = selectable;
 			mBuildable = selectable as Buildable;
+			mCharacter = selectable as Character;
 			mComponent = selectable as ConstructionComponent;
 			mComponentType = (mComponent != null) ? mComponent.getComponentType() : null;
 		}
@@ -43,10 +44,15 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// A component's subtitle is the construction it belongs to.
+		/// A component's subtitle is the construction it belongs to, a character's its
+		/// specialization.
 		/// </summary>
 		public string getSubtitle()
 		{
+			if (mCharacter != null)
+			{
+				return mCharacter.getSpecialization().getName(mCharacter.getGender());
+			}
 			return (mComponent != null) ? mComponent.getParentConstruction().getName() : string.Empty;
 		}
 
@@ -73,6 +79,10 @@ namespace Planetbase
 
 		public List<Indicator> getIndicators()
 		{
+			if (mCharacter != null)
+			{
+				return mCharacter.getIndicators();
+			}
 			return (mBuildable != null) ? mBuildable.getIndicators() : null;
 		}
 
@@ -145,6 +155,7 @@ namespace Planetbase
 
 		private Selectable mSelectable;
 		private Buildable mBuildable;
+		private Character mCharacter;
 		private ConstructionComponent mComponent;
 		private ComponentType mComponentType;
 	}

@@ -21,6 +21,11 @@ namespace Planetbase
 			mFlags = moduleType.getFlags();
 			mModel = moduleType.createModel( size );
 			mModel.transform.SetParent( mObject.transform, false );
+			// Blank art has no collider: a box over the module's floor lets a click find it, while
+			// the characters standing inside stay above it.
+			BoxCollider collider = mModel.AddComponent<BoxCollider>();
+			collider.center = new Vector3( 0.0f, 0.5f, 0.0f );
+			collider.size = new Vector3( moduleType.getRadius( size ) * 2.0f, 1.0f, moduleType.getRadius( size ) * 2.0f );
 		}
 
 		// Finders

@@ -19,6 +19,16 @@ namespace Planetbase
 			mCurrentPlanetIndex = index;
 		}
 
+		public static int getPlanetCount()
+		{
+			return mPlanets.Length;
+		}
+
+		public static Planet getPlanet(int index)
+		{
+			return mPlanets[index];
+		}
+
 		public static Planet getCurrentPlanet()
 		{
 			return mPlanets[mCurrentPlanetIndex];

@@ -9,6 +9,7 @@ namespace Planetbase
 	public class TimeManager : Singleton<TimeManager>
 	{
 		private const float NormalTimeScale = 1.0f;
+		private const float FastTimeScale = 3.0f;
 
 		private float mTimeScale = NormalTimeScale;
 		private bool mPaused;
@@ -29,6 +30,17 @@ namespace Planetbase
 		{
 			mTimeScale = NormalTimeScale;
 			onTimeScaleChanged();
+		}
+
+		public void setFastSpeed()
+		{
+			mTimeScale = FastTimeScale;
+			onTimeScaleChanged();
+		}
+
+		public bool isPaused()
+		{
+			return mPaused;
 		}
 
 		/// <summary>
