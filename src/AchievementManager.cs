@@ -7,7 +7,7 @@ namespace Planetbase
 	{
 		public string getInterfaceName()
 		{
-			return "Profile";
+			return "Local profile";
 		}
 
 		public bool isAchievementCompleted(Achievement achievement)
@@ -16,7 +16,8 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// Checks the achievements not yet completed and completes those now reached.
+		/// Checks the achievements not yet completed and completes those now reached, telling the
+		/// player of each.
 		/// </summary>
 		public void update()
 		{
@@ -25,6 +26,7 @@ namespace Planetbase
 				if (!isAchievementCompleted(achievement) && achievement.check())
 				{
 					Singleton<Profile>.getInstance().setAchievementCompleted(achievement.GetType().Name);
+					MessageLog.getInstance().addMessage(new Message(StringList.get("message_achievement", achievement.getName()), ResourceList.StaticIcons.Prestige, Message.FlagImportant));
 				}
 			}
 		}

@@ -392,7 +392,7 @@ namespace Planetbase
 
 		public virtual void serialize( XmlNode parent, string name )
 		{
-			XmlNode node = Serialization.createNode( parent, name );
+			XmlNode node = Serialization.createNode( parent, name, GetType().Name );
 			Serialization.serializeInt( node, "state", (int)mState );
 			Serialization.serializeFloat( node, "build-progress", mBuildProgress.getValue() );
 
@@ -401,6 +401,7 @@ namespace Planetbase
 			{
 				Serialization.serializeInt( deliveredNode, delivered.Key.GetType().Name, delivered.Value );
 			}
+			Serialization.serializeList( node, "construction-materials", mConstructionMaterials.ConvertAll( Resource.getSerializedIndex ) );
 		}
 
 		public virtual void deserialize( XmlNode node )
@@ -411,6 +412,10 @@ namespace Planetbase
 			foreach( XmlNode deliveredNode in node["delivered-materials"].ChildNodes )
 			{
 				mDeliveredAmounts[TypeList<ResourceType, ResourceTypeList>.find( deliveredNode.Name )] = Serialization.deserializeInt( (XmlElement)deliveredNode );
+			}
+			foreach( int index in Serialization.deserializeList<int>( node["construction-materials"] ) )
+			{
+				mConstructionMaterials.Add( Resource.getDeserialized( index ) );
 			}
 		}
 	}

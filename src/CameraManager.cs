@@ -143,6 +143,11 @@ namespace Planetbase
 			mCinematic = cinematic;
 		}
 
+		public Cinematic getCinematic()
+		{
+			return mCinematic;
+		}
+
 		/// <summary>
 		/// Back to the starting view, with no cinematic.
 		/// </summary>

@@ -7,7 +7,7 @@ namespace Planetbase
 	{
 		public Carrier()
 		{
-			mAi = BotAi.getInstance();
+			mAi = CarrierAi.getInstance();
 			mIcon = loadIconBot();
 			mModel = loadModelBot();
 			mFlags = FlagCarrier;

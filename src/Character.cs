@@ -167,7 +167,17 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// Each child node names its character class, which is created and then read.
+		/// The place of the character among those serializeAll writes, -1 for a dead one.
+		/// </summary>
+		public static int getSerializedIndex(Character character)
+		{
+			return mCharacters.FindAll(other => !other.isDead()).IndexOf(character);
+		}
+
+		/// <summary>
+		/// Each child node names its character class, which is created and then read. Read into an
+		/// empty list, so the characters keep their saved places; their interactions start once
+		/// all of them are there.
 		/// </summary>
 		public static void deserializeAll(XmlNode node)
 		{
@@ -176,6 +186,13 @@ namespace Planetbase
 				Type type = Type.GetType(typeof(Character).Namespace + "." + Serialization.deserializeType(characterNode));
 				Character character = (Character)Activator.CreateInstance(type);
 				character.deserialize(characterNode);
+			}
+			for (int i = 0; i < node.ChildNodes.Count; ++i)
+			{
+				foreach (XmlNode interactionNode in node.ChildNodes[i]["interactions"].ChildNodes)
+				{
+					Interaction.deserialize(mCharacters[i], interactionNode);
+				}
 			}
 		}
 
@@ -608,6 +625,8 @@ namespace Planetbase
 			mModel.transform.rotation = rotation;
 			if (mLoadedResource != null)
 			{
+				// A carried resource goes where its carrier goes.
+				mLoadedResource.setLocation(mLocation);
 				attach(mLoadedResource.getGameObject());
 			}
 			if (mAnimation != null)
@@ -1005,6 +1024,15 @@ namespace Planetbase
 					Serialization.serializeFloat(node, ((CharacterIndicator)i).ToString().ToLower(), mIndicators[i].getValue());
 				}
 			}
+			Serialization.serializeInt(node, "loaded-resource", Resource.getSerializedIndex(mLoadedResource));
+			XmlNode interactionsNode = Serialization.createNode(node, "interactions");
+			foreach (Interaction interaction in mInteractions)
+			{
+				if (interaction.getCharacter() == this)
+				{
+					interaction.serialize(interactionsNode);
+				}
+			}
 		}
 
 		/// <summary>
@@ -1025,6 +1053,11 @@ namespace Planetbase
 				{
 					mIndicators[i].setValue(Serialization.deserializeFloat(indicatorNode));
 				}
+			}
+			int loadedResource = Serialization.deserializeInt(node["loaded-resource"]);
+			if (loadedResource >= 0)
+			{
+				loadResource(Resource.getDeserialized(loadedResource));
 			}
 		}
 	}

@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace Planetbase
 {
 	/// <summary>
@@ -7,6 +9,7 @@ namespace Planetbase
 	public class Colony : Singleton<Colony>
 	{
 		private float mGameTime;
+		private int mPrestige;
 		private Indicator mWelfareIndicator = new Indicator(StringList.get("welfare"), ResourceList.StaticIcons.Welfare);
 		private LandingPermissions mLandingPermissions = new LandingPermissions();
 
@@ -45,6 +48,16 @@ namespace Planetbase
 			return mGameTime;
 		}
 
+		public void addPrestige(int prestige)
+		{
+			mPrestige += prestige;
+		}
+
+		public int getPrestige()
+		{
+			return mPrestige;
+		}
+
 		public LandingPermissions getLandingPermissions()
 		{
 			return mLandingPermissions;
@@ -53,6 +66,21 @@ namespace Planetbase
 		public Indicator getWelfareIndicator()
 		{
 			return mWelfareIndicator;
+		}
+
+		public void serialize(XmlNode parent, string name)
+		{
+			XmlNode node = Serialization.createNode(parent, name);
+			Serialization.serializeFloat(node, "game-time", mGameTime);
+			Serialization.serializeInt(node, "prestige", mPrestige);
+			mLandingPermissions.serialize(node, "landing-permissions");
+		}
+
+		public void deserialize(XmlNode node)
+		{
+			mGameTime = Serialization.deserializeFloat(node["game-time"]);
+			mPrestige = Serialization.deserializeInt(node["prestige"]);
+			mLandingPermissions.deserialize(node["landing-permissions"]);
 		}
 
 		/// <summary>

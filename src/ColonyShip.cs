@@ -11,6 +11,9 @@ namespace Planetbase
 
 		private GameObject mObject;
 		private Animation mAnimation;
+		// What it brings down for the first base, and what its hull gives back when recycled.
+		private ResourceAmounts mCargo = new ResourceAmounts();
+		private ResourceAmounts mHull = new ResourceAmounts();
 
 		public ColonyShip( Vector3 position, Quaternion rotation )
 		{
@@ -29,6 +32,49 @@ namespace Planetbase
 				mAnimation.Play();
 			}
 			Ship.add( this );
+
+			ResourceType metal = TypeList<ResourceType, ResourceTypeList>.find<Metal>();
+			ResourceType bioplastic = TypeList<ResourceType, ResourceTypeList>.find<Bioplastic>();
+			mCargo.add( metal, 40 );
+			mCargo.add( bioplastic, 30 );
+			mHull.add( metal, 15 );
+			mHull.add( bioplastic, 10 );
+		}
+
+		public float getRadius()
+		{
+			return Radius;
+		}
+
+		// Once landed the cargo is put down around it.
+		public void unloadCargo()
+		{
+			dropResources( mCargo );
+		}
+
+		public ResourceAmounts calculateRecycleAmounts()
+		{
+			return mHull;
+		}
+
+		// The hull comes apart into resources around where the ship stood.
+		public void recycle()
+		{
+			dropResources( mHull );
+			destroy();
+		}
+
+		private void dropResources( ResourceAmounts amounts )
+		{
+			foreach( ResourceAmount amount in amounts )
+			{
+				for( int index = 0; index < amount.getAmount(); ++index )
+				{
+					Vector3 direction = Quaternion.Euler( 0.0f, Random.Range( 0.0f, 360.0f ), 0.0f ) * Vector3.forward;
+					Resource resource = Resource.create( amount.getResourceType(), getPosition() + direction * ( Radius + Random.Range( 1.0f, 4.0f ) ), Location.Exterior );
+					resource.drop( Resource.State.Idle );
+				}
+			}
 		}
 
 		public Vector3 getDirection()

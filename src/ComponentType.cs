@@ -19,6 +19,7 @@ namespace Planetbase
 		protected float mUsageCooldown;
 		protected float mConditionDecayTime;
 		protected float mRepairTime;
+		protected ResourceType mRepairResource;
 		protected ResourceAmounts mConstructionCosts = new ResourceAmounts();
 		protected int mPowerGeneration;
 		protected int mWaterGeneration;
@@ -124,6 +125,21 @@ namespace Planetbase
 			return mStatusRecoveryTimes[(int)indicator];
 		}
 
+		protected void addCost<T>(int amount) where T : ResourceType
+		{
+			mConstructionCosts.add(TypeList<ResourceType, ResourceTypeList>.find<T>(), amount);
+		}
+
+		protected static ResourceType findResourceType<T>() where T : ResourceType
+		{
+			return TypeList<ResourceType, ResourceTypeList>.find<T>();
+		}
+
+		protected static Specialization findSpecialization<T>() where T : Specialization
+		{
+			return TypeList<Specialization, SpecializationList>.find<T>();
+		}
+
 		public string getName() { return mName; }
 		public Texture2D getIcon() { return mIcon; }
 		public float getRadius() { return mRadius; }
@@ -132,6 +148,7 @@ namespace Planetbase
 		public float getUsageCooldown() { return mUsageCooldown; }
 		public float getConditionDecayTime() { return mConditionDecayTime; }
 		public float getRepairTime() { return mRepairTime; }
+		public ResourceType getRepairResource() { return mRepairResource; }
 		public ResourceAmounts getConstructionCosts() { return mConstructionCosts; }
 		public int getPowerGeneration() { return mPowerGeneration; }
 		public int getWaterGeneration() { return mWaterGeneration; }

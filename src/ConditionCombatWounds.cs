@@ -1,6 +1,15 @@
 namespace Planetbase
 {
+	/// <summary>
+	/// Hurt in a fight: health falls fast until a medic heals it.
+	/// </summary>
 	public class ConditionCombatWounds : ConditionType
 	{
+		public ConditionCombatWounds()
+		{
+			mFlags = FlagRequiresTratment | FlagRecoverWhenHealthy;
+			mHealthDecayTime = 300.0f;
+			mSeverity = Sign.Severity.Critical;
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml;
 using UnityEngine;
 
 namespace Planetbase
@@ -139,6 +140,11 @@ namespace Planetbase
 			}
 		}
 
+		public static bool isRenderTops()
+		{
+			return mRenderTops;
+		}
+
 		public static List<Construction> getConstructions()
 		{
 			return mConstructions;
@@ -214,7 +220,14 @@ namespace Planetbase
 
 		public bool isOperational()
 		{
-			return !isDestroyed() && isBuilt() && mEnabled && mPowered;
+			return !isDestroyed() && isBuilt() && mEnabled && mPowered && hasOxygen();
+		}
+
+		// Exterior constructions need no air to work, and neither do oxygen makers and airlocks,
+		// so a base without air can still make it and be left.
+		public bool hasOxygen()
+		{
+			return getLocation() == Location.Exterior || hasFlag( Flags.OxygenProvider | Flags.Airlock ) || mOxygen > 0.0f;
 		}
 
 		public bool isPowered()
@@ -376,6 +389,11 @@ namespace Planetbase
 		public void playAnimation( string name, WrapMode wrapMode, float speed )
 		{
 			Animation animation = mModel.GetComponent<Animation>();
+			// Blank art carries no clips (airlock doors...): a blank one stands in for the missing one.
+			if( animation != null && animation[name] == null )
+			{
+				animation.AddClip( new AnimationClip(), name );
+			}
 			if( animation != null && animation[name] != null )
 			{
 				animation[name].wrapMode = wrapMode;
@@ -455,6 +473,12 @@ namespace Planetbase
 			return mConditionIndicator.increase( amount );
 		}
 
+		// A hit, such as a meteor's, wears the condition down.
+		public void damage( float amount )
+		{
+			updateIndicator( mConditionIndicator, amount, SignType.Condition );
+		}
+
 		public override bool canBeDisabled()
 		{
 			return getPowerGeneration() < 0 || getWaterGeneration() < 0;
@@ -511,6 +535,87 @@ namespace Planetbase
 			GameObject.Destroy( mObject );
 			mObject = null;
 			Grid.update( 0.0f );
+		}
+
+		// Saving
+
+		public static void serializeAll( XmlNode parent, string name )
+		{
+			XmlNode node = Serialization.createNode( parent, name );
+			foreach( Construction construction in mConstructions )
+			{
+				construction.serialize( node, "construction" );
+			}
+		}
+
+		// Each node names its construction class, whose constructor from a node builds and reads
+		// it; the links are made once all of them are there.
+		public static void deserializeAll( XmlNode node )
+		{
+			foreach( XmlNode constructionNode in node.ChildNodes )
+			{
+				System.Activator.CreateInstance( System.Type.GetType( typeof( Construction ).Namespace + "." + Serialization.deserializeType( constructionNode ) ), constructionNode );
+			}
+			foreach( XmlNode constructionNode in node.ChildNodes )
+			{
+				Construction construction = find( Serialization.deserializeInt( constructionNode["id"] ) );
+				foreach( int id in Serialization.deserializeList<int>( constructionNode["links"] ) )
+				{
+					if( id > construction.mId )
+					{
+						link( construction, find( id ) );
+					}
+				}
+			}
+			Grid.update( 0.0f );
+		}
+
+		private static Construction find( int id )
+		{
+			return mConstructions.Find( construction => construction.mId == id );
+		}
+
+		public override void serialize( XmlNode parent, string name )
+		{
+			base.serialize( parent, name );
+			// base.serialize appends this construction's node, so LastChild is that node.
+			XmlNode node = parent.LastChild;
+			Serialization.serializeInt( node, "id", mId );
+			Serialization.serializeVector3( node, "position", getPosition() );
+			Serialization.serializeQuaternion( node, "orientation", getTransform().rotation );
+			Serialization.serializeFloat( node, "condition", mConditionIndicator.getValue() );
+			Serialization.serializeBool( node, "enabled", mEnabled );
+			Serialization.serializeBool( node, "high-priority", mHighPriority );
+			Serialization.serializeFloat( node, "oxygen", mOxygen );
+			Serialization.serializeList( node, "links", mLinks.ConvertAll( link => link.mId ) );
+			XmlNode componentsNode = Serialization.createNode( node, "components" );
+			foreach( ConstructionComponent component in mComponents )
+			{
+				component.serialize( componentsNode, "component" );
+			}
+		}
+
+		// Called by the subclass's constructor from a node once the model is built. The saved state
+		// decides which lifecycle hooks run, as for components.
+		public override void deserialize( XmlNode node )
+		{
+			base.deserialize( node );
+			mId = Serialization.deserializeId( node["id"] );
+			getTransform().rotation = Serialization.deserializeQuaternion( node["orientation"] );
+			mEnabled = Serialization.deserializeBool( node["enabled"] );
+			mHighPriority = Serialization.deserializeBool( node["high-priority"] );
+			mOxygen = Serialization.deserializeFloat( node["oxygen"] );
+			bool built = mState == BuildableState.Built;
+			onPlaced();
+			if( built )
+			{
+				onBuilt();
+			}
+			mConditionIndicator.setValue( Serialization.deserializeFloat( node["condition"] ) );
+			foreach( XmlNode componentNode in node["components"].ChildNodes )
+			{
+				ConstructionComponent.create( this, componentNode );
+			}
 		}
 
 		// Runs every construction and its components for one step, then the grids.

@@ -12,14 +12,14 @@ namespace Planetbase
 		// Component flags
 		private const int FlagZeroGravity = 1;
 		public const int FlagBed = 2;
-		private const int FlagOperator = 8;
-		private const int FlagRelaxing = 16;
+		public const int FlagOperator = 8;
+		public const int FlagRelaxing = 16;
 		private const int FlagDisableCapable = 32;
 		public const int FlagHealer = 64;
 		private const int FlagLeisureActivityType = 128;
 		private const int FlagSlowProduction = 1024;
 		private const int FlagFastProduction = 2048;
-		private const int FlagOwnable = 16384;
+		public const int FlagOwnable = 16384;
 		private const int FlagNightFog = 32768;
 		public const int FlagChooseProducedItem = 131072;
 		public const int FlagNeedSingleIngredient = 262144;
@@ -29,7 +29,7 @@ namespace Planetbase
 		private const int ColorRenderingFlags = 32768;
 		private const int InteractiveLayer = 15;
 		private const int FloorLayerMask = 5120;
-		private const int CharacterIndicatorCount = 8;
+		private const int CharacterIndicatorCount = (int)CharacterIndicator.Count;
 
 		// Attributes
 		private List<Human> mOwners;
@@ -174,6 +174,11 @@ namespace Planetbase
 		{
 			mObject.name = "Component (" + mComponentType.getName() + ")";
 			createModel();
+
+			// Blank art has no collider: a box of the component's size lets a click find it.
+			BoxCollider collider = mObject.AddComponent<BoxCollider>();
+			collider.center = new Vector3( 0.0f, 1.0f, 0.0f );
+			collider.size = new Vector3( getRadius() * 2.0f, 2.0f, getRadius() * 2.0f );
 
 			Animation animation = mModel.GetComponent<Animation>();
 			if( animation != null )
@@ -1191,7 +1196,9 @@ namespace Planetbase
 
 					for( int ingredientIndex = 0, ingredientCount = ingredients.Length; ingredientIndex < ingredientCount; ingredientIndex++ )
 					{
-						if( mResourceContainer == null || !mResourceContainer.contains( ingredients[ingredientIndex] ) )
+						// An ingredient the recipe names twice is needed twice.
+						ResourceSubtype ingredient = ingredients[ingredientIndex];
+						if( mResourceContainer == null || mResourceContainer.getCountOf( ingredient ) < Array.FindAll( ingredients, other => other == ingredient ).Length )
 						{
 							containsAll = false;
 							break;
@@ -1791,6 +1798,11 @@ namespace Planetbase
 		public override float getRepairTime()
 		{
 			return mComponentType.getRepairTime();
+		}
+
+		public override ResourceType getRepairResource()
+		{
+			return mComponentType.getRepairResource();
 		}
 
 		public override float getSignYOffset()

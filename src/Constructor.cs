@@ -12,6 +12,7 @@ namespace Planetbase
 			mModel = loadModelBot();
 			mFlags = FlagBuilder;
 			mCharacterType = typeof(Bot);
+			mRequiredTech = TypeList<Tech, TechList>.find<TechConstructor>();
 		}
 	}
 } // namespace Planetbase

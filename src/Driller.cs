@@ -12,6 +12,7 @@ namespace Planetbase
 			mModel = loadModelBot();
 			mFlags = FlagMiner;
 			mCharacterType = typeof(Bot);
+			mRequiredTech = TypeList<Tech, TechList>.find<TechDriller>();
 		}
 	}
 } // namespace Planetbase

@@ -54,9 +54,18 @@ namespace Planetbase
 			setGameState(new GameStatePlanetSelection());
 		}
 
-		public void setGameStateGame(int planetIndex)
+		public void setGameStateGame(int planetIndex, bool tutorial = false)
 		{
-			setGameState(new GameStateGame(planetIndex));
+			setGameState(new GameStateGame(planetIndex, tutorial));
+		}
+
+		/// <summary>
+		/// The current game is taken down before the saved one is read into the world.
+		/// </summary>
+		public void setGameStateGame(string savePath, int planetIndex)
+		{
+			setGameState(null);
+			setGameState(new GameStateGame(savePath, planetIndex));
 		}
 
 		private void setGameState(GameState gameState)

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Xml;
 using UnityEngine;
 
 namespace Planetbase
@@ -28,21 +30,64 @@ namespace Planetbase
 		/// </summary>
 		private const int FrameCycle = 10;
 
+		/// <summary>
+		/// The game saves itself after this many seconds of game time.
+		/// </summary>
+		private const float AutosavePeriod = 300.0f;
+
 		private GameGui mGameGui;
 		private GuiRenderer mGuiRenderer = new GuiRenderer();
 		private GuiInfoPanelRenderer mInfoPanelRenderer;
 		private GuiInfoPanel mInfoPanel;
 		private GuiTicker mTicker = new GuiTicker();
+		private GuiMenuSystem mMenuSystem;
+		private LandingShipManager mLandingShipManager;
 		private ColonyShip mColonyShip;
 		private bool mLanded;
 		private bool mGameOver;
 		private int mFrameIndex;
+		private List<string> mHelpHistory = new List<string>();
+		// The milestones still to reach, null until the colony's first check.
+		private List<Milestone> mMilestones;
+		private Tutorial mTutorial;
+		private int mPlanetIndex;
+		// Game time since the last autosave.
+		private float mAutosaveTime;
 
-		public GameStateGame(int planetIndex)
+		/// <summary>
+		/// A tutorial game runs the tutorial's tasks once the colony has landed.
+		/// </summary>
+		public GameStateGame(int planetIndex, bool tutorial = false)
 		{
+			mTutorial = tutorial ? new Tutorial() : null;
+			init(planetIndex);
+			mColonyShip = new ColonyShip(Singleton<TerrainGenerator>.getInstance().getCenter(), Quaternion.identity);
+			CameraManager.getInstance().setCinematic(new IntroCinemetic(mColonyShip));
+		}
+
+		/// <summary>
+		/// A saved colony, on the same ground as a new one, read back from the file.
+		/// </summary>
+		public GameStateGame(string savePath, int planetIndex)
+		{
+			init(planetIndex);
+			XmlDocument document = new XmlDocument();
+			document.Load(savePath);
+			deserialize(document.DocumentElement);
+		}
+
+		private void init(int planetIndex)
+		{
+			mPlanetIndex = planetIndex;
 			PlanetManager.setCurrentPlanet(planetIndex);
 			mGameGui = new GameGui(onCancelWindow);
 			mInfoPanelRenderer = new GuiInfoPanelRenderer(mGuiRenderer);
+			mMenuSystem = new GuiMenuSystem(onPanel);
+			mLandingShipManager = new LandingShipManager(onPanel);
+			ShortcutManager shortcutManager = Singleton<ShortcutManager>.getInstance();
+			shortcutManager.addShortcut(KeyCode.F5, parameter => mGameGui.toggleWindow<GuiLandingPermissions>());
+			shortcutManager.addShortcut(KeyCode.F6, parameter => mGameGui.toggleWindow<GuiSecurityWindow>());
+			shortcutManager.addShortcut(KeyCode.F7, parameter => mGameGui.toggleWindow<GuiManufactureLimitsWindow>());
 			mTicker.setVisible(true);
 
 			TerrainGenerator terrainGenerator = Singleton<TerrainGenerator>.getInstance();
@@ -50,9 +95,6 @@ namespace Planetbase
 			Vector3 center = terrainGenerator.getCenter();
 			NavigationGraph.getExterior().createGrid(center);
 			NavigationGraph.getInterior().createGrid(center);
-
-			mColonyShip = new ColonyShip(center, Quaternion.identity);
-			CameraManager.getInstance().setCinematic(new IntroCinemetic(mColonyShip));
 		}
 
 		public override bool isTitleState()
@@ -67,6 +109,7 @@ namespace Planetbase
 			{
 				mLanded = true;
 				landColonists();
+				mColonyShip.unloadCargo();
 			}
 
 			Singleton<EnvironmentManager>.getInstance().update(timeStep);
@@ -76,6 +119,8 @@ namespace Planetbase
 			Singleton<ParticleManager>.getInstance().update(timeStep);
 			Singleton<SandstormManager>.getInstance().update(timeStep);
 			Singleton<SolarFlareManager>.getInstance().update(timeStep);
+			Singleton<MeteorManager>.getInstance().update(timeStep);
+			mLandingShipManager.update(timeStep);
 			Singleton<StatsCollector>.getInstance().update(timeStep);
 			Singleton<MessageLog>.getInstance().update(timeStep);
 			mTicker.update(timeStep);
@@ -85,8 +130,21 @@ namespace Planetbase
 			CameraManager.getInstance().update(Time.unscaledDeltaTime);
 			Singleton<ShortcutManager>.getInstance().update();
 			Singleton<AchievementManager>.getInstance().update();
+			if (mLanded)
+			{
+				updateMilestones();
+			}
+			if (mTutorial != null && mLanded && CameraManager.getInstance().getCinematic() == null)
+			{
+				mTutorial.update(mGameGui);
+			}
 			mGameGui.update(mFrameIndex);
 			mFrameIndex = (mFrameIndex + 1) % FrameCycle;
+			mAutosaveTime += timeStep;
+			if (mLanded && mAutosaveTime > AutosavePeriod)
+			{
+				save(SaveData.getAutosavePath());
+			}
 
 			Selectable selected = Selection.getSelected();
 			if (selected == null)
@@ -97,6 +155,7 @@ namespace Planetbase
 			{
 				mInfoPanel = new GuiInfoPanel(selected);
 			}
+			mMenuSystem.update(selected);
 
 			if (mLanded && !mGameOver && Character.getCountOfType<Colonist>() == 0)
 			{
@@ -106,9 +165,31 @@ namespace Planetbase
 		}
 
 		/// <summary>
+		/// The milestones the colony has at its first check are taken as reached; each one reached
+		/// after is played once no other cinematic runs.
+		/// </summary>
+		private void updateMilestones()
+		{
+			if (mMilestones == null)
+			{
+				mMilestones = new List<Milestone>(Milestone.getMilestones());
+				mMilestones.RemoveAll(milestone => milestone.isReached());
+			}
+			else if (CameraManager.getInstance().getCinematic() == null)
+			{
+				Milestone milestone = mMilestones.Find(m => m.isReached());
+				if (milestone != null)
+				{
+					mMilestones.Remove(milestone);
+					CameraManager.getInstance().setCinematic(new MilestoneCinemetic(milestone, Construction.isRenderTops()));
+				}
+			}
+		}
+
+		/// <summary>
 		/// Escape closes the open window or opens the game menu. With no window open, Space pauses
-		/// and resumes, 1 and 2 set normal and fast speed, F12 shows the debug overlay and a click
-		/// selects what is under the mouse.
+		/// and resumes, 1 and 2 set normal and fast speed, F1 opens the help, F9 quick-saves, F12 shows
+		/// the debug overlay and a click selects what is under the mouse.
 		/// </summary>
 		private void updateInput()
 		{
@@ -122,6 +203,8 @@ namespace Planetbase
 				{
 					GuiGameMenu menu = new GuiGameMenu();
 					menu.addButton("resume", onCancelWindow, true);
+					menu.addButton("save", onSave, true);
+					menu.addButton("load", onLoad, true);
 					menu.addButton("exit", onExit, true);
 					mGameGui.setWindow(menu);
 				}
@@ -157,24 +240,48 @@ namespace Planetbase
 			{
 				Singleton<DebugManager>.getInstance().toggle();
 			}
+			if (Input.GetKeyDown(KeyCode.F9))
+			{
+				save(SaveData.getQuicksavePath());
+			}
+			if (Input.GetKeyDown(KeyCode.F1))
+			{
+				onHelp("help");
+			}
 
 			Vector2 mouse = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-			if (Input.GetMouseButtonDown(0) && (mInfoPanel == null || !mInfoPanel.getRect(getBaseline()).Contains(mouse)))
+			if (Input.GetMouseButtonDown(0) && (mInfoPanel == null || !mInfoPanel.getRect(getBaseline()).Contains(mouse)) && !mMenuSystem.getRect().Contains(mouse))
 			{
+				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 				RaycastHit hit;
-				bool found = Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit);
-				Selection.setSelected(found ? findSelectable(hit.transform) : null);
+				if (mMenuSystem.isPlacing())
+				{
+					mMenuSystem.place(ray);
+				}
+				else
+				{
+					bool found = Physics.Raycast(ray, out hit);
+					Selection.setSelected(found ? findSelectable(hit.transform) : null);
+				}
 			}
 		}
 
 		/// <summary>
-		/// The character, construction or ship whose object holds the transform, or null.
+		/// The character, component, construction or ship whose object holds the transform, or null.
 		/// </summary>
 		private Selectable findSelectable(Transform transform)
 		{
 			List<Selectable> selectables = new List<Selectable>(Character.getCharacters());
+			foreach (Construction construction in Construction.getConstructions())
+			{
+				for (int i = 0; i < construction.getComponentCount(); ++i)
+				{
+					selectables.Add(construction.getComponent(i));
+				}
+			}
 			selectables.AddRange(Construction.getConstructions());
-			if (!mColonyShip.isDestroyed())
+			selectables.AddRange(mLandingShipManager.getShips());
+			if (mColonyShip != null && !mColonyShip.isDestroyed())
 			{
 				selectables.Add(mColonyShip);
 			}
@@ -218,12 +325,68 @@ namespace Planetbase
 		{
 			renderTicker();
 			renderMessages();
+			// Nothing is built while a cinematic runs.
+			if (CameraManager.getInstance().getCinematic() == null)
+			{
+				mMenuSystem.render(mGuiRenderer);
+			}
 			if (mInfoPanel != null)
 			{
 				mInfoPanelRenderer.render(mInfoPanel, onHelp, onCloseCamera, onPanel, getBaseline());
 			}
+			renderHudButtons();
 			mGameGui.render(mGuiRenderer, onHelp);
 			Singleton<DebugManager>.getInstance().onGui();
+			renderCinematic();
+		}
+
+		/// <summary>
+		/// A cinematic runs between black bars, fades through black and shows its text in the
+		/// lower bar.
+		/// </summary>
+		private void renderCinematic()
+		{
+			Cinematic cinematic = CameraManager.getInstance().getCinematic();
+			if (cinematic == null)
+			{
+				return;
+			}
+			float barHeight = Screen.height * 0.12f * cinematic.getBlackBars();
+			Color previousColor = GUI.color;
+			GUI.color = Color.black;
+			GUI.DrawTexture(new Rect(0.0f, 0.0f, Screen.width, barHeight), Texture2D.whiteTexture);
+			GUI.DrawTexture(new Rect(0.0f, Screen.height - barHeight, Screen.width, barHeight), Texture2D.whiteTexture);
+			GUI.color = new Color(0.0f, 0.0f, 0.0f, cinematic.getFade());
+			GUI.DrawTexture(new Rect(0.0f, 0.0f, Screen.width, Screen.height), Texture2D.whiteTexture);
+			GUI.color = previousColor;
+			if (cinematic.getText() != null && cinematic.getBlackBars() > 0.0f)
+			{
+				float height = barHeight * 0.5f;
+				GUI.Label(new Rect(0.0f, Screen.height - barHeight, Screen.width, height), cinematic.getText(), mGuiRenderer.getLabelStyle(FontSize.Huge, FontStyle.Bold, TextAnchor.MiddleCenter, FontType.Title));
+				GUI.Label(new Rect(0.0f, Screen.height - height, Screen.width, height), cinematic.getSubText(), mGuiRenderer.getLabelStyle(FontSize.Large, FontStyle.Normal, TextAnchor.MiddleCenter, FontType.Normal));
+			}
+		}
+
+		/// <summary>
+		/// The bottom right corner holds the buttons that open and close the charts and that hide
+		/// and show the tops of the structures (of the disabled ones too, if the debug switch says so).
+		/// </summary>
+		private void renderHudButtons()
+		{
+			float size = GuiStyles.getIconSizeSmall();
+			float margin = GuiStyles.getIconMargin();
+			Rect rect = new Rect(Screen.width - size - margin, Screen.height - size - margin, size, size);
+			if (mGuiRenderer.renderButton(rect, new GUIContent(null, ResourceList.StaticIcons.Charts, StringList.get("charts")), SoundList.getInstance().ButtonClickInfo))
+			{
+				mGameGui.toggleWindow<GuiChartsWindow>();
+			}
+			rect.x -= size + margin;
+			bool renderTops = Construction.isRenderTops();
+			GUIContent topsContent = new GUIContent(null, renderTops ? ResourceList.StaticIcons.RenderTopsOff : ResourceList.StaticIcons.RenderTopsOn, StringList.get(renderTops ? "hide_tops" : "show_tops"));
+			if (mGuiRenderer.renderButton(rect, topsContent, SoundList.getInstance().ButtonClickInfo))
+			{
+				Construction.setRenderTops(!renderTops, Singleton<DebugManager>.getInstance().isHideAllTops());
+			}
 		}
 
 		/// <summary>
@@ -276,6 +439,90 @@ namespace Planetbase
 			mGameGui.setWindow(null);
 		}
 
+		private void onSave(object parameter)
+		{
+			mGameGui.setWindow(null);
+			save(SaveData.getSavePath());
+		}
+
+		private void onLoad(object parameter)
+		{
+			mGameGui.setWindow(new GuiLoadWindow(onLoadConfirmed));
+		}
+
+		private void onLoadConfirmed(object parameter)
+		{
+			SaveData saveData = (SaveData)parameter;
+			GameManager.getInstance().setGameStateGame(saveData.getPath(), saveData.getPlanetIndex());
+		}
+
+		/// <summary>
+		/// The colony is known by the name of its planet.
+		/// </summary>
+		private void save(string path)
+		{
+			mAutosaveTime = 0.0f;
+			Directory.CreateDirectory(SaveData.FolderName);
+			XmlDocument document = Serialization.createSave(StringList.get("planet_" + mPlanetIndex), mPlanetIndex);
+			serialize(document.DocumentElement);
+			document.Save(path);
+			Singleton<MessageLog>.getInstance().addMessage(new Message(StringList.get("message_game_saved"), ResourceList.StaticIcons.MessageAlert, 1));
+		}
+
+		/// <summary>
+		/// Resources come first and the id counters last: reading back, whatever holds a resource
+		/// names it by its place among those read, and building the constructions takes new ids
+		/// that the saved counters then replace.
+		/// </summary>
+		private void serialize(XmlNode root)
+		{
+			Serialization.serializeBool(root, "landed", mLanded);
+			if (mColonyShip != null && !mColonyShip.isDestroyed())
+			{
+				Serialization.serializeVector3(root, "colony-ship-position", mColonyShip.getPosition());
+				Serialization.serializeQuaternion(root, "colony-ship-orientation", mColonyShip.getTransform().rotation);
+			}
+			Serialization.serializeFloat(root, "time-of-day", Singleton<EnvironmentManager>.getInstance().getTimeOfDay());
+			Resource.serializeAll(root, "resources");
+			Construction.serializeAll(root, "constructions");
+			Character.serializeAll(root, "characters");
+			Singleton<Colony>.getInstance().serialize(root, "colony");
+			mLandingShipManager.serialize(root, "landing-ships");
+			Singleton<StatsCollector>.getInstance().serialize(root, "stats");
+			Singleton<SandstormManager>.getInstance().serialize(root, "sandstorm");
+			Singleton<SolarFlareManager>.getInstance().serialize(root, "solar-flare");
+			Singleton<MeteorManager>.getInstance().serialize(root, "meteors");
+			Singleton<TechManager>.getInstance().serialize(root, "techs");
+			Singleton<SecurityManager>.getInstance().serialize(root, "security");
+			Singleton<ManufactureLimits>.getInstance().serialize(root, "manufacture-limits");
+			Singleton<IdGenerator>.getInstance().serialize(root, "id-generator");
+		}
+
+		private void deserialize(XmlNode root)
+		{
+			mLanded = Serialization.deserializeBool(root["landed"]);
+			if (root["colony-ship-position"] != null)
+			{
+				mColonyShip = new ColonyShip(Serialization.deserializeVector3(root["colony-ship-position"]), Serialization.deserializeQuaternion(root["colony-ship-orientation"]));
+			}
+			Singleton<EnvironmentManager>.getInstance().setTimeOfDay(Serialization.deserializeFloat(root["time-of-day"]));
+			Resource.deserializeAll(root["resources"]);
+			Construction.deserializeAll(root["constructions"]);
+			Character.deserializeAll(root["characters"]);
+			ConstructionComponent.onPostLoad();
+			mLandingShipManager.deserialize(root["landing-ships"]);
+			Singleton<Colony>.getInstance().deserialize(root["colony"]);
+			Singleton<StatsCollector>.getInstance().deserialize(root["stats"]);
+			Singleton<SandstormManager>.getInstance().deserialize(root["sandstorm"]);
+			Singleton<SolarFlareManager>.getInstance().deserialize(root["solar-flare"]);
+			Singleton<MeteorManager>.getInstance().deserialize(root["meteors"]);
+			Singleton<TechManager>.getInstance().deserialize(root["techs"]);
+			Singleton<SecurityManager>.getInstance().deserialize(root["security"]);
+			Singleton<ManufactureLimits>.getInstance().deserialize(root["manufacture-limits"]);
+			Singleton<IdGenerator>.getInstance().deserialize(root["id-generator"]);
+			CameraManager.getInstance().scrollToPosition(mColonyShip != null ? mColonyShip.getPosition() : Construction.getAveragePosition());
+		}
+
 		private void onExit(object parameter)
 		{
 			mGameGui.setWindow(new GuiConfirmExitGameWindow(onExitConfirmed));
@@ -294,9 +541,28 @@ namespace Planetbase
 			mGameGui.setWindow(null);
 		}
 
+		/// <summary>
+		/// A page opened from another help page keeps that page for Previous; going back to it
+		/// drops it from the pages kept.
+		/// </summary>
 		private void onHelp(object parameter)
 		{
-			mGameGui.setWindow(new GuiHelpWindow(Singleton<HelpManager>.getInstance().findItem((string)parameter), onHelp));
+			string id = (string)parameter;
+			GuiHelpWindow helpWindow = mGameGui.getWindow() as GuiHelpWindow;
+			if (helpWindow == null)
+			{
+				mHelpHistory.Clear();
+			}
+			else if (mHelpHistory.Count > 0 && mHelpHistory[mHelpHistory.Count - 1] == id)
+			{
+				mHelpHistory.RemoveAt(mHelpHistory.Count - 1);
+			}
+			else
+			{
+				mHelpHistory.Add(helpWindow.getHelpItemId());
+			}
+			string previous = (mHelpHistory.Count > 0) ? mHelpHistory[mHelpHistory.Count - 1] : null;
+			mGameGui.setWindow(new GuiHelpWindow(Singleton<HelpManager>.getInstance().findItem(id), onHelp, previous));
 		}
 
 		private void onCloseCamera(object parameter)
@@ -324,9 +590,13 @@ namespace Planetbase
 			{
 				construction.destroy();
 			}
-			if (!mColonyShip.isDestroyed())
+			if (mColonyShip != null && !mColonyShip.isDestroyed())
 			{
 				mColonyShip.destroy();
+			}
+			foreach (Resource resource in Resource.getResources().ToArray())
+			{
+				resource.destroy();
 			}
 			Singleton<TerrainGenerator>.getInstance().destroy();
 			CameraManager.getInstance().onTitleScene();
@@ -337,6 +607,11 @@ namespace Planetbase
 			Singleton<IdGenerator>.getInstance().destroy();
 			Singleton<SandstormManager>.getInstance().destroy();
 			Singleton<SolarFlareManager>.getInstance().destroy();
+			Singleton<MeteorManager>.getInstance().destroy();
+			mLandingShipManager.destroy();
+			Singleton<TechManager>.getInstance().destroy();
+			Singleton<SecurityManager>.getInstance().destroy();
+			Singleton<ManufactureLimits>.getInstance().destroy();
 		}
 	}
 }

@@ -9,6 +9,14 @@ namespace Planetbase
 	public class GameStateTitle : GameState
 	{
 		private GuiRenderer mGuiRenderer = new GuiRenderer();
+		// The save Continue loads, null when there is none.
+		private string mMostRecentSave;
+		private int mMostRecentPlanetIndex;
+
+		public GameStateTitle()
+		{
+			mMostRecentSave = SaveData.getMostRecentSave(out mMostRecentPlanetIndex);
+		}
 
 		public override bool isTitleState()
 		{
@@ -25,9 +33,25 @@ namespace Planetbase
 			GUI.Label(new Rect(location.x - size.x, location.y, size.x, size.y), StringList.get("game_title"), titleStyle);
 			location.y += step * 2.0f;
 
+			if (mMostRecentSave != null)
+			{
+				if (mGuiRenderer.renderBigButton(new Rect(location.x - size.x, location.y, size.x, size.y), StringList.get("continue"), FontSize.Huge))
+				{
+					GameManager.getInstance().setGameStateGame(mMostRecentSave, mMostRecentPlanetIndex);
+				}
+				location.y += step;
+			}
+
 			if (mGuiRenderer.renderBigButton(new Rect(location.x - size.x, location.y, size.x, size.y), StringList.get("new_game"), FontSize.Huge))
 			{
 				GameManager.getInstance().setGameStatePlanetSelection();
+			}
+			location.y += step;
+
+			// The tutorial is played on the calm planet.
+			if (mGuiRenderer.renderBigButton(new Rect(location.x - size.x, location.y, size.x, size.y), StringList.get("tutorial"), FontSize.Huge))
+			{
+				GameManager.getInstance().setGameStateGame(0, true);
 			}
 			location.y += step;
 

@@ -111,6 +111,10 @@ namespace Planetbase
 				{
 					mPowerData.Add( createData( construction, construction.getPowerGeneration() ) );
 					mWaterData.Add( createData( construction, construction.getWaterGeneration() ) );
+				}
+				// Oxygen is made only where there is power (and water) to make it.
+				if( construction.isOperational() && ( construction.hasWater() || construction.getWaterGeneration() >= 0 ) )
+				{
 					oxygenGeneration += construction.getOxygenGeneration();
 				}
 			}
@@ -124,6 +128,14 @@ namespace Planetbase
 			foreach( Construction construction in mConstructions )
 			{
 				construction.setSupply( powered, hasWater );
+			}
+			if( !powered )
+			{
+				Singleton<MessageLog>.getInstance().addMessage( Message.StructuresNoPower );
+			}
+			if( !hasWater )
+			{
+				Singleton<MessageLog>.getInstance().addMessage( Message.StructuresNoWater );
 			}
 
 			mPowerGridIndicator.setMax( powerGeneration );

@@ -20,6 +20,20 @@ namespace Planetbase
 			mPrestige = prestige;
 		}
 
+		/// <summary>
+		/// Going back aboard, the guest pays its fee in coins, kept with the colony's stored
+		/// resources, and brings the colony its prestige.
+		/// </summary>
+		public override void onReturnToShip()
+		{
+			for (int i = 0; i < mFee; ++i)
+			{
+				Resource.create(ResourceTypeList.CoinsInstance, getPosition(), getLocation()).drop(Resource.State.Stored);
+			}
+			Colony.getInstance().addPrestige(mPrestige);
+			base.onReturnToShip();
+		}
+
 		public override void serialize(XmlNode parent, string name)
 		{
 			base.serialize(parent, name);

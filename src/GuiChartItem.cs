@@ -4,6 +4,16 @@ namespace Planetbase
 {
 	public class GuiChartItem : GuiWindowItem
 	{
+		/// <summary>
+		/// objectsToShow is the charts window's own map of ticked stats, so ticking one there
+		/// shows it here.
+		/// </summary>
+		public GuiChartItem(Dictionary<string, CountHistory> data, Dictionary<string, RefBool> objectsToShow)
+		{
+			mData = data;
+			mObjectsToShow = objectsToShow;
+		}
+
 		public Dictionary<string, CountHistory> getData()
 		{
 			return mData;

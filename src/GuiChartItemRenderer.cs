@@ -4,7 +4,7 @@ namespace Planetbase
 {
     public class GuiChartItemRenderer : GuiWindowItem
     {
-        private Material mMaterial;
+        private Material mMaterial = ResourceList.getInstance().Materials.ChartLine;
 
         public void render(GuiRenderer guiRenderer, GuiWindow window, GuiChartItem item, float x, float y)
         {

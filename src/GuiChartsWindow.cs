@@ -7,6 +7,53 @@ namespace Planetbase
 	/// </summary>
 	public class GuiChartsWindow : GuiWindow
 	{
+		private const int Columns = 10;
+
+		/// <summary>
+		/// The chart of StatsCollector's histories over rows of checkboxes, one a stat: the
+		/// resources, the specializations and the kinds of people, then the grids.
+		/// </summary>
+		public GuiChartsWindow() : base(new GuiLabelItem(StringList.get("charts"), ResourceList.StaticIcons.Charts))
+		{
+			GuiChartItem chart = new GuiChartItem(Singleton<StatsCollector>.getInstance().getData(), mShowObjects);
+			chart.setHeight(GuiStyles.getIconSize() * 5.0f);
+			mRootItem.addChild(chart);
+
+			GuiRowItem row = null;
+			foreach (ResourceType resourceType in TypeList<ResourceType, ResourceTypeList>.get())
+			{
+				row = addStatToRow(resourceType.getName(), resourceType.getIcon(), resourceType.GetType().Name, row);
+			}
+			row = null;
+			foreach (Specialization specialization in TypeList<Specialization, SpecializationList>.get())
+			{
+				row = addStatToRow(specialization.getNamePlural(), specialization.getIcon(), specialization.GetType().Name, row);
+			}
+			row = addStatToRow(StringList.get("colonists"), ResourceList.StaticIcons.Male, typeof(Colonist).Name, row);
+			row = addStatToRow(StringList.get("bot"), ResourceList.StaticIcons.Bot, typeof(Bot).Name, row);
+			row = addStatToRow(StringList.get("guests"), ResourceList.StaticIcons.Visitor, typeof(Guest).Name, row);
+			row = addStatToRow(StringList.get("power"), ResourceList.StaticIcons.PowerGrid, StatsCollector.StatPowerBalance, null);
+			row = addStatToRow(StringList.get("water"), ResourceList.StaticIcons.WaterGrid, StatsCollector.StatWaterBalance, row);
+			row = addStatToRow(StringList.get("oxygen"), ResourceList.StaticIcons.OxygenGeneration, StatsCollector.StatOxygenBalance, row);
+			row = addStatToRow(StringList.get("power_storage"), ResourceList.StaticIcons.PowerStorage, StatsCollector.StatPowerStorage, row);
+			addStatToRow(StringList.get("water_storage"), ResourceList.StaticIcons.WaterConsumption, StatsCollector.StatWaterStorage, row);
+		}
+
+		/// <summary>
+		/// Adds the stat's checkbox to the row, or to a new row when there is none or it is full,
+		/// and gives the row it went to.
+		/// </summary>
+		private GuiRowItem addStatToRow(string name, Texture2D icon, string statName, GuiRowItem row)
+		{
+			if (row == null || row.getChildren().Count >= Columns)
+			{
+				row = new GuiRowItem(Columns);
+				mRootItem.addChild(row);
+			}
+			addStat(name, icon, statName, row);
+			return row;
+		}
+
 		public override float getWidth()
 		{
 			return (float)UnityEngine.Screen.height * 0.85f;

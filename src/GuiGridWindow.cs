@@ -59,7 +59,7 @@ namespace Planetbase
 			mWaterGridStorageIndicator.setHeight(height);
 
 			// Oxygen Balance.
-			mOxygenBalanceIndicator = new GuiIndicatorItem(new Indicator("oxygen_balance", ResourceList.StaticIcons.Oxygen, IndicatorType.OxygenBalance, 0.0f, 1.0f, SignType.Unknown));
+			mOxygenBalanceIndicator = new GuiIndicatorItem(new Indicator(StringList.get("oxygen_balance"), ResourceList.StaticIcons.Oxygen, IndicatorType.OxygenBalance, 0.0f, 1.0f, SignType.Unknown));
 			mOxygenBalanceIndicator.setHeight(height);
 
 			// The switch row goes above the power section.

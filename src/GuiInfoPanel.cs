@@ -86,8 +86,15 @@ namespace Planetbase
 			return (mBuildable != null) ? mBuildable.getIndicators() : null;
 		}
 
+		/// <summary>
+		/// A character shows its condition, if it has one.
+		/// </summary>
 		public List<DescriptionItem> getDescriptionItems()
 		{
+			if (mCharacter != null && mCharacter.getCondition() != null)
+			{
+				return new List<DescriptionItem> { mCharacter.getCondition().getDescriptionItem() };
+			}
 			return (mBuildable != null) ? mBuildable.getDescriptionItems() : null;
 		}
 

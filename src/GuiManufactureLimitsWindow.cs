@@ -5,7 +5,7 @@ namespace Planetbase
 {
 	/// <summary>
 	/// Edits the manufacture limits of the resources that transformers make: a switch and the amount,
-	/// in steps of 5, at which production stops.
+	/// in steps of 5, at which production stops; and of the bots, in steps of 1.
 	/// </summary>
 	public class GuiManufactureLimitsWindow : GuiWindow
 	{
@@ -17,6 +17,11 @@ namespace Planetbase
 			{
 				// The limit applies to the first product, as ManufactureLimits checks it.
 				List<ProductionItem> production = componentType.getProduction();
+				if (componentType.isTransformer() && production != null && production[0].getBotType() != null && !resourceTypes.Contains(null))
+				{
+					resourceTypes.Add(null);
+					mRootItem.addChild(createAmountRow(StringList.get("bots"), ResourceList.StaticIcons.Bot, manufactureLimits.getBotLimit(), 1, int.MaxValue, manufactureLimits.getBotLimitEnabled()));
+				}
 				if (componentType.isTransformer() && production != null && production[0].getResourceType() != null && !resourceTypes.Contains(production[0].getResourceType()))
 				{
 					ResourceType resourceType = production[0].getResourceType();

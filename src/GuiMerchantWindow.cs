@@ -25,6 +25,42 @@ namespace Planetbase
         private ProductAmounts mBaseTradeAmounts;
         private MerchantShip mMerchantShip;
 
+        /// <summary>
+        /// The game pauses while the window is open. The merchant offers its stock; the base
+        /// offers its stored resources that are not marked for trading yet.
+        /// </summary>
+        public GuiMerchantWindow(MerchantShip merchantShip) : base(new GuiLabelItem(StringList.get("trade"), ResourceList.StaticIcons.Trade))
+        {
+            mMerchantShip = merchantShip;
+            mMerchantShip.setSelected(true);
+            mResult = Result.Cancel;
+            mCargoIndicator = new GuiIndicatorItem(new Indicator(StringList.get("cargo"), ResourceList.StaticIcons.Trade, IndicatorType.Cargo, 0.0f, merchantShip.getCargoCapacity()));
+            mMerchantStockAmounts = new ProductAmounts();
+            foreach (ProductAmount productAmount in merchantShip.getStock())
+            {
+                for (int i = 0; i < productAmount.getAmount(); ++i)
+                {
+                    mMerchantStockAmounts.add(productAmount.getProduct());
+                }
+            }
+            mMerchantTradeAmounts = new ProductAmounts();
+            mBaseStockAmounts = new ProductAmounts();
+            foreach (ResourceType resourceType in TypeList<ResourceType, ResourceTypeList>.get())
+            {
+                Product product = new Product(resourceType);
+                foreach (Resource resource in Resource.getResources())
+                {
+                    if (resource.getResourceType() == resourceType && resource.getState() == Resource.State.Stored && !resource.isTraded())
+                    {
+                        mBaseStockAmounts.add(product);
+                    }
+                }
+            }
+            mBaseTradeAmounts = new ProductAmounts();
+            Singleton<TimeManager>.getInstance().pause();
+            updateUi();
+        }
+
         private int getCargoUsedSpace()
         {
             // Cargo in use is the merchant's own stock plus whatever the base has put up for

@@ -9,6 +9,8 @@ namespace Planetbase
 	/// </summary>
 	public class GuiRenderer
 	{
+		private GuiChartItemRenderer mChartItemRenderer = new GuiChartItemRenderer();
+
 		/// <summary>
 		/// Size of a big menu button: twice the font's height, six times as wide.
 		/// </summary>
@@ -331,6 +333,10 @@ namespace Planetbase
 			else if (item is GuiConfirmItem)
 			{
 				renderConfirm(window, (GuiConfirmItem)item, rect);
+			}
+			else if (item is GuiChartItem)
+			{
+				mChartItemRenderer.render(this, window, (GuiChartItem)item, x, y);
 			}
 
 			// Children of labels and sections go below the item.

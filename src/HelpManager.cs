@@ -8,6 +8,11 @@ namespace Planetbase
     // Contains help for game features.
     public class HelpManager : Singleton<HelpManager>
     {
+        public HelpManager()
+        {
+            load();
+        }
+
         // Load all items.
         private void load()
         {

@@ -25,11 +25,16 @@ namespace Planetbase
 		private static Vector3 mIdleCenter;
 		private static float mIdleRadius;
 
+		private const float SignSize = 1.0f;
+		private const float SignYOffset = 2.5f;
+
 		protected Gender mGender;
 		protected int mHeadIndex;
 		protected int mSkinColorIndex;
 		protected int mHairColorIndex;
 		private ConditionType mCondition;
+		private GameObject mConditionSign;
+		private ConditionType mConditionSignType;
 		private float mConditionTime;
 		private int mBasicMealCount;
 		private List<ConstructionComponent> mOwnedComponents = new List<ConstructionComponent>();
@@ -76,7 +81,10 @@ namespace Planetbase
 
 		/// <summary>
 		/// Needs wear off over their GameplayConstants times; suit oxygen is used up outside and
-		/// refilled inside. A condition wears health down until it passes.
+		/// refilled inside where there is air (used up where there is none). Carrying and work, but
+		/// not what restores a need (eating the carried meal), wear morale down. A condition wears
+		/// health down until healing fills health up, which ends it; without one, health comes back
+		/// by itself.
 		/// </summary>
 		protected override void updateIndicators(float timeStep)
 		{
@@ -87,29 +95,44 @@ namespace Planetbase
 			{
 				decayIndicator(CharacterIndicator.Oxygen, timeStep / GameplayConstants.HumanOxygenExteriorDecayTime);
 			}
-			else
+			else if (isInAir())
 			{
 				restoreStatus(CharacterIndicator.Oxygen, timeStep / GameplayConstants.HumanOxygenInteriorRestoreTime);
 			}
-			if (isLoaded())
+			else
+			{
+				decayIndicator(CharacterIndicator.Oxygen, timeStep / GameplayConstants.HumanOxygenInteriorDecayTime);
+			}
+			Interaction interaction = getFirstInteraction();
+			bool restoring = interaction != null && interaction.isRestoreStatusInteraction();
+			if (isLoaded() && !restoring)
 			{
 				decayIndicator(CharacterIndicator.Morale, timeStep / GameplayConstants.CarryMoraleDecayTime);
+			}
+			if (interaction != null && interaction.getCharacter() == this && !restoring)
+			{
+				decayIndicator(CharacterIndicator.Morale, timeStep / GameplayConstants.WorkMoraleDecayTime);
 			}
 
 			if (mCondition != null)
 			{
 				mConditionTime += timeStep;
-				if (mCondition.getHealthDecayTime() > 0f)
-				{
-					decayIndicator(CharacterIndicator.Health, timeStep / mCondition.getHealthDecayTime());
-				}
 				bool recovered = mCondition.hasFlag(ConditionType.FlagRecoverWhenHealthy) && isStatusMaxedOut(CharacterIndicator.Health);
 				bool expired = mCondition.getMaxTime() > 0f && mConditionTime > mCondition.getMaxTime();
 				if (recovered || expired)
 				{
 					mCondition = null;
 				}
+				else if (mCondition.getHealthDecayTime() > 0f)
+				{
+					decayIndicator(CharacterIndicator.Health, timeStep / mCondition.getHealthDecayTime());
+				}
 			}
+			else if (!isKo())
+			{
+				restoreStatus(CharacterIndicator.Health, timeStep / GameplayConstants.HealthRecoverTime);
+			}
+			updateConditionSign();
 
 			setKo(mIndicators[(int)CharacterIndicator.Oxygen].isMin() || mIndicators[(int)CharacterIndicator.Nutrition].isMin() || mIndicators[(int)CharacterIndicator.Hydration].isMin());
 			if (isKo())
@@ -120,6 +143,42 @@ namespace Planetbase
 			{
 				die();
 			}
+		}
+
+		/// <summary>
+		/// Inside, the air is that of the construction the human stands in (the nearest one).
+		/// </summary>
+		private bool isInAir()
+		{
+			Construction construction = Construction.findNearestConstruction(getPosition());
+			return construction == null || construction.isSurvivable(this);
+		}
+
+		/// <summary>
+		/// The condition's warning sign floats over the head, coloured by its severity; a new
+		/// condition or a new model (switchLocation) gets a new sign.
+		/// </summary>
+		private void updateConditionSign()
+		{
+			if (mConditionSignType != mCondition || (mConditionSign != null && mConditionSign.transform.parent != getTransform()))
+			{
+				clearConditionSign();
+				if (mCondition != null)
+				{
+					mConditionSign = SpriteManager.add(mCondition.getWarningSign(), SignSize, SignYOffset, Sign.SeverityColors[(int)mCondition.getSeverity()], mModel);
+					mConditionSignType = mCondition;
+				}
+			}
+		}
+
+		private void clearConditionSign()
+		{
+			if (mConditionSign != null)
+			{
+				SpriteManager.remove(mConditionSign);
+			}
+			mConditionSign = null;
+			mConditionSignType = null;
 		}
 
 		public override ConditionType getCondition()
@@ -268,15 +327,40 @@ namespace Planetbase
 			mIdleRadius = radius;
 		}
 
+		/// <summary>
+		/// A colonist's death is told by an alert, gathered with the others of the same cause: the
+		/// need that ran out, if any.
+		/// </summary>
 		protected override void die()
 		{
+			Message cause = Message.DeathGeneric;
+			if (mIndicators[(int)CharacterIndicator.Oxygen].isMin())
+			{
+				cause = Message.DeathOxygen;
+			}
+			else if (mIndicators[(int)CharacterIndicator.Hydration].isMin())
+			{
+				cause = Message.DeathDehydration;
+			}
+			else if (mIndicators[(int)CharacterIndicator.Nutrition].isMin())
+			{
+				cause = Message.DeathStarvation;
+			}
 			base.die();
 			releaseOwned();
+			clearConditionSign();
+			if (this is Colonist)
+			{
+				Message message = new Message(StringList.get("message_colonist_died", mName), ResourceList.StaticIcons.Death, this, Message.FlagWarning);
+				message.setCondensedMessage(cause);
+				MessageLog.getInstance().addMessage(message);
+			}
 		}
 
 		public override void destroy()
 		{
 			releaseOwned();
+			clearConditionSign();
 			base.destroy();
 		}
 
@@ -294,6 +378,7 @@ namespace Planetbase
 			Serialization.serializeString(node, "medical-condition", mCondition != null ? mCondition.GetType().Name : string.Empty);
 			Serialization.serializeFloat(node, "condition-time", mConditionTime);
 			Serialization.serializeInt(node, "basic-meal-count", mBasicMealCount);
+			Serialization.serializeList(node, "owned-components", mOwnedComponents.ConvertAll(component => component.getId()));
 		}
 
 		public override void deserialize(XmlNode node)
@@ -307,6 +392,10 @@ namespace Planetbase
 			mCondition = condition.Length > 0 ? TypeList<ConditionType, ConditionTypeList>.find(condition) : null;
 			mConditionTime = Serialization.deserializeFloat(node["condition-time"]);
 			mBasicMealCount = Serialization.deserializeInt(node["basic-meal-count"]);
+			foreach (int id in Serialization.deserializeList<int>(node["owned-components"]))
+			{
+				addOwned(ConstructionComponent.find(id));
+			}
 		}
 	}
 }

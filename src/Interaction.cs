@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
@@ -87,6 +88,52 @@ namespace Planetbase
 		public virtual bool isRestoreStatusInteraction()
 		{
 			return false;
+		}
+
+		/// <summary>
+		/// Saves the interaction with what it is done with: a construction or component by its id,
+		/// a character by its place among the saved ones. One with anything else, or with a
+		/// character that is not saved (dead), is left out.
+		/// </summary>
+		public void serialize(XmlNode parent)
+		{
+			Buildable buildable = mSelectable as Buildable;
+			int characterIndex = Character.getSerializedIndex(mSelectable as Character);
+			if (buildable == null && characterIndex < 0)
+			{
+				return;
+			}
+			serialize(parent, "interaction");
+			XmlNode node = parent.LastChild;
+			if (buildable != null)
+			{
+				Serialization.serializeInt(node, "buildable-id", buildable.getId());
+			}
+			else
+			{
+				Serialization.serializeInt(node, "character-index", characterIndex);
+			}
+		}
+
+		/// <summary>
+		/// Starts a saved interaction again, once every construction and character is read.
+		/// </summary>
+		public static void deserialize(Character character, XmlNode node)
+		{
+			Interaction interaction = (Interaction)Activator.CreateInstance(Type.GetType(typeof(Interaction).Namespace + "." + Serialization.deserializeType(node)));
+			Selectable selectable;
+			if (node["buildable-id"] != null)
+			{
+				int id = Serialization.deserializeInt(node["buildable-id"]);
+				selectable = (Selectable)ConstructionComponent.find(id) ?? Construction.getConstructions().Find(construction => construction.getId() == id);
+			}
+			else
+			{
+				selectable = Character.getCharacters()[Serialization.deserializeInt(node["character-index"])];
+			}
+			interaction.init(character, selectable);
+			interaction.deserialize(node);
+			interaction.postInit();
 		}
 
 		/// <summary>

@@ -70,9 +70,9 @@ namespace Planetbase
 			if(character.hasStatusFlag(CharacterStatus.Armed) && this == character.getFirstInteraction())
 			{
 				GameObject particles = GameObject.Instantiate<GameObject>(ResourceList.getInstance().Particles.Gun);
-				// The character's prop must contain an object tagged "AnchorPoint".
-				Transform anchorPoint = character.getProp().findTaggedObject("AnchorPoint").transform;
-				particles.transform.SetParent(anchorPoint, false);
+				// The muzzle is the prop's object tagged "AnchorPoint", else (blank art) the prop.
+				GameObject anchorPoint = character.getProp().findTaggedObject("AnchorPoint");
+				particles.transform.SetParent((anchorPoint != null ? anchorPoint : character.getProp()).transform, false);
 				particles.name = "Gun Particles";
 				return particles;
 			}

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Planetbase
 {
 	/// <summary>
@@ -5,5 +7,17 @@ namespace Planetbase
 	/// </summary>
 	public class MedicinalPad : ComponentType
 	{
+		public MedicinalPad()
+		{
+			mRadius = 1.5f;
+			mMaxUsers = 1;
+			mOperatorSpecialization = findSpecialization<Biologist>();
+			mProduction = new List<ProductionItem> { new ProductionItem(findResourceType<MedicalSupplies>()) };
+			mResourceProductionPeriod = 60.0f;
+			mConditionDecayTime = 400.0f;
+			mRepairTime = 10.0f;
+			mWaterGeneration = -100;
+			addCost<Bioplastic>(2);
+		}
 	}
 }

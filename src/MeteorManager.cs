@@ -6,6 +6,15 @@ namespace Planetbase
 {
     public class MeteorManager : Singleton<MeteorManager>
     {
+        public MeteorManager()
+        {
+            mSeeds = new List<int>();
+            mMeteors = new List<GameObject>();
+            mSeedRandom = new System.Random();
+            mMeteorFrequency = MeteorFrequency;
+            generateSeeds();
+        }
+
         public void update(float timeStep)
         {
             if (PlanetManager.getCurrentPlanet().getMeteorRisk() != MeteorRisk.None)
@@ -16,6 +25,36 @@ namespace Planetbase
                     spawnMeteor();
                 }
             }
+
+            // A meteor that reached the ground has hit it.
+            foreach (GameObject meteor in mMeteors.ToArray())
+            {
+                if (meteor.transform.position.y <= 0.0f)
+                {
+                    impact(meteor);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The constructions the meteor fell on (within their radius of the point where its path
+        /// met the ground) are damaged, and the player is told of each.
+        /// </summary>
+        private void impact(GameObject meteor)
+        {
+            Vector3 velocity = meteor.GetComponent<Rigidbody>().velocity;
+            Vector3 position = meteor.transform.position - velocity * (meteor.transform.position.y / velocity.y);
+            foreach (Construction construction in Construction.getConstructions().ToArray())
+            {
+                Vector3 offset = construction.getPosition() - position;
+                offset.y = 0.0f;
+                if (offset.magnitude < construction.getRadius())
+                {
+                    construction.damage(ImpactDamage);
+                    MessageLog.getInstance().addMessage(new Message(StringList.get("message_meteor_impact", construction.getName()), ResourceList.StaticIcons.Meteor, construction, Message.FlagWarning));
+                }
+            }
+            remove(meteor);
         }
 
         public void spawnMeteor(Vector3 target = new Vector3())
@@ -109,6 +148,7 @@ namespace Planetbase
 			{
                 GameObject.Destroy(meteor);
             }
+            base.destroy();
         }
 
         private void generateSeeds()
@@ -121,6 +161,7 @@ namespace Planetbase
 
 		private const float MeteorFrequency = 5.0f;
 		private const float MeteorRadius = 700.0f;
+		private const float ImpactDamage = 0.5f;
         private const int CachedSeeds = 30;
 
         private List<int> mSeeds;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml;
 using UnityEngine;
 
 namespace Planetbase
@@ -13,6 +14,10 @@ namespace Planetbase
 		private GameObject mTargetMeteor;
 		private float mPowerStored;
 		private float mWaterStored;
+		private Indicator mMiningProgress;
+
+		// Seconds of one miner's work for a piece of ore.
+		private const float MiningTime = 30.0f;
 
 		public Module( ModuleType moduleType, int size, Vector3 position ) : base( "Module (" + moduleType.getName() + ")", position )
 		{
@@ -26,6 +31,18 @@ namespace Planetbase
 			BoxCollider collider = mModel.AddComponent<BoxCollider>();
 			collider.center = new Vector3( 0.0f, 0.5f, 0.0f );
 			collider.size = new Vector3( moduleType.getRadius( size ) * 2.0f, 1.0f, moduleType.getRadius( size ) * 2.0f );
+			// Walkers outside go around it.
+			NavigationGraph.getExterior().addBlocker( position, getRadius() );
+			if( hasFlag( Flags.Mine ) )
+			{
+				mMiningProgress = new Indicator( StringList.get( "production_progress" ), TypeList<ResourceType, ResourceTypeList>.find<Ore>().getIcon(), IndicatorType.Progress );
+			}
+		}
+
+		// A module read back from a save: built from its type, size and place, then read.
+		public Module( XmlNode node ) : this( TypeList<ModuleType, ModuleTypeList>.find( Serialization.deserializeString( node["module-type"] ) ), Serialization.deserializeInt( node["size"] ), Serialization.deserializeVector3( node["position"] ) )
+		{
+			deserialize( node );
 		}
 
 		// Finders
@@ -46,7 +63,7 @@ namespace Planetbase
 			return best;
 		}
 
-		// The nearest operational laser, to shoot down a meteor.
+		// The nearest operational laser within its range, to shoot down a meteor.
 		public static Module findLaser( Vector3 position )
 		{
 			Module best = null;
@@ -54,7 +71,7 @@ namespace Planetbase
 			foreach( Module module in getModules() )
 			{
 				float distance = ( module.getPosition() - position ).magnitude;
-				if( module.hasFlag( Flags.Laser ) && module.isOperational() && module.mTargetMeteor == null && distance < bestDistance )
+				if( module.hasFlag( Flags.Laser ) && module.isOperational() && module.mTargetMeteor == null && distance < GameplayConstants.LaserRadius && distance < bestDistance )
 				{
 					best = module;
 					bestDistance = distance;
@@ -263,6 +280,7 @@ namespace Planetbase
 			{
 				mOperatorComponent.clearRemoteModule();
 			}
+			NavigationGraph.getExterior().removeBlocker( getPosition(), getRadius() );
 			base.destroy();
 		}
 
@@ -273,6 +291,47 @@ namespace Planetbase
 			{
 				Singleton<MeteorManager>.getInstance().remove( mTargetMeteor );
 				mTargetMeteor = null;
+			}
+			// The miners working at it dig out ore, which lies inside for the carriers.
+			if( mMiningProgress != null && isOperational() && mMiningProgress.increase( timeStep * getInteractionCount() / MiningTime ) )
+			{
+				mMiningProgress.setValue( 0.0f );
+				Resource ore = Resource.create( TypeList<ResourceType, ResourceTypeList>.find<Ore>(), getPosition() + MathUtil.randFlatVector( getRadius() * 0.5f ), Location.Interior );
+				ore.drop( Resource.State.Idle );
+			}
+		}
+
+		public override void onBuilt()
+		{
+			base.onBuilt();
+			if( mMiningProgress != null )
+			{
+				mIndicators.Add( mMiningProgress );
+			}
+		}
+
+		public override void serialize( XmlNode parent, string name )
+		{
+			base.serialize( parent, name );
+			XmlNode node = parent.LastChild;
+			Serialization.serializeString( node, "module-type", mModuleType.GetType().Name );
+			Serialization.serializeInt( node, "size", mSize );
+			Serialization.serializeFloat( node, "power-stored", mPowerStored );
+			Serialization.serializeFloat( node, "water-stored", mWaterStored );
+			if( mMiningProgress != null )
+			{
+				Serialization.serializeFloat( node, "mining-progress", mMiningProgress.getValue() );
+			}
+		}
+
+		public override void deserialize( XmlNode node )
+		{
+			base.deserialize( node );
+			mPowerStored = Serialization.deserializeFloat( node["power-stored"] );
+			mWaterStored = Serialization.deserializeFloat( node["water-stored"] );
+			if( mMiningProgress != null )
+			{
+				mMiningProgress.setValue( Serialization.deserializeFloat( node["mining-progress"] ) );
 			}
 		}
 
@@ -304,7 +363,7 @@ namespace Planetbase
 			{
 				return 0;
 			}
-			return water ? mModuleType.getWaterStorageCapacity() : mModuleType.getPowerStorageCapacity();
+			return ( water ? mModuleType.getWaterStorageCapacity() : mModuleType.getPowerStorageCapacity() ) * getSizeSteps();
 		}
 
 		// Type
@@ -319,19 +378,25 @@ namespace Planetbase
 			return mSize;
 		}
 
+		// The type's figures are for each size step, as its costs are.
+		private int getSizeSteps()
+		{
+			return mSize + 1;
+		}
+
 		public override int getPowerGeneration()
 		{
-			return mModuleType.getPowerGeneration() + base.getPowerGeneration();
+			return mModuleType.getPowerGeneration() * getSizeSteps() + base.getPowerGeneration();
 		}
 
 		public override int getWaterGeneration()
 		{
-			return mModuleType.getWaterGeneration() + base.getWaterGeneration();
+			return mModuleType.getWaterGeneration() * getSizeSteps() + base.getWaterGeneration();
 		}
 
 		public override int getOxygenGeneration()
 		{
-			return mModuleType.getOxygenGeneration() + base.getOxygenGeneration();
+			return mModuleType.getOxygenGeneration() * getSizeSteps() + base.getOxygenGeneration();
 		}
 
 		public override string getName()

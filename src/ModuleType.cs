@@ -1,11 +1,12 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Planetbase
 {
 	/// <summary>
 	/// Base for module types; the strings, icon and models come from the class name with
-	/// "ModuleType" removed. A module is built in one of the sizes 0 to 4; a negative generation
-	/// is a consumption.
+	/// "ModuleType" removed. A module is built in one of the sizes from min to max (0 to 4); a
+	/// negative generation is a consumption. Costs, generations and storage are for each size step.
 	/// </summary>
 	public class ModuleType : Localizable
 	{
@@ -28,7 +29,10 @@ namespace Planetbase
 		protected string mName;
 		protected Texture2D mIcon;
 		protected int mMinSize;
-		protected ModuleType mRequiredModuleType;
+		protected int mMaxSize;
+		// Types are named by class, so that no type list is asked for while the lists are built.
+		protected System.Type mRequiredModuleType;
+		protected System.Type[] mComponentTypes = new System.Type[0];
 		protected Construction.Flags mFlags;
 		protected Panel mPanel;
 		protected int mMaxUsers;
@@ -78,10 +82,33 @@ namespace Planetbase
 			return cost;
 		}
 
+		protected void addCost<T>(int amount) where T : ResourceType
+		{
+			mConstructionCosts.add(TypeList<ResourceType, ResourceTypeList>.find<T>(), amount);
+		}
+
 		public string getName() { return mName; }
 		public Texture2D getIcon() { return mIcon; }
 		public int getMinSize() { return mMinSize; }
-		public ModuleType getRequiredModuleType() { return mRequiredModuleType; }
+		public int getMaxSize() { return mMaxSize; }
+
+		public ModuleType getRequiredModuleType()
+		{
+			return mRequiredModuleType != null ? TypeList<ModuleType, ModuleTypeList>.find(mRequiredModuleType.Name) : null;
+		}
+
+		/// <summary>
+		/// The component types that can be placed in a module of this type.
+		/// </summary>
+		public List<ComponentType> getComponentTypes()
+		{
+			List<ComponentType> componentTypes = new List<ComponentType>();
+			foreach (System.Type componentType in mComponentTypes)
+			{
+				componentTypes.Add(TypeList<ComponentType, ComponentTypeList>.find(componentType.Name));
+			}
+			return componentTypes;
+		}
 		public Construction.Flags getFlags() { return mFlags; }
 		public Panel getPanel() { return mPanel; }
 		public int getMaxUsers() { return mMaxUsers; }

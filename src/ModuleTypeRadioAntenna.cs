@@ -5,5 +5,11 @@ namespace Planetbase
 	/// </summary>
 	public class ModuleTypeRadioAntenna : ModuleType
 	{
+		public ModuleTypeRadioAntenna()
+		{
+			mPowerGeneration = -500;
+			addCost<Metal>(3);
+			addCost<Bioplastic>(1);
+		}
 	}
 }

@@ -5,6 +5,10 @@ namespace Planetbase
 		public ModuleTypeTelescope()
 		{
 			mFlags = Construction.Flags.Interior;
+			mRequiredModuleType = typeof(ModuleTypeAirlock);
+			mPowerGeneration = -500;
+			addCost<Metal>(3);
+			addCost<Bioplastic>(2);
 		}
 	}
 }

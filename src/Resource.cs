@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Xml;
 using UnityEngine;
 
 namespace Planetbase
@@ -115,6 +117,60 @@ namespace Planetbase
 				}
 			}
 			return nearest;
+		}
+
+		/// <summary>
+		/// The resources held in no container, in list order; those in containers are saved by
+		/// their containers. Whoever carries one or has one on its site names it by its place here.
+		/// </summary>
+		public static void serializeAll(XmlNode parent, string name)
+		{
+			XmlNode node = Serialization.createNode(parent, name);
+			foreach (Resource resource in getSerializedResources())
+			{
+				XmlNode resourceNode = Serialization.createNode(node, "resource", resource.mResourceType.GetType().Name);
+				Serialization.serializeString(resourceNode, "subtype", resource.mSubtype.ToString());
+				Serialization.serializeString(resourceNode, "state", resource.mState.ToString());
+				Serialization.serializeInt(resourceNode, "location", (int)resource.mLocation);
+				Serialization.serializeVector3(resourceNode, "position", resource.mObject.transform.position);
+				Serialization.serializeQuaternion(resourceNode, "orientation", resource.mObject.transform.rotation);
+				Serialization.serializeInt(resourceNode, "trading-ship-id", resource.mTradingShipId);
+			}
+		}
+
+		/// <summary>
+		/// Read before anything that holds resources, so these are the first of the list, in their
+		/// saved order (getDeserialized).
+		/// </summary>
+		public static void deserializeAll(XmlNode node)
+		{
+			foreach (XmlNode resourceNode in node.ChildNodes)
+			{
+				ResourceType resourceType = TypeList<ResourceType, ResourceTypeList>.find(Serialization.deserializeType(resourceNode));
+				ResourceSubtype subtype = (ResourceSubtype)Enum.Parse(typeof(ResourceSubtype), Serialization.deserializeString(resourceNode["subtype"]));
+				Resource resource = create(resourceType, subtype, Serialization.deserializeVector3(resourceNode["position"]), (Location)Serialization.deserializeInt(resourceNode["location"]));
+				resource.setRotation(Serialization.deserializeQuaternion(resourceNode["orientation"]));
+				resource.mState = (State)Enum.Parse(typeof(State), Serialization.deserializeString(resourceNode["state"]));
+				resource.mTradingShipId = Serialization.deserializeInt(resourceNode["trading-ship-id"]);
+			}
+		}
+
+		/// <summary>
+		/// The place of the resource among those serializeAll writes, -1 for one in a container.
+		/// </summary>
+		public static int getSerializedIndex(Resource resource)
+		{
+			return getSerializedResources().IndexOf(resource);
+		}
+
+		public static Resource getDeserialized(int index)
+		{
+			return mResources[index];
+		}
+
+		private static List<Resource> getSerializedResources()
+		{
+			return mResources.FindAll(resource => resource.mContainer == null);
 		}
 
 		private void setModel(GameObject prefab)
@@ -241,6 +297,11 @@ namespace Planetbase
 		public Location getLocation()
 		{
 			return mLocation;
+		}
+
+		public void setLocation(Location location)
+		{
+			mLocation = location;
 		}
 
 		public string getName()

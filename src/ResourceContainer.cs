@@ -98,6 +98,14 @@ namespace Planetbase
 			return mResources.FindAll(resource => resource.getResourceType() == resourceType).Count;
 		}
 
+		/// <summary>
+		/// Unknown counts every resource.
+		/// </summary>
+		public int getCountOf(ResourceSubtype subtype)
+		{
+			return mResources.FindAll(resource => subtype == ResourceSubtype.Unknown || resource.getSubtype() == subtype).Count;
+		}
+
 		public void destroyResources()
 		{
 			foreach (Resource resource in mResources)

@@ -13,6 +13,7 @@ namespace Planetbase
 		{
 			public Material ComponentUnderConstruction;
 			public Material Sprite;
+			public Material ChartLine;
 		}
 
 		public class ParticleContainer

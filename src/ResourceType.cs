@@ -29,7 +29,7 @@ namespace Planetbase
 		protected int mFlags;
 		protected MerchantCategory mMerchantCategory;
 		protected Color32 mStatsColor;
-		protected CharacterIndicator mStatusRecovery;
+		protected CharacterIndicator mStatusRecovery = CharacterIndicator.Count;
 		protected float mStatusRecoveryAmount;
 		protected float mConsumptionTime;
 

@@ -19,6 +19,8 @@ namespace Planetbase
 			add(new Metal());
 			add(new Bioplastic());
 			add(new Coins());
+			add(new Ore());
+			add(new Gun());
 		}
 	}
 }

@@ -21,6 +21,15 @@ namespace Planetbase
 		private float mTime;
 		private float mSandstormTime;
 
+		/// <summary>
+		/// The first sandstorm comes after a full planned countdown.
+		/// </summary>
+		public SandstormManager()
+		{
+			mFirstUpdate = true;
+			decideNextSandstorm();
+		}
+
 		public override void destroy()
 		{
 			base.destroy();
@@ -234,6 +243,8 @@ namespace Planetbase
 				mTimeToNextSandstorm = Serialization.deserializeFloat( node["time-to-next-sandstorm"] );
 				mTime = Serialization.deserializeFloat( node["time"] );
 				mSandstormTime = Serialization.deserializeFloat( node["sandstorm-time"] );
+				// A storm in progress starts again (particles, message, sound) on the first update.
+				mFirstUpdate = true;
 			}
 		}
 	}

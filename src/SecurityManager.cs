@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml;
 
 namespace Planetbase
 {
@@ -18,6 +19,26 @@ namespace Planetbase
 				mCombatSwitches.Add(specialization, new RefBool(specialization.isFearless()));
 			}
 			return mCombatSwitches[specialization];
+		}
+
+		/// <summary>
+		/// Each switch is saved under its specialization's class name.
+		/// </summary>
+		public void serialize(XmlNode parent, string name)
+		{
+			XmlNode node = Serialization.createNode(parent, name);
+			foreach (KeyValuePair<Specialization, RefBool> combatSwitch in mCombatSwitches)
+			{
+				Serialization.serializeBool(node, combatSwitch.Key.GetType().Name, combatSwitch.Value.get());
+			}
+		}
+
+		public void deserialize(XmlNode node)
+		{
+			foreach (XmlNode switchNode in node.ChildNodes)
+			{
+				getCombatRefBool(TypeList<Specialization, SpecializationList>.find(switchNode.Name)).set(Serialization.deserializeBool((XmlElement)switchNode));
+			}
 		}
 
 		public bool isSpecializationCombating(Specialization specialization)

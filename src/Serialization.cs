@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Xml;
 using UnityEngine;
 
@@ -11,11 +12,16 @@ namespace Planetbase
 	/// attribute (<time value="1.5"/>); vectors and quaternions keep their components in x, y, z
 	/// (and w) attributes; a node may carry its type name in a "type" attribute.
 	/// A save file is one document: <save version="8"><metadata><base-name value=".."/>
-	/// <planet-index value=".."/></metadata>...</save>.
+	/// <planet-index value=".."/></metadata><screenshot>..</screenshot>...</save>.
 	/// </summary>
 	public static class Serialization
 	{
 		public const int VersionNumber = 8;
+
+		/// <summary>
+		/// The screenshot is kept at an eighth of the screen's size.
+		/// </summary>
+		private const int ScreenshotScale = 8;
 
 		private static readonly CultureInfo Culture = CultureInfo.InvariantCulture;
 
@@ -166,15 +172,38 @@ namespace Planetbase
 			}
 		}
 
+		/// <summary>
+		/// A new save: the root carries the version, and the metadata and the screenshot come
+		/// first, so the list of saves reads them without reading the colony.
+		/// </summary>
+		public static XmlDocument createSave(string baseName, int planetIndex)
+		{
+			XmlDocument document = new XmlDocument();
+			XmlElement root = document.CreateElement("save");
+			root.SetAttribute("version", VersionNumber.ToString(Culture));
+			document.AppendChild(root);
+			XmlNode metadata = createNode(root, "metadata");
+			serializeString(metadata, "base-name", baseName);
+			serializeInt(metadata, "planet-index", planetIndex);
+
+			// The capture goes to a file of its own first, which the save then carries.
+			string path = SaveData.FolderName + "/screenshot.tmp";
+			SaveData.saveScreenshot(Path.GetRelativePath(Directory.GetCurrentDirectory(), path));
+			XmlElement screenshot = (XmlElement)createNode(root, "screenshot");
+			screenshot.SetAttribute("width", (Screen.width / ScreenshotScale).ToString(Culture));
+			screenshot.SetAttribute("height", (Screen.height / ScreenshotScale).ToString(Culture));
+			screenshot.InnerText = Convert.ToBase64String(File.ReadAllBytes(path));
+			File.Delete(path);
+			return document;
+		}
+
 		public static bool getMetadata(string path, out string baseName, out int planetIndex)
 		{
 			baseName = null;
 			planetIndex = 0;
 			try
 			{
-				XmlDocument document = new XmlDocument();
-				document.Load(path);
-				XmlNode metadata = document.DocumentElement["metadata"];
+				XmlElement metadata = readHeadElement(path, "metadata");
 				baseName = deserializeString(metadata["base-name"]);
 				planetIndex = deserializeInt(metadata["planet-index"]);
 				return true;
@@ -187,12 +216,47 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// Saves carry no screenshot yet (writing a whole save is still to come), so there is none
-		/// to read.
+		/// The stand-in engine captures the screen as a text record of the frame's draws, which no
+		/// picture can be decoded from: a save with a capture gets a blank texture of its size,
+		/// one without gets none.
 		/// </summary>
 		public static void getScreenshot(string path, out Texture2D screenshot)
 		{
 			screenshot = null;
+			try
+			{
+				XmlElement element = readHeadElement(path, "screenshot");
+				if (element != null)
+				{
+					screenshot = new Texture2D(int.Parse(element.GetAttribute("width"), Culture), int.Parse(element.GetAttribute("height"), Culture));
+				}
+			}
+			catch (Exception e)
+			{
+				Debug.LogWarning("Could not read save screenshot: " + path + ": " + e.Message);
+			}
+		}
+
+		/// <summary>
+		/// The first child of the root with the name, read without reading the rest of the file;
+		/// null if there is none.
+		/// </summary>
+		private static XmlElement readHeadElement(string path, string name)
+		{
+			using (XmlReader reader = XmlReader.Create(path))
+			{
+				reader.MoveToContent();
+				reader.ReadStartElement();
+				while (reader.MoveToContent() == XmlNodeType.Element)
+				{
+					if (reader.Name == name)
+					{
+						return (XmlElement)new XmlDocument().ReadNode(reader);
+					}
+					reader.Skip();
+				}
+				return null;
+			}
 		}
 	}
 }

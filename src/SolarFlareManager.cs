@@ -18,6 +18,15 @@ namespace Planetbase
 		private float mTime;
 		private float mSolarFlareTime;
 
+		/// <summary>
+		/// The first solar flare comes after a full planned countdown.
+		/// </summary>
+		public SolarFlareManager()
+		{
+			mFirstUpdate = true;
+			decideNextSolarFlare();
+		}
+
 		public override void destroy()
 		{
 			base.destroy();
@@ -174,6 +183,8 @@ namespace Planetbase
 				mTimeToNextSolarFlare = Serialization.deserializeFloat( node["time-to-next-solar-flare"] );
 				mTime = Serialization.deserializeFloat( node["time"] );
 				mSolarFlareTime = Serialization.deserializeFloat( node["solar-flare-time"] );
+				// A flare in progress starts again (message, sound) on the first update.
+				mFirstUpdate = true;
 			}
 		}
 	}

@@ -77,13 +77,11 @@ namespace Planetbase
 
         private void refresh()
         {
-			foreach (ResourceAmount resource_amount in Resource.getTotalAmounts())
+			// Every resource type gets a sample, none left counting as 0.
+			ResourceAmounts totals = Resource.getTotalAmounts();
+			foreach (ResourceType resource_type in TypeList<ResourceType, ResourceTypeList>.get())
 			{
-                string name = resource_amount.getResourceType().GetType().Name;
-                // Throws if a resource total has a type that was not registered in the
-                // constructor.
-                CountHistory stats = mData[name];
-                stats.add(resource_amount.getAmount());
+                mData[resource_type.GetType().Name].add(totals.getAmount(resource_type));
             }
 			foreach (Specialization spec in TypeList<Specialization, SpecializationList>.get())
 			{
@@ -122,6 +120,8 @@ namespace Planetbase
         public void serialize(XmlNode parent, string name)
         {
             XmlNode data_node = Serialization.createNode(parent, name);
+            // The time since the last sample too, so a loaded game does not sample at once.
+            Serialization.serializeFloat(data_node, "time", mTime);
 			foreach (CountHistory data in mData.Values)
 			{
                 data.serialize(data_node, "counter");
@@ -130,6 +130,7 @@ namespace Planetbase
 
         public void deserialize(XmlNode node)
         {
+            mTime = Serialization.deserializeFloat(node["time"]);
 			foreach (XmlNode stat_node in node.ChildNodes)
 			{
                 if (stat_node.Name == "counter")

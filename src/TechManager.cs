@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml;
 
 namespace Planetbase
 {
@@ -14,6 +15,33 @@ namespace Planetbase
 			if (!mAcquiredTechs.Contains(tech))
 			{
 				mAcquiredTechs.Add(tech);
+			}
+		}
+
+		public bool isAcquired(Tech tech)
+		{
+			return mAcquiredTechs.Contains(tech);
+		}
+
+		public List<Tech> getAcquiredTechs()
+		{
+			return mAcquiredTechs;
+		}
+
+		public void serialize(XmlNode parent, string name)
+		{
+			XmlNode node = Serialization.createNode(parent, name);
+			foreach (Tech tech in mAcquiredTechs)
+			{
+				Serialization.createNode(node, "tech", tech.GetType().Name);
+			}
+		}
+
+		public void deserialize(XmlNode node)
+		{
+			foreach (XmlNode techNode in node.ChildNodes)
+			{
+				acquireTech(TypeList<Tech, TechList>.find(Serialization.deserializeType(techNode)));
 			}
 		}
 

@@ -1,5 +1,6 @@
 // Stand-in for the engine: ray casts on plain geometry against the enabled colliders of the active
-// GameObjects in the scene (boxes, spheres, meshes as their bounds). No dynamics.
+// GameObjects in the scene (boxes, spheres, meshes as their bounds). Dynamics: free bodies move by their velocity;
+// no gravity, no collisions.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,6 +8,21 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~0;
+
+		// The frame's step, run as the frame begins: each active, non-kinematic body moves by its velocity.
+		internal static void simulate(float deltaTime)
+		{
+			foreach (GameObject obj in GameObject.all.ToArray())
+			{
+				foreach (Rigidbody body in obj.GetComponents<Rigidbody>())
+				{
+					if (!body.isKinematic && obj.activeInHierarchy)
+					{
+						body.position += body.velocity * deltaTime;
+					}
+				}
+			}
+		}
 
 		public static bool Raycast(Ray ray, float maxDistance)
 		{

@@ -1,4 +1,5 @@
-// Stand-in for the engine: a physics body kept as its values; there is no simulation (no dynamics).
+// Stand-in for the engine: a physics body. Each frame's physics step (Physics.simulate) moves a free body by
+// its velocity; there is no gravity and there are no collisions.
 namespace UnityEngine
 {
 	public class Rigidbody : Component

@@ -1,4 +1,5 @@
-// Stand-in for the engine: frame time, advanced by the Player with beginFrame(real seconds of the frame).
+// Stand-in for the engine: frame time, advanced by the Player with beginFrame(real seconds of the frame), which
+// also runs the frame's physics step.
 namespace UnityEngine
 {
 	public static class Time
@@ -18,6 +19,7 @@ namespace UnityEngine
 			smoothDeltaTime = frameCount == 0 ? deltaTime : smoothDeltaTime + (deltaTime - smoothDeltaTime) * 0.2f;
 			time += deltaTime;
 			frameCount++;
+			Physics.simulate(deltaTime);
 		}
 	}
 }
