@@ -7,7 +7,7 @@ namespace Planetbase
 	{
 		public Carrier()
 		{
-			mAi = CarrierAi.getInstance();
+			mAi = BotAi.getInstance();
 			mIcon = loadIconBot();
 			mModel = loadModelBot();
 			mFlags = FlagCarrier;
