@@ -26,17 +26,6 @@ namespace UnityEngine
 			mStates[newName] = new AnimationState(this, clip, newName);
 		}
 
-		public AnimationClip GetClip(string name)
-		{
-			AnimationState state = this[name];
-			return state != null ? state.clip : null;
-		}
-
-		public int GetClipCount()
-		{
-			return mStates.Count;
-		}
-
 		public bool isPlaying
 		{
 			get

@@ -43,12 +43,6 @@ namespace UnityEngine
 			return mColors.TryGetValue(name, out value) ? value : Color.white;
 		}
 
-		public float GetFloat(string name)
-		{
-			float value;
-			return mFloats.TryGetValue(name, out value) ? value : 0.0f;
-		}
-
 		public Texture GetTexture(string name)
 		{
 			Texture value;

@@ -12,11 +12,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return mName; } set { mName = value; } }
 
-		public int GetInstanceID()
-		{
-			return mId;
-		}
-
 		// Destroys at once (the engine waits for the end of the frame).
 		public static void Destroy(Object obj)
 		{

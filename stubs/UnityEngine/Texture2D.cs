@@ -29,21 +29,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			return mPixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-		}
-
-		public void SetPixel(int x, int y, Color color)
-		{
-			mPixels[y * width + x] = color;
-		}
-
-		public Color[] GetPixels()
-		{
-			return (Color[])mPixels.Clone();
-		}
-
 		public void SetPixels(Color[] colors)
 		{
 			mPixels = (Color[])colors.Clone();
