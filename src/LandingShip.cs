@@ -6,7 +6,7 @@ namespace Planetbase
 {
 	// A ship that lands on a landing pad, in one of two sizes. Once its landing animation is over
 	// its passengers step out around the pad (aggressive ones armed); a plain landing ship then
-	// takes off at once.
+	// takes off after a short stay.
 	public class LandingShip : Selectable
 	{
 		public enum Size
@@ -17,6 +17,7 @@ namespace Planetbase
 
 		// How far beyond the pad's edge the passengers step out.
 		private const float StepOutDistance = 1.5f;
+		private const float StayTime = 10.0f;
 
 		private GameObject mObject;
 		private Animation mAnimation;
@@ -25,6 +26,7 @@ namespace Planetbase
 		private float mPadRadius;
 		private List<Specialization> mPassengers;
 		private bool mLanded;
+		private float mLandedTime;
 
 		public LandingShip( Module landingPad, Size size, List<Specialization> passengers )
 		{
@@ -92,6 +94,10 @@ namespace Planetbase
 				}
 				onLanded();
 			}
+			else if( mLanded )
+			{
+				mLandedTime += timeStep;
+			}
 		}
 
 		// Where characters walk to board it or bring it something: the pad's edge.
@@ -110,7 +116,7 @@ namespace Planetbase
 		// True once the ship may take off.
 		public virtual bool isDone()
 		{
-			return mLanded;
+			return mLandedTime > StayTime;
 		}
 
 		protected virtual void onPassengerLanded( Character character )

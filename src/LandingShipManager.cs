@@ -91,7 +91,7 @@ namespace Planetbase
 			else if (mColonistTime <= 0.0f)
 			{
 				mColonistTime = GameplayConstants.ColonistShipPeriod;
-				if (permissions.areColonistsAllowed() && Colony.getInstance().getWelfareIndicator().getValue() >= GameplayConstants.MinStatusForColonistLanding && getShareTotal(permissions) > 0)
+				if (permissions.areColonistsAllowed() && getShareTotal(permissions) > 0)
 				{
 					List<Specialization> colonists = new List<Specialization>();
 					for (int i = Random.Range(2, 6); i > 0; --i)

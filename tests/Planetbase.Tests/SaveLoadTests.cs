@@ -8,7 +8,7 @@ namespace Planetbase.Tests
 {
 	/// <summary>
 	/// Saving and loading as a player does it: the game menu's Save and Load, the quick-save key,
-	/// the autosave and the title's Continue. Each test starts with no saves and leaves the colony
+	/// the autosave and the title's Continue. Each test starts with no saves and leaves any colony
 	/// through the game menu.
 	/// </summary>
 	public class SaveLoadTests : IDisposable
@@ -25,6 +25,10 @@ namespace Planetbase.Tests
 		public void Dispose()
 		{
 			Time.timeScale = 1.0f;
+			if (DrawRecord.find("New game") != null)
+			{
+				return;
+			}
 			while (DrawRecord.find("Exit") == null)
 			{
 				key(KeyCode.Escape);
@@ -210,7 +214,6 @@ namespace Planetbase.Tests
 			File.WriteAllText(path, "not a save");
 			Assert.Equal(-1, Serialization.getVersionNumber(path));
 			Assert.Null(SaveData.getMostRecentSave(out int planetIndex));
-			startColony("Calm planet");
 		}
 
 		/// <summary>

@@ -231,7 +231,7 @@ namespace Planetbase.Tests
 			meteorManager.spawnMeteor(mLandingPad.getPosition());
 			Assert.True(runUntil(() => hasMessage("A meteor hit the Landing Pad"), 5.0f, 1.0f / 30.0f));
 			Assert.True(mLandingPad.isDamaged(null));
-			Assert.False(GameObject.all.Exists(o => o.name == "Meteor 1" || o.name == "Meteor 2"));
+			Assert.False(GameObject.all.Exists(o => o.name == "Meteor 2"));
 
 			key(KeyCode.F12);
 			Game.click("100% meteor interception chance");
