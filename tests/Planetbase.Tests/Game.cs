@@ -43,6 +43,22 @@ namespace Planetbase.Tests
 			Input.endFrame();
 		}
 
+		public static void frames(int count)
+		{
+			for (int i = 0; i < count; ++i)
+			{
+				frame();
+			}
+		}
+
+		public static void key(KeyCode keyCode)
+		{
+			Input.press(keyCode);
+			frame();
+			Input.release(keyCode);
+			frame();
+		}
+
 		public static void clickAt(Vector2 point)
 		{
 			Input.setMouseGuiPosition(point.x, point.y);

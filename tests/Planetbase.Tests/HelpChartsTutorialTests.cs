@@ -15,7 +15,7 @@ namespace Planetbase.Tests
 		{
 			for (int i = 0; i < 5 && DrawRecord.find("Exit") == null; ++i)
 			{
-				key(KeyCode.Escape);
+				Game.key(KeyCode.Escape);
 			}
 			Game.click("Exit");
 			Game.click("OK");
@@ -28,7 +28,7 @@ namespace Planetbase.Tests
 			startColony("New game");
 			Module telescope = new Module(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeTelescope>(), 0, Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(20.0f, 0.0f, 0.0f));
 			CameraManager.getInstance().scrollToPosition(telescope.getPosition());
-			frames(60);
+			Game.frames(60);
 			Game.clickAt(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f));
 			Assert.Same(telescope, Selection.getSelected());
 
@@ -50,9 +50,9 @@ namespace Planetbase.Tests
 			Assert.Null(DrawRecord.find("Home"));
 			Assert.True(Singleton<TimeManager>.getInstance().isPaused());
 
-			key(KeyCode.Escape);
+			Game.key(KeyCode.Escape);
 			Assert.False(Singleton<TimeManager>.getInstance().isPaused());
-			key(KeyCode.F1);
+			Game.key(KeyCode.F1);
 			Assert.NotNull(DrawRecord.find("Topics"));
 
 			// Every module type has its page, with its strings.
@@ -97,17 +97,17 @@ namespace Planetbase.Tests
 			{
 				coins.Add(Resource.create(ResourceTypeList.CoinsInstance, Vector3.zero, Location.Exterior));
 			}
-			frames(2);
+			Game.frames(2);
 			Assert.True(Singleton<Profile>.getInstance().isAchievementCompleted("AchievementCapitalist"));
 			Assert.NotNull(DrawRecord.find("Achievement completed: Capitalist"));
 
-			key(KeyCode.F12);
+			Game.key(KeyCode.F12);
 			Game.click("Show Achievements");
 			Assert.NotNull(DrawRecord.find("Local profile"));
 			Assert.NotNull(DrawRecord.find("1: Capitalist -  completed: True"));
 			Assert.NotNull(DrawRecord.find("5: Stargazer -  completed: False"));
 			Game.click("Show Achievements");
-			key(KeyCode.F12);
+			Game.key(KeyCode.F12);
 			foreach (Resource resource in coins)
 			{
 				resource.destroy();
@@ -123,13 +123,13 @@ namespace Planetbase.Tests
 			{
 				Character.create(worker, Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(10.0f, 0.0f, i), Location.Exterior);
 			}
-			frames(60);
+			Game.frames(60);
 			Assert.IsType<MilestoneCinemetic>(CameraManager.getInstance().getCinematic());
 			Assert.NotNull(DrawRecord.find("Settlement"));
 			Assert.NotNull(DrawRecord.find("Twenty colonists"));
 			Assert.True(Singleton<TimeManager>.getInstance().isPaused());
 
-			frames(30 * 13);
+			Game.frames(30 * 13);
 			Assert.Null(CameraManager.getInstance().getCinematic());
 			Assert.False(Singleton<TimeManager>.getInstance().isPaused());
 		}
@@ -147,7 +147,7 @@ namespace Planetbase.Tests
 			Assert.NotNull(DrawRecord.find("Build a new Oxygen generator"));
 			Game.click("OK");
 			new Module(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeOxygenGenerator>(), 0, Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(20.0f, 0.0f, 0.0f)).onPlaced();
-			frames(2);
+			Game.frames(2);
 			Assert.NotNull(DrawRecord.find("Build a new Solar Panel"));
 		}
 
@@ -166,7 +166,7 @@ namespace Planetbase.Tests
 			{
 				Game.frame();
 			}
-			frames(60);
+			Game.frames(60);
 		}
 
 		/// <summary>
@@ -196,25 +196,9 @@ namespace Planetbase.Tests
 		private static void hold(KeyCode keyCode)
 		{
 			Input.press(keyCode);
-			frames(30);
+			Game.frames(30);
 			Input.release(keyCode);
-			frames(2);
-		}
-
-		private static void frames(int count)
-		{
-			for (int i = 0; i < count; ++i)
-			{
-				Game.frame();
-			}
-		}
-
-		private static void key(KeyCode keyCode)
-		{
-			Input.press(keyCode);
-			Game.frame();
-			Input.release(keyCode);
-			Game.frame();
+			Game.frames(2);
 		}
 	}
 }

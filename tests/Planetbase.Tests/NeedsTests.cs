@@ -21,7 +21,7 @@ namespace Planetbase.Tests
 			Game.start();
 			Game.click("New game");
 			Game.click("Calm planet");
-			frames(2);
+			Game.frames(2);
 			Vector3 center = Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(30.0f, 0.0f, 0.0f);
 			mDorm = addModule<ModuleTypeDorm>(2, center);
 			mOxygenGenerator = addModule<ModuleTypeOxygenGenerator>(2, center + new Vector3(20.0f, 0.0f, 0.0f));
@@ -41,7 +41,7 @@ namespace Planetbase.Tests
 				character.setPosition(center);
 			}
 			// The colony makes its own air: that milestone's cinematic pauses the game until it ends.
-			frames(2);
+			Game.frames(2);
 			Assert.True(runUntil(() => CameraManager.getInstance().getCinematic() == null, 3000));
 		}
 
@@ -49,7 +49,7 @@ namespace Planetbase.Tests
 		{
 			if (!mLeft)
 			{
-				key(KeyCode.Escape);
+				Game.key(KeyCode.Escape);
 				Game.click("Exit");
 				Game.click("OK");
 			}
@@ -66,7 +66,7 @@ namespace Planetbase.Tests
 			float[] before = values(worker);
 			float botBefore = value(bot, CharacterIndicator.Condition);
 
-			frames(300);
+			Game.frames(300);
 
 			float[] after = values(worker);
 			Assert.Equal(10.0f / GameplayConstants.NutritionDecayTime, before[(int)CharacterIndicator.Nutrition] - after[(int)CharacterIndicator.Nutrition], 3);
@@ -79,12 +79,12 @@ namespace Planetbase.Tests
 			worker.setPosition(airless.getPosition());
 			airless.decreaseOxygen(100.0f);
 			float outside = value(worker, CharacterIndicator.Oxygen);
-			frames(30);
+			Game.frames(30);
 			float noAir = value(worker, CharacterIndicator.Oxygen);
 			Assert.True(noAir < outside);
 
 			worker.setPosition(mDorm.getPosition());
-			frames(30);
+			Game.frames(30);
 			Assert.True(value(worker, CharacterIndicator.Oxygen) > noAir);
 		}
 
@@ -119,7 +119,7 @@ namespace Planetbase.Tests
 			Construction.link(mDorm, airlock);
 			Module sickBay = addModule<ModuleTypeSickBay>(0, mOxygenGenerator.getPosition() + new Vector3(0.0f, 0.0f, 20.0f));
 			Construction.link(mOxygenGenerator, sickBay);
-			frames(2);
+			Game.frames(2);
 			Character outside = find<Worker>(0);
 			Character inside = find<Worker>(1);
 			outside.switchLocation();
@@ -127,7 +127,7 @@ namespace Planetbase.Tests
 			inside.setPosition(sickBay.getPosition());
 			set(outside, CharacterIndicator.Oxygen, 0.3f);
 			set(inside, CharacterIndicator.Oxygen, 0.3f);
-			frames(1);
+			Game.frames(1);
 
 			Assert.Equal(airlock, outside.getTargetSelectable());
 			Assert.Equal(mOxygenGenerator, inside.getTargetSelectable());
@@ -142,7 +142,7 @@ namespace Planetbase.Tests
 			patient.decayIndicator(CharacterIndicator.Health, 0.4f);
 			patient.setIdle();
 			Selection.setSelected(patient);
-			frames(1);
+			Game.frames(1);
 			Assert.NotNull(DrawRecord.find("Injuries"));
 			Assert.True(hasSign(patient));
 
@@ -151,7 +151,7 @@ namespace Planetbase.Tests
 			Assert.True(runUntil(() => medic.getFirstInteraction() is InteractionRestore, 900));
 			Assert.True(runUntil(() => patient.getCondition() == null, 1200));
 			Assert.True(patient.isStatusMaxedOut(CharacterIndicator.Health));
-			frames(2);
+			Game.frames(2);
 			Assert.False(hasSign(patient));
 			Assert.Null(DrawRecord.find("Injuries"));
 			Assert.Null(patient.getFirstInteraction());
@@ -163,7 +163,7 @@ namespace Planetbase.Tests
 			Character broken = find<Constructor>(0);
 			Character worn = find<Driller>(0);
 			set(broken, CharacterIndicator.Condition, 0.0f);
-			frames(1);
+			Game.frames(1);
 			Assert.True(broken.isKo());
 			set(worn, CharacterIndicator.Condition, 0.6f);
 
@@ -178,7 +178,7 @@ namespace Planetbase.Tests
 		{
 			Module mine = addModule<ModuleTypeMine>(0, mDorm.getPosition() + new Vector3(0.0f, 0.0f, 40.0f));
 			Construction.link(mDorm, mine);
-			frames(1);
+			Game.frames(1);
 			Human miner = (Human)find<Worker>(0);
 			for (int i = 0; i < 400 && miner.getCondition() == null; ++i)
 			{
@@ -224,11 +224,11 @@ namespace Planetbase.Tests
 				colonist.switchLocation();
 				set(colonist, CharacterIndicator.Oxygen, 0.0f);
 			}
-			frames(1);
+			Game.frames(1);
 			Assert.True(colonists.TrueForAll(c => c.isKo()));
 
 			Assert.True(runUntil(() => colonists.TrueForAll(c => c.isDead()), 900));
-			frames(1);
+			Game.frames(1);
 			Assert.NotNull(DrawRecord.find("Colonists died without oxygen"));
 			Assert.NotNull(DrawRecord.find("Game over"));
 			Game.click("OK");
@@ -307,22 +307,6 @@ namespace Planetbase.Tests
 				Game.frame();
 			}
 			return condition();
-		}
-
-		private static void frames(int count)
-		{
-			for (int i = 0; i < count; ++i)
-			{
-				Game.frame();
-			}
-		}
-
-		private static void key(KeyCode keyCode)
-		{
-			Input.press(keyCode);
-			Game.frame();
-			Input.release(keyCode);
-			Game.frame();
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace Planetbase.Tests
 
 		public void Dispose()
 		{
-			key(KeyCode.Escape);
+			Game.key(KeyCode.Escape);
 			Game.click("Exit");
 			Game.click("OK");
 			Assert.NotNull(DrawRecord.find("New game"));
@@ -30,7 +30,7 @@ namespace Planetbase.Tests
 		[Fact]
 		public void AColonistWalksAroundABlockedNode()
 		{
-			frames(150);
+			Game.frames(150);
 			Character colonist = Character.getCharacters().Find(c => c is Colonist);
 			Vector3 start = mGraph.findNearestNode(colonist.getPosition()).getPosition();
 			Vector3 step = new Vector3(NavigationGraph.Separation, 0.0f, 0.0f);
@@ -58,28 +58,12 @@ namespace Planetbase.Tests
 			Vector3 landed = colonist.getPosition();
 			Assert.False(mGraph.findNearestNode(landed, NavigationGraph.FlagIncludeInactive).isActive());
 
-			frames(150);
+			Game.frames(150);
 
 			Assert.True((colonist.getPosition() - landed).magnitude > 1.0f);
 			Assert.True(mGraph.findNearestNode(colonist.getPosition(), NavigationGraph.FlagIncludeInactive).isActive());
 			Assert.Equal(Character.State.Idle, colonist.getState());
 			Assert.Null(colonist.getTarget());
-		}
-
-		private static void frames(int count)
-		{
-			for (int i = 0; i < count; ++i)
-			{
-				Game.frame();
-			}
-		}
-
-		private static void key(KeyCode keyCode)
-		{
-			Input.press(keyCode);
-			Game.frame();
-			Input.release(keyCode);
-			Game.frame();
 		}
 	}
 }

@@ -31,7 +31,7 @@ namespace Planetbase.Tests
 			}
 			while (DrawRecord.find("Exit") == null)
 			{
-				key(KeyCode.Escape);
+				Game.key(KeyCode.Escape);
 			}
 			Game.click("Exit");
 			Game.click("OK");
@@ -75,8 +75,8 @@ namespace Planetbase.Tests
 			Assert.Contains(saved, line => line.StartsWith("Solar Panel") && !line.EndsWith("interactions 0"));
 			Assert.Contains(saved, line => line.Contains(" owns "));
 			Assert.Contains(saved, line => line.Contains(" Busy "));
-			key(KeyCode.F9);
-			key(KeyCode.Escape);
+			Game.key(KeyCode.F9);
+			Game.key(KeyCode.Escape);
 			Game.click("Exit");
 			Game.click("OK");
 			press("Continue");
@@ -84,7 +84,7 @@ namespace Planetbase.Tests
 			release();
 
 			float gameTime = Singleton<Colony>.getInstance().getGameTime();
-			frames(300);
+			Game.frames(300);
 			Assert.True(Singleton<Colony>.getInstance().getGameTime() > gameTime + 9.0f);
 			Assert.Equal(13, Character.getCharacters().Count);
 		}
@@ -113,10 +113,10 @@ namespace Planetbase.Tests
 				Game.frame();
 			}
 			// The trade window closes and the merchant waits.
-			key(KeyCode.Escape);
+			Game.key(KeyCode.Escape);
 			string saved = describe(Ship.getFirstOfType<MerchantShip>());
-			key(KeyCode.F9);
-			key(KeyCode.Escape);
+			Game.key(KeyCode.F9);
+			Game.key(KeyCode.Escape);
 			Game.click("Exit");
 			Game.click("OK");
 			Game.click("Continue");
@@ -131,7 +131,7 @@ namespace Planetbase.Tests
 			startColony("Calm planet");
 			for (int i = 1; i <= 4; ++i)
 			{
-				key(KeyCode.F9);
+				Game.key(KeyCode.F9);
 			}
 
 			List<SaveData> saves = SaveData.loadAll();
@@ -144,9 +144,9 @@ namespace Planetbase.Tests
 		{
 			startColony("Calm planet");
 			Time.timeScale = 60.0f;
-			frames(140);
+			Game.frames(140);
 			Assert.False(File.Exists(SaveData.FolderName + "/auto1.sav"));
-			frames(20);
+			Game.frames(20);
 			Assert.True(new SaveData(SaveData.FolderName + "/auto1.sav", DateTime.Now).isValid());
 		}
 
@@ -157,10 +157,10 @@ namespace Planetbase.Tests
 			Directory.CreateDirectory(SaveData.FolderName);
 			File.WriteAllText(SaveData.FolderName + "/save9.sav", "<save version=\"7\"><metadata><base-name value=\"Old\"/><planet-index value=\"1\"/></metadata></save>");
 			File.SetLastWriteTime(SaveData.FolderName + "/save9.sav", DateTime.Now.AddDays(-1));
-			key(KeyCode.Escape);
+			Game.key(KeyCode.Escape);
 			Game.click("Save");
 			Character.getCharacters()[0].destroy();
-			key(KeyCode.Escape);
+			Game.key(KeyCode.Escape);
 			Game.click("Load");
 
 			List<DrawRecord> rows = DrawRecord.lastFrame.FindAll(d => d.kind == "Button" && d.text != null && d.text.Contains(" - "));
@@ -188,9 +188,9 @@ namespace Planetbase.Tests
 		{
 			startColony("Restless planet");
 			SandstormManager.getInstance().triggerSandstorm();
-			frames(30);
-			key(KeyCode.F9);
-			key(KeyCode.Escape);
+			Game.frames(30);
+			Game.key(KeyCode.F9);
+			Game.key(KeyCode.Escape);
 			Game.click("Exit");
 			Game.click("OK");
 			Game.click("Continue");
@@ -270,7 +270,7 @@ namespace Planetbase.Tests
 		{
 			Game.click("New game");
 			Game.click(planet);
-			frames(60);
+			Game.frames(60);
 		}
 
 		private static void press(string text)
@@ -284,22 +284,6 @@ namespace Planetbase.Tests
 		private static void release()
 		{
 			Input.releaseMouse(0);
-			Game.frame();
-		}
-
-		private static void frames(int count)
-		{
-			for (int i = 0; i < count; ++i)
-			{
-				Game.frame();
-			}
-		}
-
-		private static void key(KeyCode keyCode)
-		{
-			Input.press(keyCode);
-			Game.frame();
-			Input.release(keyCode);
 			Game.frame();
 		}
 	}

@@ -20,7 +20,7 @@ namespace Planetbase.Tests
 			Game.start();
 			Game.click("New game");
 			Game.click(planet);
-			frames(2);
+			Game.frames(2);
 			mCenter = Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(40.0f, 0.0f, 0.0f);
 			mLandingPad = addModule<ModuleTypeLandingPad>(mCenter);
 			Construction.link(mLandingPad, addModule<ModuleTypeSolarPanel>(mCenter + new Vector3(0.0f, 0.0f, 15.0f)));
@@ -31,7 +31,7 @@ namespace Planetbase.Tests
 			// Escape closes the open windows, then opens the game menu.
 			for (int i = 0; i < 3 && DrawRecord.find("Exit") == null; ++i)
 			{
-				key(KeyCode.Escape);
+				Game.key(KeyCode.Escape);
 			}
 			Game.click("Exit");
 			Game.click("OK");
@@ -67,12 +67,12 @@ namespace Planetbase.Tests
 		{
 			start("Calm planet");
 			Selection.setSelected(mLandingPad);
-			frames(1);
+			Game.frames(1);
 			Game.click("Landing permissions (");
 			Game.click("Colonists");
 			Assert.False(Colony.getInstance().getLandingPermissions().areColonistsAllowed());
 
-			key(KeyCode.F6);
+			Game.key(KeyCode.F6);
 			Specialization worker = TypeList<Specialization, SpecializationList>.find<Worker>();
 			Assert.False(Singleton<SecurityManager>.getInstance().isSpecializationCombating(worker));
 			clickToggle("Worker");
@@ -82,7 +82,7 @@ namespace Planetbase.Tests
 			ConstructionComponent workshop = ConstructionComponent.create(factory, TypeList<ComponentType, ComponentTypeList>.find<BotWorkshop>());
 			ManufactureLimits limits = Singleton<ManufactureLimits>.getInstance();
 			Assert.True(limits.isUnderLimit(workshop));
-			key(KeyCode.F7);
+			Game.key(KeyCode.F7);
 			clickToggle("Bots");
 			for (int i = 0; i < Character.getCountOfType<Bot>(); ++i)
 			{
@@ -154,12 +154,12 @@ namespace Planetbase.Tests
 			}
 
 			// Closed without trading, it waits; a click on it opens its window again.
-			key(KeyCode.Escape);
+			Game.key(KeyCode.Escape);
 			run(10.0f);
 			Assert.False(merchantShip.isTraded());
 			Assert.Equal(1, Ship.getCountOfType<MerchantShip>());
 			Selection.setSelected(merchantShip);
-			frames(1);
+			Game.frames(1);
 			// Enough metal for a tech and the commission on it.
 			Tech tech = TypeList<Tech, TechList>.get()[0];
 			Game.click(tech.getName());
@@ -215,7 +215,7 @@ namespace Planetbase.Tests
 			worker.setIdle();
 			Character intruder = Character.create(SpecializationList.IntruderInstance, worker.getPosition() + new Vector3(5.0f, 0.0f, 0.0f), Location.Interior);
 			float distance = (worker.getPosition() - intruder.getPosition()).magnitude;
-			frames(1);
+			Game.frames(1);
 
 			Assert.NotNull(worker.getTarget());
 			Assert.True((worker.getTargetPosition() - intruder.getPosition()).magnitude > distance + 20.0f);
@@ -233,24 +233,24 @@ namespace Planetbase.Tests
 			Assert.True(mLandingPad.isDamaged(null));
 			Assert.False(GameObject.all.Exists(o => o.name == "Meteor 2"));
 
-			key(KeyCode.F12);
+			Game.key(KeyCode.F12);
 			Game.click("100% meteor interception chance");
-			key(KeyCode.F12);
+			Game.key(KeyCode.F12);
 			Module laser = addModule<ModuleTypeLaser>(mCenter + new Vector3(15.0f, 0.0f, 0.0f));
 			Construction.link(mLandingPad, laser);
 			Module far = addModule<ModuleTypeLaser>(mCenter + new Vector3(GameplayConstants.LaserRadius * 2.0f, 0.0f, 0.0f));
-			frames(1);
+			Game.frames(1);
 			Assert.Null(Module.findLaser(far.getPosition()));
 			Assert.Equal(laser, Module.findLaser(mCenter + new Vector3(0.0f, 200.0f, 0.0f)));
 			mLandingPad.repair(1.0f);
 			meteorManager.spawnMeteor(mLandingPad.getPosition());
-			frames(2);
+			Game.frames(2);
 			Assert.False(GameObject.all.Exists(o => o.name.StartsWith("Meteor") && (o.transform.position - mLandingPad.getPosition()).magnitude < 400.0f));
 			run(5.0f);
 			Assert.False(mLandingPad.isDamaged(null));
-			key(KeyCode.F12);
+			Game.key(KeyCode.F12);
 			Game.click("100% meteor interception chance");
-			key(KeyCode.F12);
+			Game.key(KeyCode.F12);
 		}
 
 		[Fact]
@@ -259,7 +259,7 @@ namespace Planetbase.Tests
 			start("Hostile planet");
 			Colony.getInstance().getLandingPermissions().getColonistRefBool().set(false);
 			Colony.getInstance().getLandingPermissions().getMerchantRefBool().set(false);
-			key(KeyCode.Alpha2);
+			Game.key(KeyCode.Alpha2);
 			SandstormManager sandstormManager = Singleton<SandstormManager>.getInstance();
 			SolarFlareManager solarFlareManager = Singleton<SolarFlareManager>.getInstance();
 
@@ -339,22 +339,6 @@ namespace Planetbase.Tests
 		{
 			float y = DrawRecord.find(label).rect.y;
 			Game.clickAt(DrawRecord.lastFrame.FindLast(d => d.kind == "Toggle" && d.rect.y == y).rect.center);
-		}
-
-		private static void frames(int count)
-		{
-			for (int i = 0; i < count; ++i)
-			{
-				Game.frame();
-			}
-		}
-
-		private static void key(KeyCode keyCode)
-		{
-			Input.press(keyCode);
-			Game.frame();
-			Input.release(keyCode);
-			Game.frame();
 		}
 	}
 }
