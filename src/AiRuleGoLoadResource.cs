@@ -4,7 +4,7 @@ namespace Planetbase
 {
 	/// <summary>
 	/// Sends an idle character with empty hands to the nearest resource that is wanted elsewhere
-	/// and that nobody else fetches: anything a transformer needs, and what lies free inside for
+	/// and that nobody else fetches: anything a transformer needs first, else what lies free for
 	/// storage. AiRuleLoadResource picks it up.
 	/// </summary>
 	public class AiRuleGoLoadResource : AiRule
@@ -17,14 +17,20 @@ namespace Planetbase
 			}
 
 			Resource best = null;
+			bool bestForTransformer = false;
 			float bestDistance = float.MaxValue;
 			foreach (Resource resource in Resource.getResources())
 			{
 				float distance = (resource.getGameObject().transform.position - character.getPosition()).magnitude;
-				if (distance < bestDistance && isWanted(character, resource))
+				if ((distance < bestDistance || !bestForTransformer) && isWanted(character, resource))
 				{
-					best = resource;
-					bestDistance = distance;
+					bool forTransformer = ConstructionComponent.findTransformer(character, resource.getResourceType()) != null;
+					if (forTransformer == bestForTransformer ? distance < bestDistance : forTransformer)
+					{
+						best = resource;
+						bestForTransformer = forTransformer;
+						bestDistance = distance;
+					}
 				}
 			}
 			if (best != null)

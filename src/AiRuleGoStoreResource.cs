@@ -25,13 +25,13 @@ namespace Planetbase
 
 		/// <summary>
 		/// A transformer that needs the resource, else (when it may be stored) a storage component
-		/// or module; only resources from inside are stored. Null when it is wanted nowhere.
+		/// or module. Null when it is wanted nowhere.
 		/// </summary>
 		public static Selectable findDestination(Character character, Resource resource, bool storable)
 		{
 			ResourceType resourceType = resource.getResourceType();
 			ConstructionComponent transformer = ConstructionComponent.findTransformer(character, resourceType);
-			if (transformer != null || !storable || resource.getLocation() != Location.Interior)
+			if (transformer != null || !storable)
 			{
 				return transformer;
 			}

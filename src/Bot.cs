@@ -30,6 +30,14 @@ namespace Planetbase
 			setKo(mIndicators[(int)CharacterIndicator.Condition].isMin());
 		}
 
+		/// <summary>
+		/// Worn condition does not stop a bot: it works on until it breaks down.
+		/// </summary>
+		public override bool isFitForWork()
+		{
+			return !isDead() && !isKo();
+		}
+
 		public override Specialization getRestorerSpecialization()
 		{
 			return TypeList<Specialization, SpecializationList>.find<Engineer>();

@@ -761,7 +761,7 @@ namespace Planetbase
 			return characterIndicator != null && characterIndicator.isLessOrEquals(level);
 		}
 
-		public bool isFitForWork()
+		public virtual bool isFitForWork()
 		{
 			return !isDead() && !isKo() && !isIndicatorLow(mVitalIndicator);
 		}
