@@ -162,14 +162,14 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// The stand-in camera has no image effects that depend on the quality level.
+		/// The camera has no image effects that depend on the quality level.
 		/// </summary>
 		public void onQualityChanged()
 		{
 		}
 
 		/// <summary>
-		/// The stand-in camera renders nothing, so there is no anti-aliasing to switch.
+		/// The camera has no anti-aliasing to switch.
 		/// </summary>
 		public void setAntiAliasingEnabled(bool enabled)
 		{

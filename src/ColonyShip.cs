@@ -52,11 +52,6 @@ namespace Planetbase
 			dropResources( mCargo );
 		}
 
-		public ResourceAmounts calculateRecycleAmounts()
-		{
-			return mHull;
-		}
-
 		// The hull comes apart into resources around where the ship stood.
 		public void recycle()
 		{

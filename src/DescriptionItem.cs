@@ -10,7 +10,6 @@ namespace Planetbase
 		private string mText;
 		private Texture2D mIcon;
 		private string mTooltip;
-		private string mHelpId;		// help item the line links to, if any
 
 		static DescriptionItem()
 		{
@@ -22,7 +21,6 @@ namespace Planetbase
 			mText = text;
 			mIcon = icon;
 			mTooltip = tooltip;
-			mHelpId = helpId;
 		}
 
 		// Shared items are rebuilt when the language changes.
@@ -59,11 +57,6 @@ namespace Planetbase
 		public string getTooltip()
 		{
 			return mTooltip;
-		}
-
-		public string getHelpId()
-		{
-			return mHelpId;
 		}
 	}
 }

@@ -78,8 +78,8 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// Applies what depends on the current quality level; the level's own settings are all the
-		/// stand-in engine has, so this only reports it.
+		/// Applies what depends on the current quality level: nothing beyond the level's own
+		/// settings, so this only reports it.
 		/// </summary>
 		public static void initQualitySettings()
 		{

@@ -10,7 +10,6 @@ namespace Planetbase
 		{
 			mCallback = callback;
 			mParameter = parameter;
-			mFlags = flags;
 		}
 
 		public void invokeCallback()
@@ -18,13 +17,7 @@ namespace Planetbase
 			mCallback(mParameter);
 		}
 
-		public bool hasFlag(int flag)
-		{
-			return (mFlags & flag) != 0;
-		}
-
 		private GuiDefinitions.Callback mCallback;
 		private object mParameter;
-		private int mFlags;
 	}
 }

@@ -107,7 +107,7 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// No selectable keeps products pending yet.
+		/// No selectable keeps products pending.
 		/// </summary>
 		public ProductAmounts getPendingProducts()
 		{

@@ -85,11 +85,6 @@ namespace Planetbase
 			Singleton<TimeManager>.getInstance().unpause();
 		}
 
-		public override Exclusivity getExclusivity()
-		{
-			return Exclusivity.Exclusive;
-		}
-
 		public override float getWidth()
 		{
 			return Screen.height * 0.8f;

@@ -61,7 +61,7 @@ namespace Planetbase
 			GUIStyle style = mLabelStyles[(int)fontType, (int)fontSize];
 			if (style == null)
 			{
-				// The engine would also set the font of the font type here; the stand-in has no fonts.
+				// No font is loaded for the font type: the style keeps the default font.
 				style = new GUIStyle();
 				mLabelStyles[(int)fontType, (int)fontSize] = style;
 			}

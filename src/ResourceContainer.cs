@@ -88,11 +88,6 @@ namespace Planetbase
 			return findResource(resourceType) != null;
 		}
 
-		public bool contains(ResourceSubtype subtype)
-		{
-			return findResource(subtype) != null;
-		}
-
 		public int getCountOf(ResourceType resourceType)
 		{
 			return mResources.FindAll(resource => resource.getResourceType() == resourceType).Count;

@@ -216,9 +216,8 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// The stand-in engine captures the screen as a text record of the frame's draws, which no
-		/// picture can be decoded from: a save with a capture gets a blank texture of its size,
-		/// one without gets none.
+		/// The screen capture is a record of the frame's draws, which no picture can be decoded
+		/// from: a save with a capture gets a blank texture of its size, one without gets none.
 		/// </summary>
 		public static void getScreenshot(string path, out Texture2D screenshot)
 		{

@@ -11,7 +11,6 @@ namespace Planetbase
 		private Vector3 mPosition;
 		private Quaternion mRotation;
 		private bool mHasRotation;
-		private Location mLocation = Location.Unknown;
 		private Selectable mSelectable;
 		private Resource mResource;
 		private float mRadius;
@@ -19,7 +18,6 @@ namespace Planetbase
 		public Target(Vector3 position, Location location)
 		{
 			mPosition = position;
-			mLocation = location;
 		}
 
 		public Target(Selectable selectable) : this(selectable, selectable.getPosition())
@@ -42,7 +40,6 @@ namespace Planetbase
 		{
 			mResource = resource;
 			mPosition = resource.getGameObject().transform.position;
-			mLocation = resource.getLocation();
 		}
 
 		public Vector3 getPosition()
@@ -58,11 +55,6 @@ namespace Planetbase
 		public Quaternion getRotation()
 		{
 			return mRotation;
-		}
-
-		public Location getLocation()
-		{
-			return mLocation;
 		}
 
 		public Selectable getSelectable()

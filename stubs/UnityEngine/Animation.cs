@@ -84,15 +84,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void Stop(string name)
-		{
-			AnimationState state = this[name];
-			if (state != null)
-			{
-				state.stop();
-			}
-		}
-
 		internal override Component cloneFor(GameObject owner)
 		{
 			Animation copy = (Animation)base.cloneFor(owner);

@@ -23,8 +23,6 @@ namespace UnityEngine
 		}
 
 		public float length { get { return clip.length; } }
-		public float time { get { update(); return mTime; } set { update(); mTime = value; } }
-		public float normalizedTime { get { return length > 0.0f ? time / length : 0.0f; } set { time = value * length; } }
 
 		internal bool isPlaying { get { update(); return mPlaying; } }
 

@@ -1,8 +1,7 @@
-// Stand-in for the engine: a sound, kept as its name and length in seconds (nothing is heard).
+// Stand-in for the engine: a sound, kept as its name (nothing is heard).
 namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		public float length;
 	}
 }

@@ -4,7 +4,5 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-
-		public bool isActiveAndEnabled { get { return enabled && gameObject != null && gameObject.activeInHierarchy; } }
 	}
 }

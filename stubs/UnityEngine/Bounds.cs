@@ -12,16 +12,8 @@ namespace UnityEngine
 			this.extents = size * 0.5f;
 		}
 
-		public Vector3 size { get { return extents * 2.0f; } set { extents = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-
-		public bool Contains(Vector3 point)
-		{
-			Vector3 lo = min;
-			Vector3 hi = max;
-			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-		}
 
 		// Grows the box to hold the point.
 		public void Encapsulate(Vector3 point)
@@ -50,12 +42,6 @@ namespace UnityEngine
 			}
 			distance = tMin > 0.0f ? tMin : 0.0f;
 			return true;
-		}
-
-		public bool IntersectRay(Ray ray)
-		{
-			float distance;
-			return IntersectRay(ray, out distance);
 		}
 
 		private static bool slab(float o, float d, float lo, float hi, ref float tMin, ref float tMax)

@@ -26,17 +26,8 @@ namespace UnityEngine
 		public static Color green { get { return new Color(0.0f, 1.0f, 0.0f, 1.0f); } }
 		public static Color blue { get { return new Color(0.0f, 0.0f, 1.0f, 1.0f); } }
 		public static Color cyan { get { return new Color(0.0f, 1.0f, 1.0f, 1.0f); } }
-		public static Color magenta { get { return new Color(1.0f, 0.0f, 1.0f, 1.0f); } }
 		public static Color yellow { get { return new Color(1.0f, 0.92156863f, 0.015686275f, 1.0f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1.0f); } }
-		public static Color grey { get { return gray; } }
-		public static Color clear { get { return new Color(0.0f, 0.0f, 0.0f, 0.0f); } }
-
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
 
 		public static Color operator *(Color c, float d) { return new Color(c.r * d, c.g * d, c.b * d, c.a * d); }
 		public static Color operator *(float d, Color c) { return c * d; }

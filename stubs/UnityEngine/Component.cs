@@ -8,27 +8,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return mGameObject; } }
 		public Transform transform { get { return mGameObject.transform; } }
 		public override string name { get { return mGameObject.name; } set { mGameObject.name = value; } }
-		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
-
-		public bool CompareTag(string tag)
-		{
-			return mGameObject.CompareTag(tag);
-		}
-
-		public T GetComponent<T>()
-		{
-			return mGameObject.GetComponent<T>();
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			return mGameObject.GetComponentInChildren<T>(includeInactive);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			return mGameObject.GetComponentsInChildren<T>(includeInactive);
-		}
 
 		// Destroying a component takes it off its GameObject (a Transform stays).
 		internal override void destroy()

@@ -42,8 +42,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return mTransform; } }
-		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return mActive; } }
 		public bool activeInHierarchy { get { return mActive && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value)

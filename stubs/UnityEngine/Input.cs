@@ -1,6 +1,7 @@
 // Stand-in for the engine: keyboard and mouse state, fed by the Player each frame.
-// The Player calls press/release/pressMouse/releaseMouse/setMouseGuiPosition/scroll between frames and endFrame()
-// after each frame. A key pressed before a frame is down (GetKeyDown) and held (GetKey) in it; release it after.
+// The Player calls press/release/pressMouse/releaseMouse/setMouseGuiPosition between frames (scroll turns the mouse
+// wheel) and endFrame() after each frame. A key pressed before a frame is down (GetKeyDown) and held (GetKey)
+// in it; release it after.
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		public Mesh sharedMesh;
 
-		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
-
 		// Missing art: a blank mesh with empty bounds.
 		internal override void fillBlank()
 		{

@@ -21,11 +21,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Destroy(Object obj, float delay)
-		{
-			Destroy(obj);
-		}
-
 		// A copy of the original; a GameObject is copied with its components and children.
 		public static T Instantiate<T>(T original) where T : Object
 		{

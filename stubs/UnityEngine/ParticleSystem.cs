@@ -61,17 +61,6 @@ namespace UnityEngine
 			mPlaying = false;
 		}
 
-		// Stops and clears the particles; Play starts emitting again.
-		public void Stop()
-		{
-			update();
-			mPlaying = false;
-			mEmitStart = mTime;
-			mEmitEnd = mTime;
-			mEmitting = false;
-			enableEmission = true;
-		}
-
 		// A copy starts its own time now.
 		internal override Component cloneFor(GameObject owner)
 		{

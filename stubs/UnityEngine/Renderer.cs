@@ -8,7 +8,6 @@ namespace UnityEngine
 		private Material mMaterial;
 		private bool mOwnMaterial;
 
-		public bool enabled = true;
 		public bool receiveShadows = true;
 		public ShadowCastingMode shadowCastingMode = ShadowCastingMode.On;
 

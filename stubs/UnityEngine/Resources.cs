@@ -18,11 +18,6 @@ namespace UnityEngine
 			return Load(path, null);
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path, typeof(T)) as T;
-		}
-
 		// type null: the kind is taken from the path.
 		public static Object Load(string path, Type type)
 		{

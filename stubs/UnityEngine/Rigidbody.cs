@@ -7,7 +7,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public bool detectCollisions = true;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }

@@ -1,5 +1,5 @@
 // Stand-in for the engine: the game window. 1920x1080 by default; the display offers the sizes in resolutions
-// (smallest first, as the engine lists them). The Player may call SetResolution.
+// (smallest first, as the engine lists them); SetResolution changes the size.
 namespace UnityEngine
 {
 	public static class Screen

@@ -11,7 +11,6 @@ namespace UnityEngine
 		}
 
 		public string text { get { return mText; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(mText); } }
 
 		public override string ToString()
 		{

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; } }
 		public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; } }
 		public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; } }
-		public Vector3 localEulerAngles { get { return mLocalRotation.eulerAngles; } set { mLocalRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -28,8 +27,6 @@ namespace UnityEngine
 			get { return mParent == null ? mLocalRotation : mParent.rotation * mLocalRotation; }
 			set { mLocalRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value; }
 		}
-
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		// The world scale, ignoring skew from rotated parents.
 		public Vector3 lossyScale { get { return mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); } }
@@ -49,11 +46,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator()
 		{
 			return new List<Transform>(mChildren).GetEnumerator();
-		}
-
-		public void SetParent(Transform newParent)
-		{
-			SetParent(newParent, true);
 		}
 
 		// worldPositionStays keeps the world position, rotation and scale; otherwise the local ones are kept.
@@ -115,11 +107,6 @@ namespace UnityEngine
 			{
 				rotation = Quaternion.LookRotation(direction, worldUp);
 			}
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position, Vector3.up);
 		}
 
 		// A child by name, or a path of names separated by '/'. A placeholder adds a blank child it lacks.

@@ -13,7 +13,6 @@ namespace UnityEngine
 		}
 
 		public static Vector2 zero { get { return new Vector2(0.0f, 0.0f); } }
-		public static Vector2 one { get { return new Vector2(1.0f, 1.0f); } }
 
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return Mathf.Sqrt(sqrMagnitude); } }
@@ -26,9 +25,6 @@ namespace UnityEngine
 				return m > 0.00001f ? this / m : zero;
 			}
 		}
-
-		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }

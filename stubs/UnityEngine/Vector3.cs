@@ -14,13 +14,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = 0.0f;
-		}
-
 		public static Vector3 zero { get { return new Vector3(0.0f, 0.0f, 0.0f); } }
 		public static Vector3 one { get { return new Vector3(1.0f, 1.0f, 1.0f); } }
 		public static Vector3 up { get { return new Vector3(0.0f, 1.0f, 0.0f); } }
@@ -44,9 +37,7 @@ namespace UnityEngine
 
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 
 		// Angle in degrees between two directions.
 		public static float Angle(Vector3 from, Vector3 to)
