@@ -53,6 +53,7 @@ namespace Planetbase
 		private NavigationPath mPath;
 		private Resource mLoadedResource;
 		private float mWanderTime;
+		private List<Cooldown> mUsageCooldowns = new List<Cooldown>();
 		private CharacterAnimation mAnimation;
 		private WrapMode mWrapMode;
 		private Interaction mAnimatedInteraction;
@@ -260,6 +261,14 @@ namespace Planetbase
 			}
 
 			mWanderTime += timeStep;
+			for (int i = mUsageCooldowns.Count - 1; i >= 0; --i)
+			{
+				mUsageCooldowns[i].setTime(mUsageCooldowns[i].getTime() - timeStep);
+				if (mUsageCooldowns[i].getTime() <= 0f)
+				{
+					mUsageCooldowns.RemoveAt(i);
+				}
+			}
 			if (anyInteractions())
 			{
 				mState = State.Interacting;
@@ -814,11 +823,26 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// No component usage cooldown is tracked yet, so every component is usable at once.
+		/// The time left before the character may use a component of this type again.
 		/// </summary>
 		public float getUsageCooldown(ComponentType componentType)
 		{
+			foreach (Cooldown cooldown in mUsageCooldowns)
+			{
+				if (cooldown.getObject() == componentType)
+				{
+					return cooldown.getTime();
+				}
+			}
 			return 0f;
+		}
+
+		public void startUsageCooldown(ComponentType componentType)
+		{
+			if (componentType.getUsageCooldown() > 0f)
+			{
+				mUsageCooldowns.Add(new Cooldown(componentType, componentType.getUsageCooldown()));
+			}
 		}
 
 		public float getWorkSpeed()
@@ -999,7 +1023,7 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// The sound list has no flee sound yet, so fleeing is silent.
+		/// The sound list has no flee sound, so fleeing is silent.
 		/// </summary>
 		public void playFleeSound()
 		{

@@ -29,6 +29,12 @@ namespace Planetbase
 			}
 		}
 
+		public override void destroy()
+		{
+			mCharacter.startUsageCooldown(getComponent().getComponentType());
+			base.destroy();
+		}
+
 		public ConstructionComponent getComponent()
 		{
 			return mSelectable as ConstructionComponent;
