@@ -1,7 +1,7 @@
 namespace Planetbase
 {
 	/// <summary>
-	/// Sends a guest who no longer needs anything (no condition, no need suboptimal) back to the
+	/// Sends a guest who no longer needs anything (no condition, no need low) back to the
 	/// visitor ship that brought it. AiRuleEnterShip takes it aboard.
 	/// </summary>
 	public class AiRuleGoEnterShip : AiRule
@@ -17,7 +17,7 @@ namespace Planetbase
 			}
 			foreach (CharacterIndicator need in Needs)
 			{
-				if (character.isStatusSuboptimal(need))
+				if (character.isIndicatorLow(need))
 				{
 					return false;
 				}

@@ -96,15 +96,7 @@ namespace Planetbase.Tests
 		[Fact]
 		public void AVisitorEventsGuestsLandAsDescribedAndPayWhenTheyGoBackAboard()
 		{
-			start("Calm planet");
-			Construction.link(mLandingPad, addModule<ModuleTypeRadioAntenna>(mCenter + new Vector3(15.0f, 0.0f, 0.0f)));
-			Colony.getInstance().getLandingPermissions().getColonistRefBool().set(false);
-			Colony.getInstance().getLandingPermissions().getMerchantRefBool().set(false);
-			Assert.True(runUntil(() => DrawRecord.find("A ship asks to land") != null, GameplayConstants.EventPeriod + 10.0f));
-			Game.click("OK");
-			Assert.True(runUntil(() => Character.getCountOfType<Guest>() > 0, 10.0f));
-
-			List<Character> guests = Character.getCharacters().FindAll(c => c is Guest);
+			List<Character> guests = landGuests();
 			Assert.InRange(guests.Count, GameplayConstants.MinEventVisitorCount, GameplayConstants.MaxEventVisitorCount);
 			Assert.True(guests.TrueForAll(g => g.getCondition() != null || !g.isStatusMaxedOut(CharacterIndicator.Nutrition)));
 			run(10.0f);
@@ -124,6 +116,21 @@ namespace Planetbase.Tests
 			Assert.True(guests.TrueForAll(g => g.isDestroyed()));
 			int paid = Resource.getTotalAmounts().getAmount(ResourceTypeList.CoinsInstance) - coins;
 			Assert.True(paid == guests.Count * 20 || paid == guests.Count * 25 || Colony.getInstance().getPrestige() == guests.Count);
+		}
+
+		[Fact]
+		public void GuestsWithNoNeedLowGoBackAboard()
+		{
+			foreach (Character guest in landGuests())
+			{
+				guest.setCondition(null);
+				foreach (CharacterIndicator indicator in new[] { CharacterIndicator.Health, CharacterIndicator.Nutrition, CharacterIndicator.Hydration, CharacterIndicator.Sleep, CharacterIndicator.Morale })
+				{
+					guest.restoreStatus(indicator, 1.0f);
+				}
+				guest.decayIndicator(CharacterIndicator.Morale, 0.15f);
+			}
+			Assert.True(runUntil(() => Ship.getCountOfType<VisitorShip>() == 0, 120.0f));
 		}
 
 		[Fact]
@@ -272,6 +279,21 @@ namespace Planetbase.Tests
 			Assert.True(runUntil(() => solarFlareManager.isSolarFlareInprogress(), 24.0f * 60.0f));
 			Assert.Equal(1.0f, Time.timeScale);
 			Assert.True(hasMessage("Solar flare!"));
+		}
+
+		/// <summary>
+		/// A visitor event's transmission is answered with OK and its guests land.
+		/// </summary>
+		private List<Character> landGuests()
+		{
+			start("Calm planet");
+			Construction.link(mLandingPad, addModule<ModuleTypeRadioAntenna>(mCenter + new Vector3(15.0f, 0.0f, 0.0f)));
+			Colony.getInstance().getLandingPermissions().getColonistRefBool().set(false);
+			Colony.getInstance().getLandingPermissions().getMerchantRefBool().set(false);
+			Assert.True(runUntil(() => DrawRecord.find("A ship asks to land") != null, GameplayConstants.EventPeriod + 10.0f));
+			Game.click("OK");
+			Assert.True(runUntil(() => Character.getCountOfType<Guest>() > 0, 10.0f));
+			return Character.getCharacters().FindAll(c => c is Guest);
 		}
 
 		private Module addModule<T>(Vector3 position) where T : ModuleType
