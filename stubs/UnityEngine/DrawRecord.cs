@@ -55,11 +55,17 @@ namespace UnityEngine
 			{
 				if ((d.text != null && d.text.Contains(text)) || (d.tooltip != null && d.tooltip.Contains(text)))
 				{
-					if (found == null || isClickable(d) || !isClickable(found))
+					if (found == null || rank(d, text) >= rank(found, text))
 						found = d;
 				}
 			}
 			return found;
+		}
+
+		// Buttons and toggles first, and among them one whose text or tooltip is exactly the text.
+		private static int rank(DrawRecord d, string text)
+		{
+			return (isClickable(d) ? 2 : 0) + (d.text == text || d.tooltip == text ? 1 : 0);
 		}
 
 		private static bool isClickable(DrawRecord d)
