@@ -188,13 +188,13 @@ namespace Planetbase
 			return balance >= 0 || ( amount >= 0.0f && stored > 0.0f );
 		}
 
-		// Humans indoors count against the grid nearest to them.
+		// Living humans indoors count against the grid nearest to them.
 		private int countHumansInside()
 		{
 			int count = 0;
 			foreach( Character character in Character.getCharacters() )
 			{
-				if( character is Human && character.getLocation() == Location.Interior && mConstructions.Contains( Construction.findNearestConstruction( character.getPosition() ) ) )
+				if( character is Human && !character.isDead() && character.getLocation() == Location.Interior && mConstructions.Contains( Construction.findNearestConstruction( character.getPosition() ) ) )
 				{
 					count++;
 				}

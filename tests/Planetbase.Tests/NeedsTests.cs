@@ -235,6 +235,21 @@ namespace Planetbase.Tests
 			mLeft = true;
 		}
 
+		[Fact]
+		public void TheDeadInsideUseNoAir()
+		{
+			// Ten colonists breathe 10 of the 12 the oxygen generator makes; four more starve to death inside.
+			List<Character> starving = new List<Character>();
+			for (int i = 0; i < 4; ++i)
+			{
+				starving.Add(Character.create(TypeList<Specialization, SpecializationList>.find<Worker>(), mDorm.getPosition(), Location.Interior));
+				set(starving[i], CharacterIndicator.Nutrition, 0.0f);
+			}
+			Assert.True(runUntil(() => starving.TrueForAll(c => c.isDead()), 900));
+			Game.frames(1);
+			Assert.Equal(2, Grid.find(mDorm).getOxygenBalance());
+		}
+
 		private Module addModule<T>(int size, Vector3 position) where T : ModuleType
 		{
 			Module module = new Module(TypeList<ModuleType, ModuleTypeList>.find<T>(), size, position);
