@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Planetbase
 {
@@ -12,16 +13,17 @@ namespace Planetbase
 		private int mCurrentTask = -1;
 
 		/// <summary>
-		/// An oxygen generator powered by a solar panel and an airlock, all joined up and built; then
-		/// a dorm with a bed.
+		/// A medium oxygen generator, enough for the ten colonists, fed by a small solar panel and a small
+		/// water extractor, and an airlock, all joined up and built; then a dorm with a bed.
 		/// </summary>
 		public Tutorial()
 		{
 			ModuleType dorm = TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeDorm>();
 			mTasks.Add(new TutorialTaskPanCamera());
 			mTasks.Add(new TutorialTaskRotateCamera());
-			mTasks.Add(new TutorialTaskBuildModule(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeOxygenGenerator>()));
-			mTasks.Add(new TutorialTaskBuildModule(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeSolarPanel>()));
+			mTasks.Add(new TutorialTaskBuildModule(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeOxygenGenerator>(), 2, Vector3.zero));
+			mTasks.Add(new TutorialTaskBuildModule(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeSolarPanel>(), 1, Vector3.zero));
+			mTasks.Add(new TutorialTaskBuildModule(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeWaterExtractor>(), 1, Vector3.zero));
 			mTasks.Add(new TutorialTaskBuildModule(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeAirlock>()));
 			mTasks.Add(new TutorialTaskConnectStructures());
 			mTasks.Add(new TutorialTaskWaitForConstruction());

@@ -71,9 +71,11 @@ namespace UnityEngine
 				return to * length;
 			}
 			Vector3 axis = Cross(from, to);
-			if (axis.sqrMagnitude < 1e-12f)
+			if (axis.sqrMagnitude < 1e-10f)
 			{
-				axis = Mathf.Abs(from.y) < 0.99f ? Cross(from, up) : Cross(from, right);
+				// (Nearly) opposite vectors: turn about the up direction (less its part along from), so a
+				// level vector stays level.
+				axis = Mathf.Abs(from.y) < 0.99f ? up - from * from.y : Cross(from, right);
 			}
 			return Quaternion.AngleAxis(maxRadiansDelta * Mathf.Rad2Deg, axis) * from * length;
 		}

@@ -144,11 +144,11 @@ namespace Planetbase.Tests
 			Assert.NotNull(DrawRecord.find("Turn the camera"));
 			Game.click("OK");
 			hold(KeyCode.E);
-			Assert.NotNull(DrawRecord.find("Build a new Oxygen generator"));
+			Assert.NotNull(DrawRecord.find("Build a new medium Oxygen generator"));
 			Game.click("OK");
-			new Module(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeOxygenGenerator>(), 0, Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(20.0f, 0.0f, 0.0f)).onPlaced();
+			new Module(TypeList<ModuleType, ModuleTypeList>.find<ModuleTypeOxygenGenerator>(), 2, Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(20.0f, 0.0f, 0.0f)).onPlaced();
 			Game.frames(2);
-			Assert.NotNull(DrawRecord.find("Build a new Solar Panel"));
+			Assert.NotNull(DrawRecord.find("Build a new small Solar Panel"));
 		}
 
 		/// <summary>
