@@ -59,6 +59,8 @@ namespace Planetbase
 				}
 			}
 
+			// A shared alert posted again shows for its full time again.
+			message.init();
 			mMessages.Add(message);
 			// Over five alerts, the first non-important one that is not already leaving is
 			// dismissed; the list itself can briefly hold more.

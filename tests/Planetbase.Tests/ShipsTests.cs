@@ -214,6 +214,20 @@ namespace Planetbase.Tests
 		}
 
 		[Fact]
+		public void ASecondRaidIsAlertedToo()
+		{
+			start("Calm planet");
+			MessageLog messageLog = Singleton<MessageLog>.getInstance();
+			for (int i = 0; i < 2; ++i)
+			{
+				messageLog.addMessage(Message.Intruders);
+				run(1.0f);
+				Assert.True(messageLog.contains(Message.Intruders));
+				Assert.True(runUntil(() => !messageLog.contains(Message.Intruders), Message.DefaultTime + 1.0f));
+			}
+		}
+
+		[Fact]
 		public void AColonistNotSetToFightFleesAnIntruderInside()
 		{
 			start("Calm planet");
