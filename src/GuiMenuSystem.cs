@@ -246,6 +246,7 @@ namespace Planetbase
 		private void onBuildMenu(object parameter)
 		{
 			mModuleType = null;
+			mComponentType = null;
 			mCurrentMenu = mMenuBuild;
 		}
 
