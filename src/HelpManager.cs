@@ -128,7 +128,7 @@ namespace Planetbase
         // Find item with given ID.
         public HelpItem findItem(string id)
         {
-            // Returns null for an unknown id, and throws if called before load has run.
+            // Returns null for an unknown id.
             if (mItems.ContainsKey(id))
             {
                 return mItems[id];
