@@ -22,6 +22,18 @@ namespace Planetbase
 			{
 				SystemLanguage.English,
 				"en"
+			},
+			{
+				SystemLanguage.German,
+				"de"
+			},
+			{
+				SystemLanguage.French,
+				"fr"
+			},
+			{
+				SystemLanguage.Spanish,
+				"es"
 			}
 		};
 

@@ -32,5 +32,29 @@ namespace Planetbase.Tests
 			}
 			Assert.Equal("Settings", StringList.get("settings"));
 		}
+
+		[Fact]
+		public void SettingsLanguageStepLoadsThatLanguagesTables()
+		{
+			Profile profile = Singleton<Profile>.getInstance();
+			string language = profile.getLanguage();
+			profile.setLanguage("en");
+			StringList.init();
+			Game.start();
+			Game.click("Settings");
+			Game.click(StringList.get("language"), "+");
+			try
+			{
+				Assert.Equal("de", profile.getLanguage());
+				Assert.Equal("Einstellungen", StringList.get("settings"));
+				Assert.Equal("Themen", StringList.get("help_topics"));
+				Assert.Equal("Dächer der Gebäude ausblenden", StringList.get("tutorial_task_hide_tops"));
+			}
+			finally
+			{
+				profile.setLanguage(language);
+				StringList.init();
+			}
+		}
 	}
 }
