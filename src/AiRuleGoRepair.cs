@@ -2,8 +2,9 @@ namespace Planetbase
 {
 	/// <summary>
 	/// Sends a character fit for critical work to the damaged component its specialization
-	/// operates, as found by ConstructionComponent.findDamaged. As AiRuleRepair needs, it goes with
-	/// empty hands, or carrying the repair resource when the component asks for one.
+	/// operates, as found by ConstructionComponent.findDamaged, else a builder to a damaged
+	/// construction. As AiRuleRepair needs, it goes with empty hands, or carrying the repair
+	/// resource when the component asks for one.
 	/// </summary>
 	public class AiRuleGoRepair : AiRule
 	{
@@ -31,6 +32,16 @@ namespace Planetbase
 						DebugManager.getInstance().logAi(character, "Going to repair");
 						return goTarget(character, new Target(component), null, component.getLocation());
 					}
+				}
+
+				// Builders repair damaged constructions from outside, standing where they build.
+				Construction construction = character.hasFlag(Character.Flags.CanBuild) ? Construction.findDamaged(character) : null;
+				if (construction != null && (!mHighPriorityOnly || construction.isHighPriority()) && !character.isLoaded())
+				{
+					DebugManager.getInstance().logAi(character, "Going to repair");
+					Target target = new Target(construction);
+					target.setRadius(construction.getRadius() + 0.5f);
+					return goTarget(character, target, null, construction.getBuildLocation());
 				}
 			}
 

@@ -9,8 +9,8 @@ namespace Planetbase
             if (character.isFitForCriticalWork())
             {
                 Buildable buildable = character.getTargetBuildable();
-                // The character must be in the same location as the buildable.
-                if (buildable != null && character.getLocation() == buildable.getLocation())
+                // The character must be where the buildable is built from: outside for a construction.
+                if (buildable != null && character.getLocation() == buildable.getBuildLocation())
                 {
                     ResourceType resourceType = buildable.getRepairResource();
                     // Repair without materials needs empty hands. Material repair needs the

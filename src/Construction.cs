@@ -104,6 +104,23 @@ namespace Planetbase
 			return best;
 		}
 
+		// The nearest damaged construction that no other character is after, for a builder to repair.
+		public static Construction findDamaged( Character character )
+		{
+			Construction best = null;
+			float bestDistance = float.MaxValue;
+			foreach( Construction construction in mConstructions )
+			{
+				float distance = ( construction.getPosition() - character.getPosition() ).magnitude;
+				if( distance < bestDistance && construction.isDamaged( character.getSpecialization() ) && construction.getPotentialUserCount( character ) == 0 )
+				{
+					best = construction;
+					bestDistance = distance;
+				}
+			}
+			return best;
+		}
+
 		public static Construction findUnsurveyed()
 		{
 			foreach( Construction construction in mConstructions )
@@ -457,10 +474,9 @@ namespace Planetbase
 			return getHeight() + 0.5f;
 		}
 
-		// A full repair takes as long as building.
 		public override float getRepairTime()
 		{
-			return getBuildTime();
+			return GameplayConstants.BuildableRepairTime;
 		}
 
 		public override bool isDamaged( Specialization specialization )
