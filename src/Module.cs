@@ -12,6 +12,7 @@ namespace Planetbase
 		private int mSize;
 		private ConstructionComponent mOperatorComponent;	// a component elsewhere that operates it
 		private GameObject mTargetMeteor;
+		private float mLaserTime;	// seconds left of the laser's shot and recharge
 		private float mPowerStored;
 		private float mWaterStored;
 		private Indicator mMiningProgress;
@@ -63,7 +64,7 @@ namespace Planetbase
 			return best;
 		}
 
-		// The nearest operational laser within its range, to shoot down a meteor.
+		// The nearest operational, charged laser within its range, to shoot down a meteor.
 		public static Module findLaser( Vector3 position )
 		{
 			Module best = null;
@@ -71,7 +72,7 @@ namespace Planetbase
 			foreach( Module module in getModules() )
 			{
 				float distance = ( module.getPosition() - position ).magnitude;
-				if( module.hasFlag( Flags.Laser ) && module.isOperational() && module.mTargetMeteor == null && distance < GameplayConstants.LaserRadius && distance < bestDistance )
+				if( module.hasFlag( Flags.Laser ) && module.isOperational() && module.mLaserTime <= 0.0f && distance < GameplayConstants.LaserRadius && distance < bestDistance )
 				{
 					best = module;
 					bestDistance = distance;
@@ -268,10 +269,12 @@ namespace Planetbase
 			mOperatorComponent = component;
 		}
 
-		// The meteor is shot down on the next step.
+		// The laser fires at the meteor, which is shot down on the next step (it would land within
+		// about two seconds), until its charge is depleted; it then recharges before it fires again.
 		public void setTargetMeteor( GameObject meteor )
 		{
 			mTargetMeteor = meteor;
+			mLaserTime = GameplayConstants.LaserDepletionTime + GameplayConstants.LaserRechargeTime;
 		}
 
 		public override void destroy()
@@ -287,6 +290,7 @@ namespace Planetbase
 		public override void tick( float timeStep )
 		{
 			base.tick( timeStep );
+			mLaserTime = Mathf.Max( mLaserTime - timeStep, 0.0f );
 			if( mTargetMeteor != null )
 			{
 				Singleton<MeteorManager>.getInstance().remove( mTargetMeteor );
