@@ -3,8 +3,8 @@ using UnityEngine;
 namespace Planetbase
 {
 	/// <summary>
-	/// A robot. Its condition wears down over time and is restored by engineers; a bot whose
-	/// condition runs out breaks down until restored.
+	/// A robot. Once the colony is past the grace period, its condition wears down over time and is
+	/// restored by engineers; a bot whose condition runs out breaks down until restored.
 	/// </summary>
 	public class Bot : Character
 	{
@@ -26,7 +26,10 @@ namespace Planetbase
 
 		protected override void updateIndicators(float timeStep)
 		{
-			decayIndicator(CharacterIndicator.Condition, timeStep / GameplayConstants.BotConditionDecayTime);
+			if (Singleton<Colony>.getInstance().getGameTime() > GameplayConstants.ConditionDecayGracePeriod)
+			{
+				decayIndicator(CharacterIndicator.Condition, timeStep / GameplayConstants.BotConditionDecayTime);
+			}
 			setKo(mIndicators[(int)CharacterIndicator.Condition].isMin());
 		}
 

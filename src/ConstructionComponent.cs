@@ -1219,11 +1219,12 @@ namespace Planetbase
 		{
 			if( mComponentType.requiresMaintenance() )
 			{
-				if( !anyInteractions() )
+				if( !anyInteractions() && Singleton<Colony>.getInstance().getGameTime() > GameplayConstants.ConditionDecayGracePeriod )
 				{
-					// Without users, the condition decays by timeStep / decayTime. A full
-					// condition of 1 reaches 0 after decayTime seconds. While the component is in
-					// use, there is no decay and only the sign is refreshed.
+					// Without users, once the colony is past the grace period, the condition decays
+					// by timeStep / decayTime. A full condition of 1 reaches 0 after decayTime
+					// seconds. While the component is in use, there is no decay and only the sign
+					// is refreshed.
 					updateIndicator( mConditionIndicator, timeStep / mComponentType.getConditionDecayTime(), SignType.Condition );
 				}
 				else

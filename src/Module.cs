@@ -296,6 +296,10 @@ namespace Planetbase
 				Singleton<MeteorManager>.getInstance().remove( mTargetMeteor );
 				mTargetMeteor = null;
 			}
+			if( mModuleType is ModuleTypeSolarPanel && isBuilt() && Singleton<Colony>.getInstance().getGameTime() > GameplayConstants.ConditionDecayGracePeriod )
+			{
+				damage( timeStep / GameplayConstants.SolarPanelConditionDecayTime );
+			}
 			// The miners working at it dig out ore, which lies inside for the carriers.
 			if( mMiningProgress != null && isOperational() && mMiningProgress.increase( timeStep * getInteractionCount() / MiningTime ) )
 			{

@@ -210,6 +210,7 @@ namespace Planetbase.Tests
 			ConstructionComponent processor = component<Processor>(built<ModuleTypeProcessingPlant>(0, 1030.0f, 1013.0f, airlock), Vector3.zero);
 			component<RepairStation>(built<ModuleTypeFactory>(0, 1030.0f, 1000.0f, airlock), Vector3.zero);
 			Specialization worker = TypeList<Specialization, SpecializationList>.find<Worker>();
+			Singleton<Colony>.getInstance().update(GameplayConstants.ConditionDecayGracePeriod);
 			Assert.True(runUntil(() => processor.isDamaged(worker), 1500));
 			// The worker fetches the metal it repairs with.
 			Assert.True(runUntil(() => Character.getCharacters().Exists(c => c.getSpecialization() == worker && c.isCarrying(processor.getRepairResource())), 3000));

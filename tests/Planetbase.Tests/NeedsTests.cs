@@ -65,6 +65,7 @@ namespace Planetbase.Tests
 			worker.switchLocation();
 			float[] before = values(worker);
 			float botBefore = value(bot, CharacterIndicator.Condition);
+			Singleton<Colony>.getInstance().update(GameplayConstants.ConditionDecayGracePeriod);
 
 			Game.frames(300);
 
