@@ -163,11 +163,16 @@ namespace Planetbase
 
 		/// <summary>
 		/// The module is linked to the nearest module in reach, whose grid it joins once both are
-		/// built.
+		/// built. It goes wholly inside the game area, up to the module limit.
 		/// </summary>
 		private void placeModule(Vector3 position)
 		{
 			float radius = mModuleType.getRadius(mSize);
+			Vector3 offset = position - Singleton<TerrainGenerator>.getInstance().getCenter();
+			if (Mathf.Max(Mathf.Abs(offset.x), Mathf.Abs(offset.z)) + radius > GameplayConstants.GameAreaSize * 0.5f)
+			{
+				return;
+			}
 			ColonyShip colonyShip = Ship.getFirstOfType<ColonyShip>();
 			if (colonyShip != null && getDistance(colonyShip.getPosition(), position) < colonyShip.getRadius() + radius + Clearance)
 			{
@@ -175,6 +180,7 @@ namespace Planetbase
 			}
 			Module link = null;
 			float linkGap = LinkDistance;
+			int moduleCount = 0;
 			foreach (Construction construction in Construction.getConstructions())
 			{
 				float gap = getDistance(construction.getPosition(), position) - construction.getRadius() - radius;
@@ -187,6 +193,14 @@ namespace Planetbase
 					link = (Module)construction;
 					linkGap = gap;
 				}
+				if (construction is Module)
+				{
+					moduleCount++;
+				}
+			}
+			if (moduleCount >= GameplayConstants.ModuleLimit)
+			{
+				return;
 			}
 
 			Module module = new Module(mModuleType, mSize, position);
