@@ -14,10 +14,10 @@ namespace Planetbase
 			mOperatorSpecialization = findSpecialization<Engineer>();
 			mResourceConsumption = new List<ResourceType> { findResourceType<Vegetables>() };
 			mProduction = new List<ProductionItem> { new ProductionItem(findResourceType<Bioplastic>()) };
-			mResourceProductionPeriod = 30.0f;
+			mResourceProductionPeriod = GameplayConstants.BioplasticProductionTime;
 			mEmbeddedResourceCount = 4;
 			mConditionDecayTime = 300.0f;
-			mRepairTime = 10.0f;
+			mRepairTime = GameplayConstants.BuildableRepairTime;
 			mPowerGeneration = -500;
 			addCost<Metal>(2);
 			addCost<Bioplastic>(1);

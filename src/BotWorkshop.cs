@@ -15,10 +15,10 @@ namespace Planetbase
 			mOperatorSpecialization = findSpecialization<Engineer>();
 			mResourceConsumption = new List<ResourceType> { findResourceType<Metal>(), findResourceType<Bioplastic>() };
 			mProduction = new List<ProductionItem> { new ProductionItem(findSpecialization<Carrier>()), new ProductionItem(findSpecialization<Constructor>()), new ProductionItem(findSpecialization<Driller>()) };
-			mResourceProductionPeriod = 60.0f;
+			mResourceProductionPeriod = GameplayConstants.BotProductionTime;
 			mEmbeddedResourceCount = 2;
 			mConditionDecayTime = 300.0f;
-			mRepairTime = 10.0f;
+			mRepairTime = GameplayConstants.BuildableRepairTime;
 			mPowerGeneration = -1000;
 			mUsageAnimations = new List<CharacterAnimation> { new CharacterAnimation(CharacterAnimationType.WorkRepair) };
 			addCost<Metal>(3);

@@ -147,15 +147,20 @@ namespace Planetbase
 			return StringList.get( anyInteractions() ? "under_construction" : "awaiting_builder" ) + "\n";
 		}
 
-		// Built: the full cost comes back. Unbuilt: what was delivered.
+		// Built: the ConstructionRecycleRatio share of the cost comes back, rounded to the nearest
+		// unit. Unbuilt: what was delivered.
 		public virtual ResourceAmounts calculateRecycleAmounts()
 		{
+			ResourceAmounts amounts = new ResourceAmounts();
 			if( isBuilt() )
 			{
-				return calculateCost();
+				foreach( ResourceAmount cost in calculateCost() )
+				{
+					amounts.add( cost.getResourceType(), Mathf.RoundToInt( cost.getAmount() * GameplayConstants.ConstructionRecycleRatio ) );
+				}
+				return amounts;
 			}
 
-			ResourceAmounts amounts = new ResourceAmounts();
 			foreach( KeyValuePair<ResourceType, int> delivered in mDeliveredAmounts )
 			{
 				amounts.add( delivered.Key, delivered.Value );

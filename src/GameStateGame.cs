@@ -30,11 +30,6 @@ namespace Planetbase
 		/// </summary>
 		private const int FrameCycle = 10;
 
-		/// <summary>
-		/// The game saves itself after this many seconds of game time.
-		/// </summary>
-		private const float AutosavePeriod = 300.0f;
-
 		private GameGui mGameGui;
 		private GuiRenderer mGuiRenderer = new GuiRenderer();
 		private GuiInfoPanelRenderer mInfoPanelRenderer;
@@ -141,7 +136,7 @@ namespace Planetbase
 			mGameGui.update(mFrameIndex);
 			mFrameIndex = (mFrameIndex + 1) % FrameCycle;
 			mAutosaveTime += timeStep;
-			if (mLanded && mAutosaveTime > AutosavePeriod)
+			if (mLanded && mAutosaveTime > GameplayConstants.AutoSaveFrequency)
 			{
 				save(SaveData.getAutosavePath());
 			}

@@ -142,7 +142,7 @@ namespace Planetbase
 			mPowerGridIndicator.setValue( powerConsumption );
 			mWaterGridIndicator.setMax( waterGeneration );
 			mWaterGridIndicator.setValue( waterConsumption );
-			mOxygenBalance = oxygenGeneration - countHumansInside();
+			mOxygenBalance = oxygenGeneration - countHumansInside() * GameplayConstants.HumanOxygenConsumption;
 		}
 
 		private static GridResourceData createData( Construction collector, int amount )

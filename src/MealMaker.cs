@@ -21,7 +21,7 @@ namespace Planetbase
 			mEmbeddedResourceCount = 4;
 			mHoldResourceCount = 1;
 			mConditionDecayTime = 300.0f;
-			mRepairTime = 10.0f;
+			mRepairTime = GameplayConstants.BuildableRepairTime;
 			mPowerGeneration = -250;
 			mUsageAnimations = new List<CharacterAnimation> { new CharacterAnimation(CharacterAnimationType.WorkRepair) };
 			addCost<Metal>(1);

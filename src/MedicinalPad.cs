@@ -13,9 +13,9 @@ namespace Planetbase
 			mMaxUsers = 1;
 			mOperatorSpecialization = findSpecialization<Biologist>();
 			mProduction = new List<ProductionItem> { new ProductionItem(findResourceType<MedicalSupplies>()) };
-			mResourceProductionPeriod = 60.0f;
+			mResourceProductionPeriod = GameplayConstants.MedicalSuppliesProductionTime;
 			mConditionDecayTime = 400.0f;
-			mRepairTime = 10.0f;
+			mRepairTime = GameplayConstants.BuildableRepairTime;
 			mWaterGeneration = -100;
 			addCost<Bioplastic>(2);
 		}

@@ -15,10 +15,10 @@ namespace Planetbase
 			mOperatorSpecialization = findSpecialization<Worker>();
 			mResourceConsumption = new List<ResourceType> { findResourceType<Ore>() };
 			mProduction = new List<ProductionItem> { new ProductionItem(findResourceType<Metal>()) };
-			mResourceProductionPeriod = 20.0f;
+			mResourceProductionPeriod = GameplayConstants.MetalProductionTime;
 			mEmbeddedResourceCount = 4;
 			mConditionDecayTime = 300.0f;
-			mRepairTime = 10.0f;
+			mRepairTime = GameplayConstants.BuildableRepairTime;
 			mRepairResource = findResourceType<Metal>();
 			mPowerGeneration = -500;
 			mUsageAnimations = new List<CharacterAnimation> { new CharacterAnimation(CharacterAnimationType.WorkRepair) };

@@ -13,9 +13,9 @@ namespace Planetbase
 			mMaxUsers = 1;
 			mOperatorSpecialization = findSpecialization<Biologist>();
 			mProduction = new List<ProductionItem> { new ProductionItem(findResourceType<Vegetables>()) };
-			mResourceProductionPeriod = 40.0f;
-			mConditionDecayTime = 400.0f;
-			mRepairTime = 10.0f;
+			mResourceProductionPeriod = GameplayConstants.VegetableProductionTime;
+			mConditionDecayTime = GameplayConstants.VegetablePadConditionDecayTime;
+			mRepairTime = GameplayConstants.FoodComponentRepairTime;
 			mWaterGeneration = -100;
 			addCost<Bioplastic>(2);
 		}

@@ -23,6 +23,7 @@ namespace Planetbase.Tests
 		/// </summary>
 		public void Dispose()
 		{
+			Time.timeScale = 1.0f;
 			while (DrawRecord.find("Exit") == null)
 			{
 				Input.press(KeyCode.Escape);
@@ -155,7 +156,7 @@ namespace Planetbase.Tests
 			built<ModuleTypeWaterExtractor>(0, 1028.0f, 1000.0f, canteen);
 			ConstructionComponent mealMaker = component<MealMaker>(canteen, Vector3.zero);
 			// The pad grows vegetables on its own.
-			component<VegetablePad>(canteen, new Vector3(1.5f, 0.0f, 0.0f));
+			ConstructionComponent pad = component<VegetablePad>(canteen, new Vector3(1.5f, 0.0f, 0.0f));
 			embed<Vegetables>(mealMaker, 2);
 			operate(mealMaker);
 			Assert.True(runUntil(() => mealMaker.getResourceContainer().getCountOf(ResourceSubtype.Salad) == 2, 1000));
@@ -178,7 +179,21 @@ namespace Planetbase.Tests
 			embed<Bioplastic>(workshop, 1);
 			int drillers = Character.getCountOfType<Bot>();
 			operate(workshop);
-			Assert.True(runUntil(() => Character.getCountOfType<Bot>() == drillers + 1, 3000));
+			// The bot and the pad's vegetables take minutes (a frame is a third of a second): the
+			// engineer goes back to work after each shift, the pad is kept in repair as a biologist
+			// would, and the colonists, with no base to breathe in, are kept breathing.
+			Time.timeScale = 10.0f;
+			for (int i = 0; i < 3000 && !(Character.getCountOfType<Bot>() == drillers + 1 && Resource.getResources().Exists(r => r.getResourceType() is Vegetables && r.getState() == Resource.State.Idle)); ++i)
+			{
+				if (!workshop.anyInteractions() && Character.getCountOfType<Bot>() == drillers)
+				{
+					operate(workshop);
+				}
+				pad.repair(1.0f);
+				Character.getCharacters().ForEach(c => c.restoreStatus(CharacterIndicator.Oxygen, 1.0f));
+				Game.frame();
+			}
+			Assert.Equal(drillers + 1, Character.getCountOfType<Bot>());
 			Assert.Equal(2, Character.getCountOfSpecialization(TypeList<Specialization, SpecializationList>.find<Driller>()));
 			Assert.True(Resource.getResources().Exists(r => r.getResourceType() is Vegetables && r.getState() == Resource.State.Idle));
 		}

@@ -140,11 +140,16 @@ namespace Planetbase.Tests
 		}
 
 		[Fact]
-		public void TheGameSavesItselfAfterFiveMinutes()
+		public void TheGameSavesItselfAfterFifteenMinutes()
 		{
 			startColony("Calm planet");
+			// A frame is two seconds; the colonists, with no base to breathe in, are kept breathing.
 			Time.timeScale = 60.0f;
-			Game.frames(140);
+			for (int i = 0; i < 440; ++i)
+			{
+				Character.getCharacters().ForEach(c => c.restoreStatus(CharacterIndicator.Oxygen, 1.0f));
+				Game.frame();
+			}
 			Assert.False(File.Exists(SaveData.FolderName + "/auto1.sav"));
 			Game.frames(20);
 			Assert.True(new SaveData(SaveData.FolderName + "/auto1.sav", DateTime.Now).isValid());
