@@ -342,8 +342,9 @@ namespace Planetbase
 
 		/// <summary>
 		/// Follows the path node by node, then goes straight to the target and stops within its
-		/// radius. A path still being computed is waited for; a blocked one gives up the target, and
-		/// so does a partial one once its end is reached.
+		/// radius, outside at SandstormSpeedFactor of the speed during a sandstorm. A path still being
+		/// computed is waited for; a blocked one gives up the target, and so does a partial one once
+		/// its end is reached.
 		/// </summary>
 		private void updateWalking(float timeStep)
 		{
@@ -367,6 +368,10 @@ namespace Planetbase
 			Vector3 goal = lastLeg ? mTarget.getPosition() : mPath.getFirstNode().getPosition();
 			float stopDistance = lastLeg ? mTarget.getRadius() : 0f;
 			float step = mWalkingSpeed * mSpecialization.getSpeedFactor() * timeStep;
+			if (mLocation == Location.Exterior && Singleton<SandstormManager>.getInstance().isSandstormInprogress())
+			{
+				step *= GameplayConstants.SandstormSpeedFactor;
+			}
 			Vector3 toGoal = goal - getPosition();
 			float distance = toGoal.magnitude;
 			if (distance > stopDistance + step)

@@ -81,19 +81,31 @@ namespace Planetbase
 
 		/// <summary>
 		/// Needs wear off over their GameplayConstants times; suit oxygen is used up outside and
-		/// refilled inside where there is air (used up where there is none). Carrying and work, but
-		/// not what restores a need (eating the carried meal), wear morale down. A condition wears
-		/// health down until healing fills health up, which ends it; without one, health comes back
-		/// by itself.
+		/// refilled inside where there is air (used up where there is none). A sandstorm or a solar
+		/// flare wears down the health of those outside. Carrying and work, but not what restores a
+		/// need (eating the carried meal), wear morale down. A condition wears health down until
+		/// healing fills health up, which ends it, and a contagious one spreads; without one, and
+		/// out of any storm, health comes back by itself.
 		/// </summary>
 		protected override void updateIndicators(float timeStep)
 		{
 			decayIndicator(CharacterIndicator.Nutrition, timeStep / GameplayConstants.NutritionDecayTime);
 			decayIndicator(CharacterIndicator.Hydration, timeStep / GameplayConstants.HydrationDecayTime);
 			decayIndicator(CharacterIndicator.Sleep, timeStep / GameplayConstants.SleepDecayTime);
+			bool stormHurt = false;
 			if (mLocation == Location.Exterior)
 			{
 				decayIndicator(CharacterIndicator.Oxygen, timeStep / GameplayConstants.HumanOxygenExteriorDecayTime);
+				if (Singleton<SandstormManager>.getInstance().isSandstormInprogress())
+				{
+					decayIndicator(CharacterIndicator.Health, timeStep / GameplayConstants.SandstormHealthDecayTime);
+					stormHurt = true;
+				}
+				if (Singleton<SolarFlareManager>.getInstance().isSolarFlareInprogress())
+				{
+					decayIndicator(CharacterIndicator.Health, timeStep / GameplayConstants.SolarFlareHealthDecayTime);
+					stormHurt = true;
+				}
 			}
 			else if (isInAir())
 			{
@@ -127,8 +139,13 @@ namespace Planetbase
 				{
 					decayIndicator(CharacterIndicator.Health, timeStep / mCondition.getHealthDecayTime());
 				}
+				// A contagious condition is passed on once every ContagionPeriod of it.
+				if (mCondition != null && mCondition.hasFlag(ConditionType.FlagContagious) && (int)(mConditionTime / GameplayConstants.ContagionPeriod) > (int)((mConditionTime - timeStep) / GameplayConstants.ContagionPeriod))
+				{
+					spreadCondition();
+				}
 			}
-			else if (!isKo())
+			else if (!isKo() && !stormHurt)
 			{
 				restoreStatus(CharacterIndicator.Health, timeStep / GameplayConstants.HealthRecoverTime);
 			}
@@ -142,6 +159,22 @@ namespace Planetbase
 			if (mIndicators[(int)CharacterIndicator.Health].isMin())
 			{
 				die();
+			}
+		}
+
+		/// <summary>
+		/// Each living human without a condition within the contagion distance catches this one's,
+		/// with a 1 in ContagionChance chance.
+		/// </summary>
+		private void spreadCondition()
+		{
+			foreach (Character character in mCharacters)
+			{
+				Human human = character as Human;
+				if (human != null && human != this && !human.isDead() && human.mCondition == null && (human.getPosition() - getPosition()).sqrMagnitude < GameplayConstants.SqrContagionDistance && Random.Range(0, GameplayConstants.ContagionChance) == 0)
+				{
+					human.setCondition(mCondition);
+				}
 			}
 		}
 
@@ -329,7 +362,7 @@ namespace Planetbase
 
 		/// <summary>
 		/// A colonist's death is told by an alert, gathered with the others of the same cause: the
-		/// need that ran out, if any.
+		/// need that ran out, if any. Any human's death saddens the living colonists near it.
 		/// </summary>
 		protected override void die()
 		{
@@ -354,6 +387,13 @@ namespace Planetbase
 				Message message = new Message(StringList.get("message_colonist_died", mName), ResourceList.StaticIcons.Death, this, Message.FlagWarning);
 				message.setCondensedMessage(cause);
 				MessageLog.getInstance().addMessage(message);
+			}
+			foreach (Character character in mCharacters)
+			{
+				if (character is Colonist && !character.isDead() && (character.getPosition() - getPosition()).magnitude <= GameplayConstants.DeathDecayMoraleRadius)
+				{
+					character.decayIndicator(CharacterIndicator.Morale, GameplayConstants.DeathDecayMoraleAmount);
+				}
 			}
 		}
 

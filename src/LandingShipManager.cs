@@ -78,7 +78,8 @@ namespace Planetbase
 
 		/// <summary>
 		/// The accepted visitors land first, then whichever ship is due: one not allowed to land
-		/// is turned away and comes again after a full period.
+		/// (colonists also while welfare is below MinStatusForColonistLanding) is turned away and
+		/// comes again after a full period.
 		/// </summary>
 		private void land(Module landingPad)
 		{
@@ -91,7 +92,7 @@ namespace Planetbase
 			else if (mColonistTime <= 0.0f)
 			{
 				mColonistTime = GameplayConstants.ColonistShipPeriod;
-				if (permissions.areColonistsAllowed() && getShareTotal(permissions) > 0)
+				if (permissions.areColonistsAllowed() && getShareTotal(permissions) > 0 && Colony.getInstance().getWelfareIndicator().getRatio() >= GameplayConstants.MinStatusForColonistLanding)
 				{
 					List<Specialization> colonists = new List<Specialization>();
 					for (int i = Random.Range(2, 6); i > 0; --i)
