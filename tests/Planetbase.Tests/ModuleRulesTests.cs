@@ -50,6 +50,9 @@ namespace Planetbase.Tests
 			Assert.Null(Module.findLaser(sky));
 			run(GameplayConstants.LaserDepletionTime);
 			Assert.Equal(laser, Module.findLaser(sky));
+			Game.key(KeyCode.F12);
+			Game.click("100% meteor interception chance");
+			Game.key(KeyCode.F12);
 		}
 
 		[Fact]

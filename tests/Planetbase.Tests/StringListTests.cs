@@ -37,9 +37,6 @@ namespace Planetbase.Tests
 		public void SettingsLanguageStepLoadsThatLanguagesTables()
 		{
 			Profile profile = Singleton<Profile>.getInstance();
-			string language = profile.getLanguage();
-			profile.setLanguage("en");
-			StringList.init();
 			Game.start();
 			Game.click("Settings");
 			Game.click(StringList.get("language"), "+");
@@ -52,9 +49,10 @@ namespace Planetbase.Tests
 			}
 			finally
 			{
-				profile.setLanguage(language);
-				StringList.init();
+				Game.click(StringList.get("language"), "-");
+				Game.click(StringList.get("back"));
 			}
+			Assert.Equal("Settings", StringList.get("settings"));
 		}
 	}
 }
