@@ -21,10 +21,10 @@ namespace Planetbase
 			mObject.name = "Colony Ship";
 			mObject.transform.position = position;
 			mObject.transform.rotation = rotation;
-			// Blank art has no collider: a box of the ship's size lets a click find it.
+			// Blank art has no collider: a box of the ship's height, within the ground it blocks, lets a click find it.
 			BoxCollider collider = mObject.AddComponent<BoxCollider>();
 			collider.center = new Vector3( 0.0f, Height * 0.5f, 0.0f );
-			collider.size = new Vector3( Radius * 2.0f, Height, Radius * 2.0f );
+			collider.size = new Vector3( Radius * Mathf.Sqrt( 2.0f ), Height, Radius * Mathf.Sqrt( 2.0f ) );
 			NavigationGraph.getExterior().addBlocker( position, Radius );
 			mAnimation = mObject.GetComponent<Animation>();
 			if( mAnimation != null )

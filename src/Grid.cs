@@ -207,12 +207,12 @@ namespace Planetbase
 			return mOxygenBalance;
 		}
 
-		// Vital constructions (oxygen, airlocks) stay on.
+		// Vital constructions (oxygen, the water it is made from, airlocks) stay on.
 		public void disableAllNolVitalConstructions()
 		{
 			foreach( Construction construction in mConstructions )
 			{
-				if( construction.canBeDisabled() && !construction.hasFlag( Construction.Flags.OxygenProvider ) && !construction.hasFlag( Construction.Flags.Airlock ) )
+				if( construction.canBeDisabled() && !construction.hasFlag( Construction.Flags.OxygenProvider ) && !construction.hasFlag( Construction.Flags.Airlock ) && construction.getWaterGeneration() <= 0 )
 				{
 					construction.setEnabled( false );
 				}

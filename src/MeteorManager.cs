@@ -11,7 +11,10 @@ namespace Planetbase
             mSeeds = new List<int>();
             mMeteors = new List<GameObject>();
             mSeedRandom = new System.Random();
+            // Meteors fall half as often on low-risk planets.
             mMeteorFrequency = MeteorFrequency;
+            if (PlanetManager.getCurrentPlanet().getMeteorRisk() == MeteorRisk.Low)
+                mMeteorFrequency *= 2.0f;
             generateSeeds();
         }
 

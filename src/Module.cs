@@ -174,7 +174,7 @@ namespace Planetbase
 			int generation = 0;
 			foreach( Module module in getModules() )
 			{
-				if( module.isOperational() )
+				if( module.isOperational() && ( module.hasWater() || module.getWaterGeneration() >= 0 ) )
 				{
 					generation += module.getOxygenGeneration();
 				}

@@ -51,6 +51,24 @@ namespace Planetbase.Tests
 			}
 		}
 
+		/// <summary>
+		/// Runs frames until the condition holds, for at most the seconds of game time, a frame
+		/// lasting frameTime (the engine's time sped up to match).
+		/// </summary>
+		public static bool runUntil(Func<bool> condition, float seconds, float frameTime = 1.0f / 30.0f)
+		{
+			for (float time = 0.0f; time < seconds; time += frameTime)
+			{
+				if (condition())
+				{
+					return true;
+				}
+				Time.timeScale = frameTime * 30.0f;
+				frame();
+			}
+			return condition();
+		}
+
 		public static void key(KeyCode keyCode)
 		{
 			Input.press(keyCode);

@@ -46,5 +46,95 @@ namespace Planetbase.Tests
 			Assert.Equal(Vector3.one * 2.0f, condensed.getTargetPosition());
 			Assert.Equal(3, condensed.getCondensationCount());
 		}
+
+		[Fact]
+		public void TheGridWindowsDisableKeepsTheAirMadeAndItsGaugeCountsOnlyTheAirMade()
+		{
+			newColony("Calm planet");
+			Module airlock = module<ModuleTypeAirlock>(0, new Vector3(1016.0f, 0.0f, 1000.0f), null);
+			module<ModuleTypeSolarPanel>(2, new Vector3(1016.0f, 0.0f, 1013.0f), airlock);
+			Module extractor = module<ModuleTypeWaterExtractor>(1, new Vector3(1004.0f, 0.0f, 1018.0f), airlock);
+			module<ModuleTypeOxygenGenerator>(2, new Vector3(1014.0f, 0.0f, 988.0f), airlock);
+			// The first oxygen generator is a milestone, shown in a cinematic.
+			Game.frame();
+			Game.runUntil(() => CameraManager.getInstance().getCinematic() == null, 30.0f);
+
+			Game.key(KeyCode.F3);
+			Game.click("Disable");
+			Game.frames(10);
+			bool made = DrawRecord.find("Oxygen balance 10 / 12") != null;
+			extractor.setEnabled(false);
+			Game.frames(10);
+			bool noneMade = DrawRecord.find("Oxygen balance 10 / 0") != null;
+			leave();
+
+			Assert.True(made);
+			Assert.True(noneMade);
+		}
+
+		[Fact]
+		public void TheColonistsJustOutOfTheColonyShipOnItsNearSideAreSelectedByAClick()
+		{
+			newColony("Calm planet");
+			Game.frames(150);
+			Vector3 camera = Camera.main.transform.position;
+			float shipDistance = (Ship.getFirstOfType<ColonyShip>().getPosition() - camera).magnitude;
+			List<Character> near = Character.getCharacters().FindAll(c => c is Colonist && (c.getPosition() - camera).magnitude < shipDistance);
+			List<Selectable> selected = new List<Selectable>();
+			foreach (Character colonist in near)
+			{
+				Vector3 point = Camera.main.WorldToScreenPoint(colonist.getPosition());
+				Game.clickAt(new Vector2(point.x, Screen.height - point.y));
+				selected.Add(Selection.getSelected());
+			}
+			leave();
+
+			Assert.NotEmpty(near);
+			Assert.True(selected.TrueForAll(s => s is Colonist));
+		}
+
+		[Fact]
+		public void MeteorsFallHalfAsOftenOnTheRestlessPlanet()
+		{
+			newColony("Restless planet");
+			bool early = Game.runUntil(() => GameObject.all.Exists(o => o.name == "Meteor 1"), 9.0f, 0.1f);
+			bool later = Game.runUntil(() => GameObject.all.Exists(o => o.name == "Meteor 1"), 2.0f, 0.1f);
+			leave();
+
+			Assert.False(early);
+			Assert.True(later);
+		}
+
+		private static void newColony(string planet)
+		{
+			Game.start();
+			Game.click("New game");
+			Game.click(planet);
+		}
+
+		/// <summary>
+		/// Escape closes the open windows, then opens the game menu.
+		/// </summary>
+		private static void leave()
+		{
+			for (int i = 0; i < 3 && DrawRecord.find("Exit") == null; ++i)
+			{
+				Game.key(KeyCode.Escape);
+			}
+			Game.click("Exit");
+			Game.click("OK");
+		}
+
+		private static Module module<T>(int size, Vector3 position, Construction link) where T : ModuleType
+		{
+			Module module = new Module(TypeList<ModuleType, ModuleTypeList>.find<T>(), size, position);
+			module.onPlaced();
+			if (link != null)
+			{
+				Construction.link(module, link);
+			}
+			module.onBuilt();
+			return module;
+		}
 	}
 }
