@@ -5,12 +5,13 @@ namespace Planetbase
 {
 	/// <summary>
 	/// Plays sound definitions through AudioSources: one-shots on the player's own source, each loop
-	/// on a source of its own placed at its owner, known by an id.
+	/// on a source of its own placed at its owner, known by an id, and the music on one more source.
 	/// </summary>
 	public class AudioPlayer : Singleton<AudioPlayer>
 	{
 		private GameObject mGameObject;
 		private AudioSource mSource;
+		private AudioSource mMusicSource;
 		private Dictionary<int, AudioSource> mLoops = new Dictionary<int, AudioSource>();
 		private int mNextId;
 		private float mSfxVolume;
@@ -20,6 +21,8 @@ namespace Planetbase
 		{
 			mGameObject = new GameObject("Audio Player");
 			mSource = mGameObject.AddComponent<AudioSource>();
+			mMusicSource = mGameObject.AddComponent<AudioSource>();
+			mMusicSource.loop = true;
 			// Volume settings are steps of 0 to 10.
 			Profile profile = Singleton<Profile>.getInstance();
 			mSfxVolume = profile.getSfxVolumeSetting() * 0.1f;
@@ -80,9 +83,17 @@ namespace Planetbase
 			}
 		}
 
+		public void playMusic(AudioClip clip)
+		{
+			mMusicSource.clip = clip;
+			mMusicSource.volume = mMusicVolume;
+			mMusicSource.Play();
+		}
+
 		public void setMusicVolume(float volume)
 		{
 			mMusicVolume = volume;
+			mMusicSource.volume = volume;
 		}
 	}
 }

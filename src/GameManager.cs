@@ -27,6 +27,7 @@ namespace Planetbase
 		private void Update()
 		{
 			mGameState.update(Time.deltaTime);
+			Singleton<MusicManager>.getInstance().update(Time.deltaTime);
 		}
 
 		private void OnGUI()
