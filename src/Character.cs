@@ -1022,11 +1022,9 @@ namespace Planetbase
 			Singleton<AudioPlayer>.getInstance().play(sound);
 		}
 
-		/// <summary>
-		/// The sound list has no flee sound, so fleeing is silent.
-		/// </summary>
 		public void playFleeSound()
 		{
+			playSound(SoundList.getInstance().CharacterFlee);
 		}
 
 		// Serialize/Deserialize

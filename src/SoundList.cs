@@ -18,6 +18,7 @@ namespace Planetbase
 		public SoundDefinition AirlockClose = create<SoundDefinition>("airlock_close");
 		public SoundDefinition CharacterFire = create<SoundDefinition>("character_fire");
 		public SoundDefinition CharacterPunch = create<SoundDefinition>("character_punch");
+		public SoundDefinition CharacterFlee = create<SoundDefinition>("character_flee");
 		public SoundDefinition ConstructionProcess = create<SoundDefinition>("construction_process");
 		public SoundDefinition ConstructionRepair = create<SoundDefinition>("construction_repair");
 		public SoundDefinition Sparks = create<SoundDefinition>("sparks");
