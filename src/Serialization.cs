@@ -216,8 +216,8 @@ namespace Planetbase
 		}
 
 		/// <summary>
-		/// The screen capture is a record of the frame's draws, which no picture can be decoded
-		/// from: a save with a capture gets a blank texture of its size, one without gets none.
+		/// A save with a capture gets a texture of its size loaded with the captured image, one
+		/// without gets none.
 		/// </summary>
 		public static void getScreenshot(string path, out Texture2D screenshot)
 		{
@@ -228,6 +228,7 @@ namespace Planetbase
 				if (element != null)
 				{
 					screenshot = new Texture2D(int.Parse(element.GetAttribute("width"), Culture), int.Parse(element.GetAttribute("height"), Culture));
+					screenshot.LoadImage(Convert.FromBase64String(element.InnerText));
 				}
 			}
 			catch (Exception e)

@@ -1,4 +1,5 @@
-// Stand-in for the engine: a 2D texture of a given size with its pixels kept (nothing is drawn).
+// Stand-in for the engine: a 2D texture of a given size with its pixels kept (nothing is drawn); an image
+// loaded into it is kept as the bytes it was given (nothing is decoded).
 // Missing art textures are blank 4 x 4 textures, like the engine's whiteTexture.
 namespace UnityEngine
 {
@@ -7,6 +8,7 @@ namespace UnityEngine
 		private static Texture2D mWhiteTexture;
 
 		private Color[] mPixels;
+		private byte[] mImage;
 
 		public Texture2D(int width, int height)
 		{
@@ -42,6 +44,12 @@ namespace UnityEngine
 		public void SetPixels32(Color32[] colors)
 		{
 			mPixels = System.Array.ConvertAll(colors, c => (Color)c);
+		}
+
+		public bool LoadImage(byte[] data)
+		{
+			mImage = data;
+			return true;
 		}
 
 		public void Apply()
