@@ -53,11 +53,6 @@ namespace Planetbase
 			mPrestige += prestige;
 		}
 
-		public int getPrestige()
-		{
-			return mPrestige;
-		}
-
 		public LandingPermissions getLandingPermissions()
 		{
 			return mLandingPermissions;

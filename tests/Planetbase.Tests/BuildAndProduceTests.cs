@@ -15,7 +15,7 @@ namespace Planetbase.Tests
 			Game.start();
 			Game.click("New game");
 			Game.click("Calm planet");
-			runUntil(() => CameraManager.getInstance().getCinematic() == null, 300);
+			Game.runUntil(() => CameraManager.getInstance().getCinematic() == null, 10);
 		}
 
 		/// <summary>
@@ -74,7 +74,7 @@ namespace Planetbase.Tests
 			Module airlock = place<ModuleTypeAirlock>(0, 1016.0f, 1000.0f, null);
 			Assert.True(airlock.isAwaitingMaterials());
 
-			Assert.True(runUntil(() => airlock.isBuilt(), 3000));
+			Assert.True(Game.runUntil(() => airlock.isBuilt(), 100));
 			Assert.Equal(metal - 3, count<Metal>());
 			MessageLog messageLog = Singleton<MessageLog>.getInstance();
 			bool finished = false;
@@ -91,11 +91,11 @@ namespace Planetbase.Tests
 			Module airlock = foundBase();
 			Animation doors = airlock.getSelectionModel().GetComponent<Animation>();
 			bool opened = false;
-			Assert.True(runUntil(() => (opened |= doors.IsPlaying("airlock_open_exterior")) && Character.getCharacters().Exists(c => c is Colonist && c.getLocation() == Location.Interior), 3000));
+			Assert.True(Game.runUntil(() => (opened |= doors.IsPlaying("airlock_open_exterior")) && Character.getCharacters().Exists(c => c is Colonist && c.getLocation() == Location.Interior), 100));
 			Assert.True(opened);
 
 			place<ModuleTypeStorage>(0, 1030.0f, 987.0f, airlock);
-			Assert.True(runUntil(() => Character.getCharacters().Exists(c => c.getFirstInteraction() is InteractionAirlockExit), 3000));
+			Assert.True(Game.runUntil(() => Character.getCharacters().Exists(c => c.getFirstInteraction() is InteractionAirlockExit), 100));
 		}
 
 		[Fact]
@@ -109,7 +109,7 @@ namespace Planetbase.Tests
 			ConstructionComponent processor = plant.getComponent(0);
 			Assert.Equal(BuildableState.Placed, processor.getState());
 
-			Assert.True(runUntil(() => processor.isBuilt(), 6000));
+			Assert.True(Game.runUntil(() => processor.isBuilt(), 200));
 			Selection.setSelected(processor);
 			Game.frame();
 			Game.frame();
@@ -158,10 +158,10 @@ namespace Planetbase.Tests
 			component<VegetablePad>(canteen, new Vector3(1.5f, 0.0f, 0.0f));
 			embed<Vegetables>(mealMaker, 2);
 			operate(mealMaker);
-			Assert.True(runUntil(() => mealMaker.getResourceContainer().getCountOf(ResourceSubtype.Salad) == 2, 1000));
+			Assert.True(Game.runUntil(() => mealMaker.getResourceContainer().getCountOf(ResourceSubtype.Salad) == 2, 34));
 			embed<Vegetables>(mealMaker, 1);
 			operate(mealMaker);
-			Assert.True(runUntil(() => mealMaker.getResourceContainer().getCountOf(ResourceSubtype.Basic) == 1, 1000));
+			Assert.True(Game.runUntil(() => mealMaker.getResourceContainer().getCountOf(ResourceSubtype.Basic) == 1, 34));
 			Assert.Equal(0, mealMaker.getResourceContainer().getCountOf(ResourceSubtype.None));
 
 			ConstructionComponent workshop = component<BotWorkshop>(canteen, new Vector3(-1.5f, 0.0f, 0.0f));
@@ -178,7 +178,7 @@ namespace Planetbase.Tests
 			embed<Bioplastic>(workshop, 1);
 			int drillers = Character.getCountOfType<Bot>();
 			operate(workshop);
-			Assert.True(runUntil(() => Character.getCountOfType<Bot>() == drillers + 1, 3000));
+			Assert.True(Game.runUntil(() => Character.getCountOfType<Bot>() == drillers + 1, 100));
 			Assert.Equal(2, Character.getCountOfSpecialization(TypeList<Specialization, SpecializationList>.find<Driller>()));
 			Assert.True(Resource.getResources().Exists(r => r.getResourceType() is Vegetables && r.getState() == Resource.State.Idle));
 		}
@@ -189,35 +189,35 @@ namespace Planetbase.Tests
 			Module airlock = foundBase();
 			built<ModuleTypeMine>(0, 1030.0f, 1026.0f, airlock);
 			built<ModuleTypeStorage>(0, 1030.0f, 987.0f, airlock);
-			Assert.True(runUntil(() => count<Ore>() > 0, 4000));
+			Assert.True(Game.runUntil(() => count<Ore>() > 0, 134));
 
 			Module plant = built<ModuleTypeProcessingPlant>(0, 1030.0f, 1013.0f, airlock);
 			ConstructionComponent processor = component<Processor>(plant, Vector3.zero);
-			Assert.True(runUntil(() => processor.contains(TypeList<ResourceType, ResourceTypeList>.find<Ore>()), 3000));
-			Assert.True(runUntil(() => Resource.getResources().Exists(r => r.getResourceType() is Metal && r.getState() == Resource.State.Stored), 6000));
+			Assert.True(Game.runUntil(() => processor.contains(TypeList<ResourceType, ResourceTypeList>.find<Ore>()), 100));
+			Assert.True(Game.runUntil(() => Resource.getResources().Exists(r => r.getResourceType() is Metal && r.getState() == Resource.State.Stored), 200));
 		}
 
 		[Fact]
 		public void ComponentsDecayAndAreRepairedAndBotsRepairThemselvesAndGetOutOfTheWay()
 		{
 			Character constructor = Character.getCharacters().Find(c => c.getSpecialization() is Constructor);
-			runUntil(() => false, 150);
+			Game.runUntil(() => false, 5);
 			Vector3 position = constructor.getPosition();
 			built<ModuleTypeRadioAntenna>(0, position.x, position.z, null);
-			Assert.True(runUntil(() => (constructor.getPosition() - position).magnitude > 3.0f, 300));
+			Assert.True(Game.runUntil(() => (constructor.getPosition() - position).magnitude > 3.0f, 10));
 
 			Module airlock = foundBase();
 			ConstructionComponent processor = component<Processor>(built<ModuleTypeProcessingPlant>(0, 1030.0f, 1013.0f, airlock), Vector3.zero);
 			component<RepairStation>(built<ModuleTypeFactory>(0, 1030.0f, 1000.0f, airlock), Vector3.zero);
 			Specialization worker = TypeList<Specialization, SpecializationList>.find<Worker>();
-			Assert.True(runUntil(() => processor.isDamaged(worker), 1500));
+			Assert.True(Game.runUntil(() => processor.isDamaged(worker), 50));
 			// The worker fetches the metal it repairs with.
-			Assert.True(runUntil(() => Character.getCharacters().Exists(c => c.getSpecialization() == worker && c.isCarrying(processor.getRepairResource())), 3000));
-			Assert.True(runUntil(() => processor.getFirstInteraction() is InteractionRepairBuildable, 3000));
-			Assert.True(runUntil(() => !processor.isDamaged(worker), 3000));
+			Assert.True(Game.runUntil(() => Character.getCharacters().Exists(c => c.getSpecialization() == worker && c.isCarrying(processor.getRepairResource())), 100));
+			Assert.True(Game.runUntil(() => processor.getFirstInteraction() is InteractionRepairBuildable, 100));
+			Assert.True(Game.runUntil(() => !processor.isDamaged(worker), 100));
 
 			constructor.decayIndicator(CharacterIndicator.Condition, 0.7f);
-			Assert.True(runUntil(() => constructor.getFirstInteraction() is InteractionComponentRestore, 3000));
+			Assert.True(Game.runUntil(() => constructor.getFirstInteraction() is InteractionComponentRestore, 100));
 		}
 
 		[Fact]
@@ -259,7 +259,7 @@ namespace Planetbase.Tests
 			built<ModuleTypeOxygenGenerator>(2, 1014.0f, 988.0f, airlock);
 			// The first oxygen generator is a milestone, shown in a cinematic.
 			Game.frame();
-			runUntil(() => CameraManager.getInstance().getCinematic() == null, 900);
+			Game.runUntil(() => CameraManager.getInstance().getCinematic() == null, 30);
 			return airlock;
 		}
 
@@ -314,19 +314,6 @@ namespace Planetbase.Tests
 		private static int count<T>() where T : ResourceType
 		{
 			return Resource.getTotalAmounts().getAmount(TypeList<ResourceType, ResourceTypeList>.find<T>());
-		}
-
-		private static bool runUntil(Func<bool> condition, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames; ++i)
-			{
-				if (condition())
-				{
-					return true;
-				}
-				Game.frame();
-			}
-			return condition();
 		}
 
 		private static void clickItem(string tooltip)

@@ -53,7 +53,7 @@ namespace Planetbase.Tests
 
 		/// <summary>
 		/// Runs frames until the condition holds, for at most the seconds of game time, a frame
-		/// lasting frameTime (the engine's time sped up to match).
+		/// lasting frameTime (the engine's time sped up to match while the game is not paused).
 		/// </summary>
 		public static bool runUntil(Func<bool> condition, float seconds, float frameTime = 1.0f / 30.0f)
 		{
@@ -63,7 +63,10 @@ namespace Planetbase.Tests
 				{
 					return true;
 				}
-				Time.timeScale = frameTime * 30.0f;
+				if (!Singleton<TimeManager>.getInstance().isPaused())
+				{
+					Time.timeScale = frameTime * 30.0f;
+				}
 				frame();
 			}
 			return condition();

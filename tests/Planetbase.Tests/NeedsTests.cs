@@ -42,7 +42,7 @@ namespace Planetbase.Tests
 			}
 			// The colony makes its own air: that milestone's cinematic pauses the game until it ends.
 			Game.frames(2);
-			Assert.True(runUntil(() => CameraManager.getInstance().getCinematic() == null, 3000));
+			Assert.True(Game.runUntil(() => CameraManager.getInstance().getCinematic() == null, 100));
 		}
 
 		public void Dispose()
@@ -102,10 +102,10 @@ namespace Planetbase.Tests
 			set(bored, CharacterIndicator.Morale, 0.5f);
 			Resource.create(TypeList<ResourceType, ResourceTypeList>.find<Meal>(), ResourceSubtype.Pasta, mDorm.getPosition() + new Vector3(0.0f, 0.0f, 6.0f), Location.Interior).drop(Resource.State.Stored);
 
-			Assert.True(runUntil(() => isUsing(thirsty, "Drinking Fountain") && isUsing(hungry, "Table") && isUsing(tired, "Bunk") && isUsing(bored, "Couch"), 1200));
+			Assert.True(Game.runUntil(() => isUsing(thirsty, "Drinking Fountain") && isUsing(hungry, "Table") && isUsing(tired, "Bunk") && isUsing(bored, "Couch"), 40));
 			Assert.Equal(owner.findOwnedComponent(ConstructionComponent.FlagBed), owner.getTargetComponent());
 			Assert.True(isUsing(owner, "Bed"));
-			Assert.True(runUntil(() => value(thirsty, CharacterIndicator.Hydration) > 0.95f && value(hungry, CharacterIndicator.Nutrition) > 0.85f, 1200));
+			Assert.True(Game.runUntil(() => value(thirsty, CharacterIndicator.Hydration) > 0.95f && value(hungry, CharacterIndicator.Nutrition) > 0.85f, 40));
 			Assert.True(value(hungry, CharacterIndicator.Morale) > 0.8f);
 			Assert.True(value(owner, CharacterIndicator.Sleep) > 0.45f);
 			Assert.True(value(tired, CharacterIndicator.Sleep) > 0.45f);
@@ -146,10 +146,10 @@ namespace Planetbase.Tests
 			Assert.NotNull(DrawRecord.find("Injuries"));
 			Assert.True(hasSign(patient));
 
-			Assert.True(runUntil(() => patient.getFirstInteraction() is InteractionWaitForHealing, 900));
+			Assert.True(Game.runUntil(() => patient.getFirstInteraction() is InteractionWaitForHealing, 30));
 			Assert.True(patient.getTargetComponent().hasFlag(ConstructionComponent.FlagHealer));
-			Assert.True(runUntil(() => medic.getFirstInteraction() is InteractionRestore, 900));
-			Assert.True(runUntil(() => patient.getCondition() == null, 1200));
+			Assert.True(Game.runUntil(() => medic.getFirstInteraction() is InteractionRestore, 30));
+			Assert.True(Game.runUntil(() => patient.getCondition() == null, 40));
 			Assert.True(patient.isStatusMaxedOut(CharacterIndicator.Health));
 			Game.frames(2);
 			Assert.False(hasSign(patient));
@@ -167,10 +167,10 @@ namespace Planetbase.Tests
 			Assert.True(broken.isKo());
 			set(worn, CharacterIndicator.Condition, 0.6f);
 
-			Assert.True(runUntil(() => worn.getFirstInteraction() is InteractionComponentRestore, 900));
+			Assert.True(Game.runUntil(() => worn.getFirstInteraction() is InteractionComponentRestore, 30));
 			Assert.Equal("Repair Station", worn.getTargetComponent().getName());
-			Assert.True(runUntil(() => value(worn, CharacterIndicator.Condition) > 0.95f, 900));
-			Assert.True(runUntil(() => !broken.isKo() && value(broken, CharacterIndicator.Condition) > 0.95f, 3000));
+			Assert.True(Game.runUntil(() => value(worn, CharacterIndicator.Condition) > 0.95f, 30));
+			Assert.True(Game.runUntil(() => !broken.isKo() && value(broken, CharacterIndicator.Condition) > 0.95f, 100));
 		}
 
 		[Fact]
@@ -227,7 +227,7 @@ namespace Planetbase.Tests
 			Game.frames(1);
 			Assert.True(colonists.TrueForAll(c => c.isKo()));
 
-			Assert.True(runUntil(() => colonists.TrueForAll(c => c.isDead()), 900));
+			Assert.True(Game.runUntil(() => colonists.TrueForAll(c => c.isDead()), 30));
 			Game.frames(1);
 			Assert.NotNull(DrawRecord.find("Colonists died without oxygen"));
 			Assert.NotNull(DrawRecord.find("Game over"));
@@ -245,7 +245,7 @@ namespace Planetbase.Tests
 				starving.Add(Character.create(TypeList<Specialization, SpecializationList>.find<Worker>(), mDorm.getPosition(), Location.Interior));
 				set(starving[i], CharacterIndicator.Nutrition, 0.0f);
 			}
-			Assert.True(runUntil(() => starving.TrueForAll(c => c.isDead()), 900));
+			Assert.True(Game.runUntil(() => starving.TrueForAll(c => c.isDead()), 30));
 			Game.frames(1);
 			Assert.Equal(2, Grid.find(mDorm).getOxygenBalance());
 		}
@@ -313,15 +313,6 @@ namespace Planetbase.Tests
 				}
 			}
 			return false;
-		}
-
-		private static bool runUntil(Func<bool> condition, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames && !condition(); ++i)
-			{
-				Game.frame();
-			}
-			return condition();
 		}
 	}
 }

@@ -110,27 +110,14 @@ namespace Planetbase.Tests
 				{
 					guest.restoreStatus(indicator, 1.0f);
 				}
+				// No need low: a little down in morale is not low.
+				guest.decayIndicator(CharacterIndicator.Morale, 0.15f);
 			}
 			Assert.True(runUntil(() => Ship.getCountOfType<VisitorShip>() == 0, 120.0f));
 
 			Assert.True(guests.TrueForAll(g => g.isDestroyed()));
 			int paid = Resource.getTotalAmounts().getAmount(ResourceTypeList.CoinsInstance) - coins;
-			Assert.True(paid == guests.Count * 20 || paid == guests.Count * 25 || Colony.getInstance().getPrestige() == guests.Count);
-		}
-
-		[Fact]
-		public void GuestsWithNoNeedLowGoBackAboard()
-		{
-			foreach (Character guest in landGuests())
-			{
-				guest.setCondition(null);
-				foreach (CharacterIndicator indicator in new[] { CharacterIndicator.Health, CharacterIndicator.Nutrition, CharacterIndicator.Hydration, CharacterIndicator.Sleep, CharacterIndicator.Morale })
-				{
-					guest.restoreStatus(indicator, 1.0f);
-				}
-				guest.decayIndicator(CharacterIndicator.Morale, 0.15f);
-			}
-			Assert.True(runUntil(() => Ship.getCountOfType<VisitorShip>() == 0, 120.0f));
+			Assert.Equal(guests.Count * 25, paid);
 		}
 
 		[Fact]
@@ -304,7 +291,10 @@ namespace Planetbase.Tests
 			Construction.link(mLandingPad, addModule<ModuleTypeRadioAntenna>(mCenter + new Vector3(15.0f, 0.0f, 0.0f)));
 			Colony.getInstance().getLandingPermissions().getColonistRefBool().set(false);
 			Colony.getInstance().getLandingPermissions().getMerchantRefBool().set(false);
+			// The seed makes it a large group of injured miners, who pay 25 coins each.
+			UnityEngine.Random.InitState(1);
 			Assert.True(runUntil(() => DrawRecord.find("A ship asks to land") != null, GameplayConstants.EventPeriod + 10.0f));
+			Assert.NotNull(DrawRecord.find("Coins: 25"));
 			Game.click("OK");
 			Assert.True(runUntil(() => Character.getCountOfType<Guest>() > 0, 10.0f));
 			return Character.getCharacters().FindAll(c => c is Guest);
@@ -330,13 +320,12 @@ namespace Planetbase.Tests
 		}
 
 		/// <summary>
-		/// Runs the game until the condition holds, for at most the seconds of game time, a frame
-		/// lasting frameTime. The colony has no base to live in, so its colonists' needs are kept
-		/// met.
+		/// Game.runUntil, a frame lasting a second unless told otherwise. The colony has no base to
+		/// live in, so its colonists' needs are kept met.
 		/// </summary>
 		private static bool runUntil(Func<bool> condition, float seconds, float frameTime = 1.0f)
 		{
-			for (float time = 0.0f; time < seconds; time += frameTime)
+			return Game.runUntil(() =>
 			{
 				foreach (Character colonist in Character.getCharacters().FindAll(c => c is Colonist))
 				{
@@ -345,14 +334,8 @@ namespace Planetbase.Tests
 						colonist.restoreStatus(need, 1.0f);
 					}
 				}
-				Time.timeScale = frameTime * 30.0f;
-				Game.frame();
-				if (condition())
-				{
-					return true;
-				}
-			}
-			return false;
+				return condition();
+			}, seconds, frameTime);
 		}
 
 		private static bool hasMessage(string text)
