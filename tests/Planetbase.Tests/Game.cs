@@ -72,6 +72,33 @@ namespace Planetbase.Tests
 			return condition();
 		}
 
+		/// <summary>
+		/// runUntil, a frame lasting a second unless told otherwise. The colony has no base to live
+		/// in, so its colonists' needs are kept met.
+		/// </summary>
+		public static bool runColonyUntil(Func<bool> condition, float seconds, float frameTime = 1.0f)
+		{
+			return runUntil(() =>
+			{
+				foreach (Character colonist in Character.getCharacters().FindAll(c => c is Colonist))
+				{
+					foreach (CharacterIndicator need in new[] { CharacterIndicator.Oxygen, CharacterIndicator.Nutrition, CharacterIndicator.Hydration, CharacterIndicator.Sleep })
+					{
+						colonist.restoreStatus(need, 1.0f);
+					}
+				}
+				return condition();
+			}, seconds, frameTime);
+		}
+
+		/// <summary>
+		/// Runs the colony for the seconds of game time, a second a frame.
+		/// </summary>
+		public static void runColony(float seconds)
+		{
+			runColonyUntil(() => false, seconds);
+		}
+
 		public static void key(KeyCode keyCode)
 		{
 			Input.press(keyCode);

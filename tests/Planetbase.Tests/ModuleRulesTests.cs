@@ -18,7 +18,7 @@ namespace Planetbase.Tests
 			Game.start();
 			Game.click("New game");
 			Game.click("Calm planet");
-			runUntil(() => CameraManager.getInstance().getCinematic() == null, 300.0f, 1.0f / 30.0f);
+			Game.runColonyUntil(() => CameraManager.getInstance().getCinematic() == null, 300.0f, 1.0f / 30.0f);
 			mCenter = Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(40.0f, 0.0f, 0.0f);
 		}
 
@@ -44,11 +44,11 @@ namespace Planetbase.Tests
 			Assert.Equal(laser, Module.findLaser(sky));
 
 			Singleton<MeteorManager>.getInstance().spawnMeteor(panel.getPosition());
-			run(5.0f);
+			Game.runColony(5.0f);
 			Assert.False(panel.isDamaged(null));
-			run(GameplayConstants.LaserRechargeTime + GameplayConstants.LaserDepletionTime * 0.5f - 5.0f);
+			Game.runColony(GameplayConstants.LaserRechargeTime + GameplayConstants.LaserDepletionTime * 0.5f - 5.0f);
 			Assert.Null(Module.findLaser(sky));
-			run(GameplayConstants.LaserDepletionTime);
+			Game.runColony(GameplayConstants.LaserDepletionTime);
 			Assert.Equal(laser, Module.findLaser(sky));
 			Game.key(KeyCode.F12);
 			Game.click("100% meteor interception chance");
@@ -65,13 +65,13 @@ namespace Planetbase.Tests
 			Character bot = Character.getCharacters().Find(c => c.getSpecialization() is Constructor);
 			float botCondition = bot.getIndicators()[(int)CharacterIndicator.Condition].getValue();
 
-			run(200.0f);
+			Game.runColony(200.0f);
 			Assert.Equal(1.0f, condition(panel));
 			Assert.Equal(1.0f, condition(processor));
 			Assert.Equal(botCondition, bot.getIndicators()[(int)CharacterIndicator.Condition].getValue());
 
 			Singleton<Colony>.getInstance().update(GameplayConstants.ConditionDecayGracePeriod);
-			run(120.0f);
+			Game.runColony(120.0f);
 			Assert.Equal(1.0f - 120.0f / GameplayConstants.SolarPanelConditionDecayTime, condition(panel), 2);
 		}
 
@@ -80,13 +80,13 @@ namespace Planetbase.Tests
 		{
 			Module storage = built<ModuleTypeStorage>(mCenter, null);
 			Singleton<MeteorManager>.getInstance().spawnMeteor(storage.getPosition());
-			Assert.True(runUntil(() => storage.isDamaged(null), 5.0f, 1.0f / 30.0f));
+			Assert.True(Game.runColonyUntil(() => storage.isDamaged(null), 5.0f, 1.0f / 30.0f));
 
-			Assert.True(runUntil(() => storage.getFirstInteraction() is InteractionRepairBuildable, 120.0f));
+			Assert.True(Game.runColonyUntil(() => storage.getFirstInteraction() is InteractionRepairBuildable, 120.0f));
 			Assert.True(storage.getFirstInteraction().getCharacter().hasFlag(Character.Flags.CanBuild));
-			run(GameplayConstants.BuildableRepairTime * 0.2f);
+			Game.runColony(GameplayConstants.BuildableRepairTime * 0.2f);
 			Assert.True(storage.isDamaged(null));
-			Assert.True(runUntil(() => !storage.isDamaged(null), GameplayConstants.BuildableRepairTime));
+			Assert.True(Game.runColonyUntil(() => !storage.isDamaged(null), GameplayConstants.BuildableRepairTime));
 		}
 
 		[Fact]
@@ -113,7 +113,7 @@ namespace Planetbase.Tests
 		private static void placeSolarPanel(Vector3 position)
 		{
 			CameraManager.getInstance().scrollToPosition(position);
-			runUntil(() => false, 5.0f, 1.0f / 30.0f);
+			Game.runColonyUntil(() => false, 5.0f, 1.0f / 30.0f);
 			Game.key(KeyCode.F2);
 			clickItem("Solar Panel");
 			clickItem("Small");
@@ -143,37 +143,6 @@ namespace Planetbase.Tests
 		private static float condition(Buildable buildable)
 		{
 			return buildable.getIndicators().Find(i => i.getName() == "Condition").getValue();
-		}
-
-		private static void run(float seconds)
-		{
-			runUntil(() => false, seconds);
-		}
-
-		/// <summary>
-		/// Runs the game until the condition holds, for at most the seconds of game time, a frame
-		/// lasting frameTime. The colony has no base to live in, so its colonists' needs are kept
-		/// met.
-		/// </summary>
-		private static bool runUntil(Func<bool> condition, float seconds, float frameTime = 1.0f)
-		{
-			for (float time = 0.0f; time < seconds; time += frameTime)
-			{
-				foreach (Character colonist in Character.getCharacters().FindAll(c => c is Colonist))
-				{
-					foreach (CharacterIndicator need in new[] { CharacterIndicator.Oxygen, CharacterIndicator.Nutrition, CharacterIndicator.Hydration, CharacterIndicator.Sleep })
-					{
-						colonist.restoreStatus(need, 1.0f);
-					}
-				}
-				Time.timeScale = frameTime * 30.0f;
-				Game.frame();
-				if (condition())
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 	}
 }

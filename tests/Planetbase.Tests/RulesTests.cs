@@ -54,18 +54,18 @@ namespace Planetbase.Tests
 			Singleton<SandstormManager>.getInstance().triggerSandstorm();
 			worker.startWalking(mCenter + new Vector3(60.0f, 0.0f, 0.0f), Location.Exterior);
 			float health = value(worker, CharacterIndicator.Health);
-			run(1.0f);
+			Game.runColony(1.0f);
 			Vector3 position = worker.getPosition();
 
 			// Reaching a path node may cut a step short.
-			run(4.0f);
+			Game.runColony(4.0f);
 			float speed = GameplayConstants.HumanWalkingSpeed * worker.getSpecialization().getSpeedFactor() * GameplayConstants.SandstormSpeedFactor;
 			Assert.InRange((worker.getPosition() - position).magnitude, 3.0f * speed, 4.0f * speed + 0.01f);
 			Assert.Equal(5.0f / GameplayConstants.SandstormHealthDecayTime, health - value(worker, CharacterIndicator.Health), 3);
 
 			Singleton<SolarFlareManager>.getInstance().triggerSolarFlare();
 			health = value(worker, CharacterIndicator.Health);
-			run(5.0f);
+			Game.runColony(5.0f);
 			Assert.Equal(5.0f / GameplayConstants.SandstormHealthDecayTime + 5.0f / GameplayConstants.SolarFlareHealthDecayTime, health - value(worker, CharacterIndicator.Health), 3);
 		}
 
@@ -107,12 +107,12 @@ namespace Planetbase.Tests
 					others[i].setPosition(mCenter + Quaternion.Euler(0.0f, i * 40.0f, 0.0f) * new Vector3(distance, 0.0f, 0.0f));
 				}
 			};
-			run(GameplayConstants.ContagionPeriod - 1.0f, place);
+			Game.runColonyUntil(() => { place(); return false; }, GameplayConstants.ContagionPeriod - 1.0f);
 			Assert.True(others.TrueForAll(c => c.getCondition() == null));
 			UnityEngine.Random.InitState(1);
-			run(1.0f, place);
+			Game.runColonyUntil(() => { place(); return false; }, 1.0f);
 			Assert.InRange(near.FindAll(c => c.getCondition() == sick.getCondition()).Count, 1, near.Count - 1);
-			run(GameplayConstants.ContagionPeriod * 5.0f, place);
+			Game.runColonyUntil(() => { place(); return false; }, GameplayConstants.ContagionPeriod * 5.0f);
 			Assert.True(beyond.TrueForAll(c => c.getCondition() == null));
 		}
 
@@ -125,12 +125,12 @@ namespace Planetbase.Tests
 			Colony.getInstance().getLandingPermissions().getMerchantRefBool().set(false);
 			List<Character> colonists = Character.getCharacters().FindAll(c => c is Colonist);
 			colonists.ForEach(c => c.decayIndicator(CharacterIndicator.Morale, 1.0f));
-			run(GameplayConstants.ColonistShipPeriod + 10.0f);
+			Game.runColony(GameplayConstants.ColonistShipPeriod + 10.0f);
 			Assert.True(Colony.getInstance().getWelfareIndicator().getRatio() < GameplayConstants.MinStatusForColonistLanding);
 			Assert.Equal(colonists.Count, Character.getCountOfType<Colonist>());
 
 			colonists.ForEach(c => c.restoreStatus(CharacterIndicator.Morale, 1.0f));
-			run(GameplayConstants.ColonistShipPeriod + 10.0f);
+			Game.runColony(GameplayConstants.ColonistShipPeriod + 10.0f);
 			Assert.True(Character.getCountOfType<Colonist>() > colonists.Count);
 		}
 
@@ -145,27 +145,6 @@ namespace Planetbase.Tests
 			module.onPlaced();
 			module.onBuilt();
 			return module;
-		}
-
-		/// <summary>
-		/// Runs the game for the seconds of game time, a second a frame, doing the action before each
-		/// frame. The colony has no base to live in, so its colonists' needs are kept met.
-		/// </summary>
-		private static void run(float seconds, Action action = null)
-		{
-			for (float time = 0.0f; time < seconds; time += 1.0f)
-			{
-				foreach (Character colonist in Character.getCharacters().FindAll(c => c is Colonist))
-				{
-					foreach (CharacterIndicator need in new[] { CharacterIndicator.Oxygen, CharacterIndicator.Nutrition, CharacterIndicator.Hydration, CharacterIndicator.Sleep })
-					{
-						colonist.restoreStatus(need, 1.0f);
-					}
-				}
-				action?.Invoke();
-				Time.timeScale = 30.0f;
-				Game.frame();
-			}
 		}
 	}
 }

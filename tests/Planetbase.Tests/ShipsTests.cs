@@ -46,7 +46,7 @@ namespace Planetbase.Tests
 			permissions.getColonistRefBool().set(false);
 			int colonists = Character.getCountOfType<Colonist>();
 
-			run(GameplayConstants.ColonistShipPeriod + 10.0f);
+			Game.runColony(GameplayConstants.ColonistShipPeriod + 10.0f);
 			Assert.Equal(colonists, Character.getCountOfType<Colonist>());
 
 			permissions.getColonistRefBool().set(true);
@@ -55,7 +55,7 @@ namespace Planetbase.Tests
 				permissions.getSpecializationPercentage(specialization).set(specialization is Medic ? 100 : 0);
 			}
 			List<Character> before = new List<Character>(Character.getCharacters());
-			Assert.True(runUntil(() => Character.getCountOfType<Colonist>() > colonists, GameplayConstants.ColonistShipPeriod + 10.0f));
+			Assert.True(Game.runColonyUntil(() => Character.getCountOfType<Colonist>() > colonists, GameplayConstants.ColonistShipPeriod + 10.0f));
 
 			List<Character> landed = Character.getCharacters().FindAll(c => !before.Contains(c));
 			Assert.InRange(landed.Count, 2, 5);
@@ -99,7 +99,7 @@ namespace Planetbase.Tests
 			List<Character> guests = landGuests();
 			Assert.InRange(guests.Count, GameplayConstants.MinEventVisitorCount, GameplayConstants.MaxEventVisitorCount);
 			Assert.True(guests.TrueForAll(g => g.getCondition() != null || !g.isStatusMaxedOut(CharacterIndicator.Nutrition)));
-			run(10.0f);
+			Game.runColony(10.0f);
 			Assert.Equal(1, Ship.getCountOfType<VisitorShip>());
 
 			int coins = Resource.getTotalAmounts().getAmount(ResourceTypeList.CoinsInstance);
@@ -113,7 +113,7 @@ namespace Planetbase.Tests
 				// No need low: a little down in morale is not low.
 				guest.decayIndicator(CharacterIndicator.Morale, 0.15f);
 			}
-			Assert.True(runUntil(() => Ship.getCountOfType<VisitorShip>() == 0, 120.0f));
+			Assert.True(Game.runColonyUntil(() => Ship.getCountOfType<VisitorShip>() == 0, 120.0f));
 
 			Assert.True(guests.TrueForAll(g => g.isDestroyed()));
 			int paid = Resource.getTotalAmounts().getAmount(ResourceTypeList.CoinsInstance) - coins;
@@ -140,16 +140,16 @@ namespace Planetbase.Tests
 				if (merchantShip != null)
 				{
 					Game.click("Dismiss");
-					Assert.True(runUntil(() => Ship.getCountOfType<MerchantShip>() == 0, 2.0f));
+					Assert.True(Game.runColonyUntil(() => Ship.getCountOfType<MerchantShip>() == 0, 2.0f));
 				}
-				Assert.True(runUntil(() => DrawRecord.find("Merchant's stock") != null, GameplayConstants.MerchantShipPeriod + 10.0f));
+				Assert.True(Game.runColonyUntil(() => DrawRecord.find("Merchant's stock") != null, GameplayConstants.MerchantShipPeriod + 10.0f));
 				merchantShip = Ship.getFirstOfType<MerchantShip>();
 				Assert.True(Singleton<TimeManager>.getInstance().isPaused());
 			}
 
 			// Closed without trading, it waits; a click on it opens its window again.
 			Game.key(KeyCode.Escape);
-			run(10.0f);
+			Game.runColony(10.0f);
 			Assert.False(merchantShip.isTraded());
 			Assert.Equal(1, Ship.getCountOfType<MerchantShip>());
 			Selection.setSelected(merchantShip);
@@ -165,7 +165,7 @@ namespace Planetbase.Tests
 			Game.click("Trade");
 
 			Assert.True(Singleton<TechManager>.getInstance().isAcquired(tech));
-			Assert.True(runUntil(() => Ship.getCountOfType<MerchantShip>() == 0, 300.0f));
+			Assert.True(Game.runColonyUntil(() => Ship.getCountOfType<MerchantShip>() == 0, 300.0f));
 			Assert.Equal(metalCount - sold, Resource.getTotalAmounts().getAmount(metal));
 			Game.click("Techs");
 			Assert.NotNull(DrawRecord.find(tech.getDescription()));
@@ -184,20 +184,20 @@ namespace Planetbase.Tests
 			{
 				Resource.create(TypeList<ResourceType, ResourceTypeList>.find<Gun>(), mCenter + new Vector3(-10.0f, 0.0f, -10.0f), Location.Exterior).drop(Resource.State.Idle);
 			}
-			Assert.True(runUntil(() => Character.getCountOfSpecialization(TypeList<Specialization, SpecializationList>.find<Guard>()) > 0, GameplayConstants.ColonistShipPeriod + 10.0f));
+			Assert.True(Game.runColonyUntil(() => Character.getCountOfSpecialization(TypeList<Specialization, SpecializationList>.find<Guard>()) > 0, GameplayConstants.ColonistShipPeriod + 10.0f));
 			permissions.getColonistRefBool().set(false);
 			permissions.getMerchantRefBool().set(false);
 			List<Character> guards = Character.getCharacters().FindAll(c => c.getSpecialization() is Guard);
-			Assert.True(runUntil(() => guards.TrueForAll(g => g.hasStatusFlag(CharacterStatus.Armed)), 60.0f));
+			Assert.True(Game.runColonyUntil(() => guards.TrueForAll(g => g.hasStatusFlag(CharacterStatus.Armed)), 60.0f));
 
-			Assert.True(runUntil(() => Singleton<MessageLog>.getInstance().contains(Message.Intruders), GameplayConstants.IntruderPeriod + GameplayConstants.IntruderPeriodVariance, 5.0f));
-			Assert.True(runUntil(() => Character.getCountOfSpecialization(SpecializationList.IntruderInstance) > 0, 1.0f));
+			Assert.True(Game.runColonyUntil(() => Singleton<MessageLog>.getInstance().contains(Message.Intruders), GameplayConstants.IntruderPeriod + GameplayConstants.IntruderPeriodVariance, 5.0f));
+			Assert.True(Game.runColonyUntil(() => Character.getCountOfSpecialization(SpecializationList.IntruderInstance) > 0, 1.0f));
 			List<Character> intruders = Character.getCharacters().FindAll(c => c.getSpecialization() is Intruder);
 			Assert.True(intruders.TrueForAll(i => i.hasStatusFlag(CharacterStatus.Armed)));
 
-			Assert.True(runUntil(() => intruders.TrueForAll(i => i.isDead()), GameplayConstants.HumanOxygenExteriorDecayTime * 0.5f));
+			Assert.True(Game.runColonyUntil(() => intruders.TrueForAll(i => i.isDead()), GameplayConstants.HumanOxygenExteriorDecayTime * 0.5f));
 			Assert.True(intruders.TrueForAll(i => i.getCondition() is ConditionCombatWounds));
-			Assert.True(runUntil(() => Singleton<MessageLog>.getInstance().contains(Message.IntrudersKilled), 2.0f));
+			Assert.True(Game.runColonyUntil(() => Singleton<MessageLog>.getInstance().contains(Message.IntrudersKilled), 2.0f));
 		}
 
 		[Fact]
@@ -208,9 +208,9 @@ namespace Planetbase.Tests
 			for (int i = 0; i < 2; ++i)
 			{
 				messageLog.addMessage(Message.Intruders);
-				run(1.0f);
+				Game.runColony(1.0f);
 				Assert.True(messageLog.contains(Message.Intruders));
-				Assert.True(runUntil(() => !messageLog.contains(Message.Intruders), Message.DefaultTime + 1.0f));
+				Assert.True(Game.runColonyUntil(() => !messageLog.contains(Message.Intruders), Message.DefaultTime + 1.0f));
 			}
 		}
 
@@ -234,10 +234,10 @@ namespace Planetbase.Tests
 		{
 			start("Hostile planet");
 			MeteorManager meteorManager = Singleton<MeteorManager>.getInstance();
-			Assert.True(runUntil(() => GameObject.all.Exists(o => o.name.StartsWith("Meteor")), 6.0f, 1.0f / 30.0f));
+			Assert.True(Game.runColonyUntil(() => GameObject.all.Exists(o => o.name.StartsWith("Meteor")), 6.0f, 1.0f / 30.0f));
 
 			meteorManager.spawnMeteor(mLandingPad.getPosition());
-			Assert.True(runUntil(() => hasMessage("A meteor hit the Landing Pad"), 5.0f, 1.0f / 30.0f));
+			Assert.True(Game.runColonyUntil(() => hasMessage("A meteor hit the Landing Pad"), 5.0f, 1.0f / 30.0f));
 			Assert.True(mLandingPad.isDamaged(null));
 			Assert.False(GameObject.all.Exists(o => o.name == "Meteor 2"));
 
@@ -254,7 +254,7 @@ namespace Planetbase.Tests
 			meteorManager.spawnMeteor(mLandingPad.getPosition());
 			Game.frames(2);
 			Assert.False(GameObject.all.Exists(o => o.name.StartsWith("Meteor") && (o.transform.position - mLandingPad.getPosition()).magnitude < 400.0f));
-			run(5.0f);
+			Game.runColony(5.0f);
 			Assert.False(mLandingPad.isDamaged(null));
 			Game.key(KeyCode.F12);
 			Game.click("100% meteor interception chance");
@@ -271,13 +271,13 @@ namespace Planetbase.Tests
 			SandstormManager sandstormManager = Singleton<SandstormManager>.getInstance();
 			SolarFlareManager solarFlareManager = Singleton<SolarFlareManager>.getInstance();
 
-			Assert.False(runUntil(() => sandstormManager.isSandstormInprogress(), 4.0f * 60.0f - 5.0f));
-			Assert.True(runUntil(() => sandstormManager.isSandstormInprogress(), 4.0f * 60.0f + 10.0f));
+			Assert.False(Game.runColonyUntil(() => sandstormManager.isSandstormInprogress(), 4.0f * 60.0f - 5.0f));
+			Assert.True(Game.runColonyUntil(() => sandstormManager.isSandstormInprogress(), 4.0f * 60.0f + 10.0f));
 			Assert.Equal(1.0f, Time.timeScale);
 			Assert.True(hasMessage("Sandstorm!"));
 			Assert.True(GameObject.all.Exists(o => o.name.Contains("Sandstorm")));
 
-			Assert.True(runUntil(() => solarFlareManager.isSolarFlareInprogress(), 24.0f * 60.0f));
+			Assert.True(Game.runColonyUntil(() => solarFlareManager.isSolarFlareInprogress(), 24.0f * 60.0f));
 			Assert.Equal(1.0f, Time.timeScale);
 			Assert.True(hasMessage("Solar flare!"));
 		}
@@ -292,12 +292,12 @@ namespace Planetbase.Tests
 			Colony.getInstance().getLandingPermissions().getColonistRefBool().set(false);
 			Colony.getInstance().getLandingPermissions().getMerchantRefBool().set(false);
 			// Seeded just before the event, it is a small group of injured miners, who pay 25 coins each.
-			run(GameplayConstants.EventPeriod - 5.0f);
+			Game.runColony(GameplayConstants.EventPeriod - 5.0f);
 			UnityEngine.Random.InitState(5);
-			Assert.True(runUntil(() => DrawRecord.find("A ship asks to land") != null, 15.0f));
+			Assert.True(Game.runColonyUntil(() => DrawRecord.find("A ship asks to land") != null, 15.0f));
 			Assert.NotNull(DrawRecord.find("Coins: 25"));
 			Game.click("OK");
-			Assert.True(runUntil(() => Character.getCountOfType<Guest>() > 0, 10.0f));
+			Assert.True(Game.runColonyUntil(() => Character.getCountOfType<Guest>() > 0, 10.0f));
 			return Character.getCharacters().FindAll(c => c is Guest);
 		}
 
@@ -310,33 +310,6 @@ namespace Planetbase.Tests
 			{
 			}
 			return module;
-		}
-
-		/// <summary>
-		/// Runs the game for the seconds of game time, a second a frame.
-		/// </summary>
-		private static void run(float seconds)
-		{
-			runUntil(() => false, seconds);
-		}
-
-		/// <summary>
-		/// Game.runUntil, a frame lasting a second unless told otherwise. The colony has no base to
-		/// live in, so its colonists' needs are kept met.
-		/// </summary>
-		private static bool runUntil(Func<bool> condition, float seconds, float frameTime = 1.0f)
-		{
-			return Game.runUntil(() =>
-			{
-				foreach (Character colonist in Character.getCharacters().FindAll(c => c is Colonist))
-				{
-					foreach (CharacterIndicator need in new[] { CharacterIndicator.Oxygen, CharacterIndicator.Nutrition, CharacterIndicator.Hydration, CharacterIndicator.Sleep })
-					{
-						colonist.restoreStatus(need, 1.0f);
-					}
-				}
-				return condition();
-			}, seconds, frameTime);
 		}
 
 		private static bool hasMessage(string text)
