@@ -33,6 +33,29 @@ namespace Planetbase.Tests
 			frame();
 		}
 
+		/// <summary>
+		/// From the title: a new colony on the planet.
+		/// </summary>
+		public static void newColony(string planet)
+		{
+			start();
+			click("New game");
+			click(planet);
+		}
+
+		/// <summary>
+		/// Escape closes the open windows, then opens the game menu, whose Exit leaves to the title.
+		/// </summary>
+		public static void leave()
+		{
+			for (int i = 0; i < 3 && DrawRecord.find("Exit") == null; ++i)
+			{
+				key(KeyCode.Escape);
+			}
+			click("Exit");
+			click("OK");
+		}
+
 		public static void frame()
 		{
 			Time.beginFrame(1.0f / 30.0f);

@@ -15,21 +15,14 @@ namespace Planetbase.Tests
 
 		public ModuleRulesTests()
 		{
-			Game.start();
-			Game.click("New game");
-			Game.click("Calm planet");
+			Game.newColony("Calm planet");
 			Game.runColonyUntil(() => CameraManager.getInstance().getCinematic() == null, 300.0f, 1.0f / 30.0f);
 			mCenter = Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(40.0f, 0.0f, 0.0f);
 		}
 
 		public void Dispose()
 		{
-			for (int i = 0; i < 3 && DrawRecord.find("Exit") == null; ++i)
-			{
-				Game.key(KeyCode.Escape);
-			}
-			Game.click("Exit");
-			Game.click("OK");
+			Game.leave();
 		}
 
 		[Fact]

@@ -27,21 +27,14 @@ namespace Planetbase.Tests
 
 		private void start(string planet)
 		{
-			Game.start();
-			Game.click("New game");
-			Game.click(planet);
+			Game.newColony(planet);
 			Game.frames(2);
 			mCenter = Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(40.0f, 0.0f, 0.0f);
 		}
 
 		public void Dispose()
 		{
-			for (int i = 0; i < 3 && DrawRecord.find("Exit") == null; ++i)
-			{
-				Game.key(KeyCode.Escape);
-			}
-			Game.click("Exit");
-			Game.click("OK");
+			Game.leave();
 			Time.timeScale = 1.0f;
 		}
 

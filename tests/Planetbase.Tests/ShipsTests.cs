@@ -17,9 +17,7 @@ namespace Planetbase.Tests
 
 		private void start(string planet)
 		{
-			Game.start();
-			Game.click("New game");
-			Game.click(planet);
+			Game.newColony(planet);
 			Game.frames(2);
 			mCenter = Singleton<TerrainGenerator>.getInstance().getCenter() + new Vector3(40.0f, 0.0f, 0.0f);
 			mLandingPad = addModule<ModuleTypeLandingPad>(mCenter);
@@ -28,13 +26,7 @@ namespace Planetbase.Tests
 
 		public void Dispose()
 		{
-			// Escape closes the open windows, then opens the game menu.
-			for (int i = 0; i < 3 && DrawRecord.find("Exit") == null; ++i)
-			{
-				Game.key(KeyCode.Escape);
-			}
-			Game.click("Exit");
-			Game.click("OK");
+			Game.leave();
 			Assert.NotNull(DrawRecord.find("New game"));
 		}
 

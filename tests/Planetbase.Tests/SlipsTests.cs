@@ -50,7 +50,7 @@ namespace Planetbase.Tests
 		[Fact]
 		public void TheGridWindowsDisableKeepsTheAirMadeAndItsGaugeCountsOnlyTheAirMade()
 		{
-			newColony("Calm planet");
+			Game.newColony("Calm planet");
 			Module airlock = module<ModuleTypeAirlock>(0, new Vector3(1016.0f, 0.0f, 1000.0f), null);
 			module<ModuleTypeSolarPanel>(2, new Vector3(1016.0f, 0.0f, 1013.0f), airlock);
 			Module extractor = module<ModuleTypeWaterExtractor>(1, new Vector3(1004.0f, 0.0f, 1018.0f), airlock);
@@ -66,7 +66,7 @@ namespace Planetbase.Tests
 			extractor.setEnabled(false);
 			Game.frames(10);
 			bool noneMade = DrawRecord.find("Oxygen balance 10 / 0") != null;
-			leave();
+			Game.leave();
 
 			Assert.True(made);
 			Assert.True(noneMade);
@@ -75,7 +75,7 @@ namespace Planetbase.Tests
 		[Fact]
 		public void TheColonistsJustOutOfTheColonyShipOnItsNearSideAreSelectedByAClick()
 		{
-			newColony("Calm planet");
+			Game.newColony("Calm planet");
 			Game.frames(150);
 			Vector3 camera = Camera.main.transform.position;
 			float shipDistance = (Ship.getFirstOfType<ColonyShip>().getPosition() - camera).magnitude;
@@ -87,7 +87,7 @@ namespace Planetbase.Tests
 				Game.clickAt(new Vector2(point.x, Screen.height - point.y));
 				selected.Add(Selection.getSelected());
 			}
-			leave();
+			Game.leave();
 
 			Assert.NotEmpty(near);
 			Assert.True(selected.TrueForAll(s => s is Colonist));
@@ -96,33 +96,13 @@ namespace Planetbase.Tests
 		[Fact]
 		public void MeteorsFallHalfAsOftenOnTheRestlessPlanet()
 		{
-			newColony("Restless planet");
+			Game.newColony("Restless planet");
 			bool early = Game.runUntil(() => GameObject.all.Exists(o => o.name == "Meteor 1"), 9.0f, 0.1f);
 			bool later = Game.runUntil(() => GameObject.all.Exists(o => o.name == "Meteor 1"), 2.0f, 0.1f);
-			leave();
+			Game.leave();
 
 			Assert.False(early);
 			Assert.True(later);
-		}
-
-		private static void newColony(string planet)
-		{
-			Game.start();
-			Game.click("New game");
-			Game.click(planet);
-		}
-
-		/// <summary>
-		/// Escape closes the open windows, then opens the game menu.
-		/// </summary>
-		private static void leave()
-		{
-			for (int i = 0; i < 3 && DrawRecord.find("Exit") == null; ++i)
-			{
-				Game.key(KeyCode.Escape);
-			}
-			Game.click("Exit");
-			Game.click("OK");
 		}
 
 		private static Module module<T>(int size, Vector3 position, Construction link) where T : ModuleType
