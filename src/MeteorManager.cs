@@ -14,7 +14,9 @@ namespace Planetbase
             // Meteors fall half as often on low-risk planets.
             mMeteorFrequency = MeteorFrequency;
             if (PlanetManager.getCurrentPlanet().getMeteorRisk() == MeteorRisk.Low)
+            {
                 mMeteorFrequency *= 2.0f;
+            }
             generateSeeds();
         }
 
