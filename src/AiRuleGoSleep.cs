@@ -9,7 +9,7 @@ namespace Planetbase
         }
 
         /// <summary>
-        /// Loaded characters never go to sleep. The threshold is Low by day and VeryLow at night.
+        /// Loaded characters never go to sleep. The threshold is VeryLow by day and Low at night.
         /// VeryLow also applies whenever the character's specialization is on alert, so on alert
         /// they go to sleep only when very tired.
         /// </summary>
@@ -18,7 +18,7 @@ namespace Planetbase
             if (!character.isLoaded())
             {
                 bool isDay = EnvironmentManager.getInstance().isDay();
-                IndicatorLevel level = isDay ? IndicatorLevel.Low : IndicatorLevel.VeryLow;
+                IndicatorLevel level = isDay ? IndicatorLevel.VeryLow : IndicatorLevel.Low;
                 
                 if(SecurityManager.getInstance().isSpecializationOnAlert(character.getSpecialization()))
                 {

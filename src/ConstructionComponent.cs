@@ -1508,6 +1508,13 @@ namespace Planetbase
 						}
 					}
 
+					// With none near, the product goes 2.25 units in front of the component, as
+					// when no resource positions are defined.
+					if( absoluteResourcePositions.Count == 0 )
+					{
+						absoluteResourcePositions.Add( position + getTransform().forward * 2.25f );
+					}
+
 					// The drop position cycles round-robin through the filtered positions, so
 					// successive products spread out instead of stacking.
 					mNextProductionPosition = ( mNextProductionPosition + 1 ) % absoluteResourcePositions.Count;

@@ -32,8 +32,7 @@ namespace Planetbase
 			GuiLabelItem disable = new GuiLabelItem(StringList.get("disable"), resourceList.Icons.Disable, StringList.get("tooltip_disable_non_vital_structures"));
 			GuiLabelItem enable = new GuiLabelItem(StringList.get("enable"), resourceList.Icons.Enable, StringList.get("tooltip_enable_all_Structures"));
 
-			// The grid is captured once here; the buttons keep acting on that instance even when
-			// update later reads a newer largest grid.
+			// The buttons act on the largest grid when clicked; this one only when there is none.
 			disable.addCallback(onDisable, grid);
 			disable.setHeight(height);
 			disable.setSoundDefinition(SoundList.getInstance().GridDisable);
@@ -114,7 +113,7 @@ namespace Planetbase
 		/// </summary>
 		private void onDisable(object parameter)
 		{
-			Grid largestGrid= (Grid)parameter;
+			Grid largestGrid = Grid.getLargest() ?? (Grid)parameter;
 			largestGrid.disableAllNolVitalConstructions();
 		}
 
@@ -123,7 +122,7 @@ namespace Planetbase
 		/// </summary>
 		private void onEnable(object parameter)
 		{
-			Grid largestGrid = (Grid)parameter;
+			Grid largestGrid = Grid.getLargest() ?? (Grid)parameter;
 			largestGrid.enableAllConstructions();
 		}
 

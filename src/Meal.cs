@@ -27,7 +27,7 @@ namespace Planetbase
 			mMerchantCategory = MerchantCategory.Food;
 
 			// Set resource flags.
-			mFlags |= Flags.Food | Flags.Large;
+			mFlags |= Flags.Food;
 		}
 	}
 }

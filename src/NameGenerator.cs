@@ -16,8 +16,7 @@ namespace Planetbase
 		private static NameGenerator mInstance = null;
 
 		/// <summary>
-		/// Splitting on both characters leaves empty entries for CRLF text; those can crash the
-		/// initial lookups.
+		/// Lines may end in LF or CRLF; the empty entries that splitting leaves are dropped.
 		/// </summary>
 		private static readonly char[] Separators = new char[] { '\n', '\r' };
 
@@ -107,7 +106,7 @@ namespace Planetbase
 		private string[] loadList(string name)
 		{
 			TextAsset textAsset = (TextAsset)Resources.Load("Text/" + name);
-			string[] ret = textAsset.text.Split(Separators);
+			string[] ret = textAsset.text.Split(Separators, StringSplitOptions.RemoveEmptyEntries);
 			return ret;
 		}
 	}

@@ -83,10 +83,10 @@ namespace Planetbase
 			// This missing might not be an issue if the event is a new event and not a saved one.
 			if(mEventType == null)
 			{
-				// The warning is logged but the next line still reads the type's name.
+				// The node then has no type, and deserialize assigns the default.
 				UnityEngine.Debug.LogWarning("Event type is null in event: " + name);
 			}
-			XmlNode eventNode = Serialization.createNode(parent, name, mEventType.GetType().Name);
+			XmlNode eventNode = Serialization.createNode(parent, name, mEventType == null ? null : mEventType.GetType().Name);
 			Serialization.serializeInt(eventNode, "visitor-count", mVisitorCount);
 		}
 

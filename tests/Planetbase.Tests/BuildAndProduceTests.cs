@@ -157,6 +157,16 @@ namespace Planetbase.Tests
 			ConstructionComponent mealMaker = component<MealMaker>(canteen, Vector3.zero);
 			// The pad grows vegetables on its own.
 			ConstructionComponent pad = component<VegetablePad>(canteen, new Vector3(1.5f, 0.0f, 0.0f));
+			// The canteen's art, a floor and one resource point across it from the pad, too far for
+			// the pad's vegetables.
+			GameObject resourcePoint = new GameObject("ResourcePoint");
+			resourcePoint.tag = "ResourcePoint";
+			resourcePoint.transform.SetParent(canteen.getSelectionModel().transform, false);
+			resourcePoint.transform.localPosition = new Vector3(-canteen.getRadius() * 0.9f, 0.0f, 0.0f);
+			GameObject floor = new GameObject("Floor");
+			floor.layer = 10;
+			floor.AddComponent<BoxCollider>().size = new Vector3(canteen.getRadius() * 2.0f, 0.1f, canteen.getRadius() * 2.0f);
+			floor.transform.SetParent(canteen.getSelectionModel().transform, false);
 			embed<Vegetables>(mealMaker, 2);
 			operate(mealMaker);
 			Assert.True(Game.runUntil(() => mealMaker.getResourceContainer().getCountOf(ResourceSubtype.Salad) == 2, 34));

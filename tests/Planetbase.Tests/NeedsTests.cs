@@ -114,6 +114,19 @@ namespace Planetbase.Tests
 		}
 
 		[Fact]
+		public void ByDayOnlyAVeryTiredColonistGoesToBedAndAtNightATiredOneDoes()
+		{
+			Human owner = (Human)Character.getCharacters().Find(c => c is Colonist && ((Human)c).findOwnedComponent(ConstructionComponent.FlagBed) != null);
+			EnvironmentManager.getInstance().setTimeOfDay(0.0f);
+			set(owner, CharacterIndicator.Sleep, 0.6f);
+			Assert.False(Game.runUntil(() => owner.getTargetComponent() != null && owner.getTargetComponent().hasFlag(ConstructionComponent.FlagBed), 10));
+
+			EnvironmentManager.getInstance().setTimeOfDay(0.9f);
+			set(owner, CharacterIndicator.Sleep, 0.6f);
+			Assert.True(Game.runUntil(() => isUsing(owner, "Bed"), 20));
+		}
+
+		[Fact]
 		public void LowOnOxygenAColonistGoesToAnAirlockOrToTheModuleThatMakesAir()
 		{
 			Module airlock = addModule<ModuleTypeAirlock>(0, mDorm.getPosition() + new Vector3(-20.0f, 0.0f, 0.0f));

@@ -110,6 +110,13 @@ namespace Planetbase.Tests
 			Assert.True(guests.TrueForAll(g => g.isDestroyed()));
 			int paid = Resource.getTotalAmounts().getAmount(ResourceTypeList.CoinsInstance) - coins;
 			Assert.Equal(guests.Count * 25, paid);
+
+			// An event with no type is saved without one and read back as the default.
+			System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+			new VisitorEvent().serialize(document, "accepted-event");
+			VisitorEvent read = new VisitorEvent();
+			read.deserialize(document["accepted-event"]);
+			Assert.IsType<VisitorEventSpatialAccidentVictims>(read.getVisitorEventType());
 		}
 
 		[Fact]

@@ -12,7 +12,7 @@ namespace Planetbase.Tests
 			Directory.CreateDirectory(folder);
 			File.WriteAllText(folder + "/zz_main.xml", "<strings><string key=\"a\">(1) and (2)(n)!</string><string key=\"b\">main</string></strings>");
 			File.WriteAllText(folder + "/zz_help.xml", "<strings><string key=\"b\">help</string></strings>");
-			File.WriteAllText(folder + "/zz_tutorial.xml", "<strings/>");
+			// No tutorial file: the other two are still read.
 			Assert.Contains("zz", StringList.getAllLanguageCodes());
 
 			Profile profile = Singleton<Profile>.getInstance();
