@@ -113,7 +113,8 @@ namespace Planetbase
         /// <summary>
         /// Appends one item per call and advances mLastItem. Values below count show resource
         /// totals. count, count+1, count+2 and count+3 show colonists, bots, power storage and
-        /// water storage, and the water step rewinds the counter. With count 5, values 5 to 8 give
+        /// water storage, and the water step rewinds the counter; so does any value past it, left
+        /// when a resource type runs out. With count 5, values 5 to 8 give
         /// the four summary items. With count 0, only the summary items appear.
         /// </summary>
         private void gatherItem()
@@ -132,7 +133,7 @@ namespace Planetbase
             {
                 mItems.Add(new GuiTickerItem(Module.getOverallPowerStorage().ToString(), ResourceList.StaticIcons.PowerStorage, StringList.get("power_storage")));
             }
-            else if (count + 3 == mLastItem)
+            else if (count + 3 <= mLastItem)
             {
                 mItems.Add(new GuiTickerItem(Module.getOverallWaterStorage().ToString(), ResourceList.StaticIcons.Water, StringList.get("water_storage")));
                 mLastItem = -1;

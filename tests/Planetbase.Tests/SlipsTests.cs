@@ -29,6 +29,19 @@ namespace Planetbase.Tests
 			}
 
 			Assert.Equal(ticker.getItem(0).getContent().tooltip, ticker.getItem(4).getContent().tooltip);
+
+			// The only resource type runs out as the ticker reaches water storage: the cycle goes on.
+			Resource metal = Resource.create(TypeList<ResourceType, ResourceTypeList>.find<Metal>(), Vector3.zero, Location.Exterior);
+			ticker = new GuiTicker();
+			ticker.setVisible(true);
+			for (int i = 0; i < 4; ++i)
+			{
+				ticker.update(0.0f);
+			}
+			metal.destroy();
+			ticker.update(0.0f);
+			ticker.update(0.0f);
+			Assert.Equal(ticker.getItem(1).getContent().tooltip, ticker.getItem(5).getContent().tooltip);
 		}
 
 		[Fact]
