@@ -164,7 +164,7 @@ namespace Planetbase
 
 			// Consumption and slow production icons use the low UI color so they read differently
 			// from their generation counterparts, which take the default tint.
-			FastProduction = Util.applyColor(FastProduction, GuiStyles.UiColorLow);
+			FastProduction = Util.applyColor(FastProduction);
 			SlowProduction = Util.applyColor(SlowProduction, GuiStyles.UiColorLow);
 			WaterConsumption = Util.applyColor(WaterConsumption, GuiStyles.UiColorLow);
 			WaterGeneration = Util.applyColor(WaterGeneration);

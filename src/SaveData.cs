@@ -204,12 +204,15 @@ namespace Planetbase
 				int count = list.Count;
 				for( int i = 0; i < count; ++i )
 				{
-					// Reads mValid before getPlanetIndex loads metadata, so a file whose metadata
-					// then fails can still be returned.
+					// getPlanetIndex loads the metadata and clears mValid when it cannot be read, so
+					// mValid is read again after it.
 					if( list[i].mValid )
 					{
 						planetIndex = list[i].getPlanetIndex();
-						return list[i].getPath();
+						if( list[i].mValid )
+						{
+							return list[i].getPath();
+						}
 					}
 				}
 			}

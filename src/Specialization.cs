@@ -122,11 +122,11 @@ namespace Planetbase
             SkinnedMeshRenderer[] componentsInChildren = obj2.GetComponentsInChildren<SkinnedMeshRenderer>();
             for (int i = 0; i < componentsInChildren.Length; i++)
             {
-                Material newMat = UnityEngine.Object.Instantiate<Material>(componentsInChildren[i].material);
-                // Only materials that have the tint property are replaced; the rest keep their
-                // material.
-                if (newMat.HasProperty(ShaderProperty.PrimaryTint))
+                // Only materials that have the tint property are copied and replaced; the rest keep
+                // their material.
+                if (componentsInChildren[i].material.HasProperty(ShaderProperty.PrimaryTint))
                 {
+                    Material newMat = UnityEngine.Object.Instantiate<Material>(componentsInChildren[i].material);
                     componentsInChildren[i].material = newMat;
                     newMat.SetColor(ShaderProperty.PrimaryTint, this.mColor);
                 }

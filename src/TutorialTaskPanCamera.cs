@@ -27,7 +27,7 @@ namespace Planetbase
             {
                 mCameraPosition = CameraManager.getInstance().getPosition();
             }
-            else if ((mCameraPosition - CameraManager.getInstance().getPosition()).magnitude > 1.0f)
+            else if (!mDone && (mCameraPosition - CameraManager.getInstance().getPosition()).magnitude > 1.0f)
             {
                 mDone = true;
 

@@ -29,7 +29,7 @@ namespace Planetbase
             {
                 mCameraDirection = CameraManager.getInstance().getDirection();
             }
-            else if (Math.Abs(Vector3.Angle(mCameraDirection, CameraManager.getInstance().getDirection())) > 5)
+            else if (!mDone && Math.Abs(Vector3.Angle(mCameraDirection, CameraManager.getInstance().getDirection())) > 5)
             {
                 mDone = true;
 
