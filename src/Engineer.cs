@@ -16,7 +16,7 @@ namespace Planetbase
 			mModelExterior = ResourceUtil.loadPrefab("Prefabs/Characters/PrefabAstronaut");
 			mModelTracksuit = ResourceUtil.loadPrefab("Prefabs/Characters/PrefabMaleTracksuit");
 			mModelTracksuitFemale = ResourceUtil.loadPrefab("Prefabs/Characters/PrefabFemaleTracksuit");
-			mFlags = 134;
+			mFlags = FlagHuman | FlagBuilder | FlagRestorer;
 			mDefaultRatio = 0.2f;
 			mCharacterType = typeof(Colonist);
 			mColor = CharacterDefinitions.getInstance().Engineer.MainColor;

@@ -30,10 +30,10 @@ namespace Planetbase
 			position.y += -8f + Mathf.Clamp(mTime * 4f, 0f, 15f);
 			position += MathUtil.flatDirection(mColonyShip.getDirection()) * (70f - Mathf.Clamp(mTime * 4f, 0f, 25f));
 			PhysicsUtil.findFloor(position, out var endPos, 256);
-			float num = endPos.y + 18f;
-			if (position.y < num)
+			float minHeight = endPos.y + 18f;
+			if (position.y < minHeight)
 			{
-				position.y = num;
+				position.y = minHeight;
 			}
 			Transform transform = CameraManager.getInstance().getTransform();
 			transform.position = position;

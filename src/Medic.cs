@@ -15,7 +15,7 @@ namespace Planetbase
 			mModelExterior = ResourceUtil.loadPrefab("Prefabs/Characters/PrefabAstronaut");
 			mModelTracksuit = ResourceUtil.loadPrefab("Prefabs/Characters/PrefabMaleTracksuit");
 			mModelTracksuitFemale = ResourceUtil.loadPrefab("Prefabs/Characters/PrefabFemaleTracksuit");
-			mFlags = 132;
+			mFlags = FlagHuman | FlagRestorer;
 			mDefaultRatio = 0.1f;
 			mCharacterType = typeof(Colonist);
 			mColor = CharacterDefinitions.getInstance().Medic.MainColor;

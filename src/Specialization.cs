@@ -118,8 +118,8 @@ namespace Planetbase
         /// </summary>
         public GameObject createTracksuitModel(Human.Gender gender = Human.Gender.Unknown, int headIndex = 0, int skinColorIndex = 0, int hairColorIndex = 0)
         {
-            GameObject obj2 = this.createModel(gender, headIndex, skinColorIndex, hairColorIndex, this.mModelTracksuit, this.mModelTracksuitFemale, true);
-            SkinnedMeshRenderer[] componentsInChildren = obj2.GetComponentsInChildren<SkinnedMeshRenderer>();
+            GameObject model = this.createModel(gender, headIndex, skinColorIndex, hairColorIndex, this.mModelTracksuit, this.mModelTracksuitFemale, true);
+            SkinnedMeshRenderer[] componentsInChildren = model.GetComponentsInChildren<SkinnedMeshRenderer>();
             for (int i = 0; i < componentsInChildren.Length; i++)
             {
                 // Only materials that have the tint property are copied and replaced; the rest keep
@@ -131,7 +131,7 @@ namespace Planetbase
                     newMat.SetColor(ShaderProperty.PrimaryTint, this.mColor);
                 }
             }
-            return obj2;
+            return model;
         }
 
         private GameObject createModel(Human.Gender gender, int headIndex, int skinColorIndex, int hairColorIndex, GameObject maleModel, GameObject femaleModel, bool uncovered)
@@ -139,24 +139,24 @@ namespace Planetbase
             // Female prefab only when a female is asked for and one exists, so Unknown gender gets
             // the male prefab.
             GameObject original = ((gender == Human.Gender.Female) && (femaleModel != null)) ? femaleModel : maleModel;
-            GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(original);
+            GameObject model = UnityEngine.Object.Instantiate<GameObject>(original);
             // Without FlagHuman no Animation component is added here; initAnimationNames below
             // reads whatever Animation the prefab already has.
-            if (this.hasFlag(0x80))
+            if (this.hasFlag(FlagHuman))
             {
-                this.addHumanAnimations(obj2, gender, Location.Interior);
+                this.addHumanAnimations(model, gender, Location.Interior);
             }
             // The prefab must have a direct child named "head" carrying a SkinnedMeshRenderer;
             // FindChild returns null otherwise and the .gameObject access throws.
             if (this.getHeadCount(gender) > 0)
             {
-                GameObject gameObject = obj2.transform.FindChild("head").gameObject;
-                SkinnedMeshRenderer component = gameObject.GetComponent<SkinnedMeshRenderer>();
+                GameObject headObject = model.transform.FindChild("head").gameObject;
+                SkinnedMeshRenderer headRenderer = headObject.GetComponent<SkinnedMeshRenderer>();
                 // headIndex must be below the head count; getHead does no bounds check.
                 GameObject head = this.getHead(gender, headIndex, uncovered);
                 SkinnedMeshRenderer sourceRenderer = head.GetComponent<SkinnedMeshRenderer>();
-                component.sharedMesh = sourceRenderer.sharedMesh;
-                component.sharedMaterial = sourceRenderer.sharedMaterial;
+                headRenderer.sharedMesh = sourceRenderer.sharedMesh;
+                headRenderer.sharedMaterial = sourceRenderer.sharedMaterial;
                 // Ethnic parameters come from the covered head at the same index even when an
                 // uncovered head is used.
                 EthnicParameters ethnicParameters = this.getEthnicParameters(gender, headIndex);
@@ -164,8 +164,8 @@ namespace Planetbase
                 {
                     // A material copy, so the tints apply to this character only and not to every
                     // head sharing the material.
-                    Material newMat = UnityEngine.Object.Instantiate<Material>(component.material);
-                    component.material = newMat;
+                    Material newMat = UnityEngine.Object.Instantiate<Material>(headRenderer.material);
+                    headRenderer.material = newMat;
                     // Indices wrap, e.g. skinColorIndex 6 with 4 skin colours picks colour 2. Both
                     // colour arrays must be non-empty, or the modulo divides by zero.
                     newMat.SetColor(ShaderProperty.SkinTint, ethnicParameters.SkinColors[skinColorIndex % ethnicParameters.SkinColors.Length]);
@@ -174,7 +174,7 @@ namespace Planetbase
                 }
                 else
                 {
-                    Debug.LogWarning(string.Concat(new object[] { "Could not find ethnics parameters for ", this.getName(), ", ", gender, ", ", head.name }));
+                    Debug.LogWarning("Could not find ethnics parameters for " + this.getName() + ", " + gender + ", " + head.name);
                 }
             }
             // Must run after addHumanAnimations, since names are looked up on the Animation it
@@ -183,37 +183,37 @@ namespace Planetbase
             if ((gender != Human.Gender.Female) && (this.mAnimationNames == null))
             {
                 this.mAnimationNames = new List<string>[EnumUtil.getLength(typeof(CharacterAnimationType))];
-                this.initAnimationNames(obj2, this.mAnimationNames, Human.Gender.Male);
+                this.initAnimationNames(model, this.mAnimationNames, Human.Gender.Male);
             }
             // With no female prefab a female request fills neither cache, and getAnimationNames
             // then falls back to the male list.
             if (((gender == Human.Gender.Female) && (this.mFemaleAnimationNames == null)) && (femaleModel != null))
             {
                 this.mFemaleAnimationNames = new List<string>[EnumUtil.getLength(typeof(CharacterAnimationType))];
-                this.initAnimationNames(obj2, this.mFemaleAnimationNames, Human.Gender.Female);
+                this.initAnimationNames(model, this.mFemaleAnimationNames, Human.Gender.Female);
             }
             // Guest colours are picked by the sum of the three indices, e.g. head 1, skin 2, hair
             // 0 with 5 primary colours gives colour 3; different combinations with equal sums
             // share colours.
-            if (this.hasFlag(0x100))
+            if (this.hasFlag(FlagGuest))
             {
-                SkinnedMeshRenderer[] rendererArray = obj2.GetComponentsInChildren<SkinnedMeshRenderer>();
-                for (int i = 0; i < rendererArray.Length; i++)
+                SkinnedMeshRenderer[] renderers = model.GetComponentsInChildren<SkinnedMeshRenderer>();
+                for (int i = 0; i < renderers.Length; i++)
                 {
-                    if (rendererArray[i].material.HasProperty(ShaderProperty.PrimaryTint))
+                    if (renderers[i].material.HasProperty(ShaderProperty.PrimaryTint))
                     {
-                        Material material2 = UnityEngine.Object.Instantiate<Material>(rendererArray[i].material);
-                        rendererArray[i].material = material2;
-                        int num2 = (headIndex + skinColorIndex) + hairColorIndex;
+                        Material material = UnityEngine.Object.Instantiate<Material>(renderers[i].material);
+                        renderers[i].material = material;
+                        int colorIndex = (headIndex + skinColorIndex) + hairColorIndex;
                         Color[] guestPrimaryColors = CharacterDefinitions.getInstance().GuestPrimaryColors;
                         Color[] guestSecondaryColors = CharacterDefinitions.getInstance().GuestSecondaryColors;
-                        material2.SetColor(ShaderProperty.PrimaryTint, guestPrimaryColors[num2 % guestPrimaryColors.Length]);
-                        material2.SetColor(ShaderProperty.SecondaryTint, guestSecondaryColors[num2 % guestSecondaryColors.Length]);
+                        material.SetColor(ShaderProperty.PrimaryTint, guestPrimaryColors[colorIndex % guestPrimaryColors.Length]);
+                        material.SetColor(ShaderProperty.SecondaryTint, guestSecondaryColors[colorIndex % guestSecondaryColors.Length]);
                     }
                 }
             }
-            obj2.disablePhysics();
-            return obj2;
+            model.disablePhysics();
+            return model;
         }
 
         /// <summary>
@@ -237,20 +237,20 @@ namespace Planetbase
                     {
                         Debug.LogWarning("Duplicated animation: " + name);
                     }
-                    bool flag = false;
+                    bool add = false;
                     if (location == Location.Exterior)
                     {
-                        flag = name.StartsWith("human_astronaut") || ((name.StartsWith("human_") && !name.StartsWith("human_male")) && !name.StartsWith("human_female"));
+                        add = name.StartsWith("human_astronaut") || ((name.StartsWith("human_") && !name.StartsWith("human_male")) && !name.StartsWith("human_female"));
                     }
                     else if (gender == Human.Gender.Male)
                     {
-                        flag = name.StartsWith("human_male") || ((name.StartsWith("human_") && !name.StartsWith("human_astronaut")) && !name.StartsWith("human_female"));
+                        add = name.StartsWith("human_male") || ((name.StartsWith("human_") && !name.StartsWith("human_astronaut")) && !name.StartsWith("human_female"));
                     }
                     else if (gender == Human.Gender.Female)
                     {
-                        flag = name.StartsWith("human_female") || ((name.StartsWith("human_") && !name.StartsWith("human_astronaut")) && !name.StartsWith("human_male"));
+                        add = name.StartsWith("human_female") || ((name.StartsWith("human_") && !name.StartsWith("human_astronaut")) && !name.StartsWith("human_male"));
                     }
-                    if (flag)
+                    if (add)
                     {
                         anim.AddClip(clip, clip.name);
                     }
@@ -264,10 +264,10 @@ namespace Planetbase
         /// </summary>
         protected void initAnimationNames(GameObject model, List<string>[] animationNames, Human.Gender gender)
         {
-            Animation component = model.GetComponent<Animation>();
+            Animation animation = model.GetComponent<Animation>();
             for (int i = 0; i < EnumUtil.getLength(typeof(CharacterAnimationType)); i++)
             {
-                animationNames[i] = this.findAnimations(component, (CharacterAnimationType)i, gender);
+                animationNames[i] = this.findAnimations(animation, (CharacterAnimationType)i, gender);
             }
         }
 
@@ -278,15 +278,15 @@ namespace Planetbase
         /// </summary>
         private List<string> findAnimations(Animation animation, CharacterAnimationType animationType, Human.Gender gender)
         {
-            string str = Util.camelCaseToLowercase(animationType.ToString());
-            string[] strArray = new string[] { "human_", "human_" + gender.ToString().ToLower() + "_", "human_astronaut_", "bot_carrier_", "bot_constructor_", "bot_driller_" };
-            string[] strArray2 = new string[] { string.Empty, "_01", "_02", "_03" };
+            string baseName = Util.camelCaseToLowercase(animationType.ToString());
+            string[] prefixes = new string[] { "human_", "human_" + gender.ToString().ToLower() + "_", "human_astronaut_", "bot_carrier_", "bot_constructor_", "bot_driller_" };
+            string[] suffixes = new string[] { string.Empty, "_01", "_02", "_03" };
             List<string> list = null;
-            for (int i = 0; i < strArray.Length; i++)
+            for (int i = 0; i < prefixes.Length; i++)
             {
-                for (int j = 0; j < strArray2.Length; j++)
+                for (int j = 0; j < suffixes.Length; j++)
                 {
-                    string name = (strArray[i] + str) + strArray2[j];
+                    string name = (prefixes[i] + baseName) + suffixes[j];
                     if (animation[name] != null)
                     {
                         if (list == null)
@@ -342,7 +342,7 @@ namespace Planetbase
             if (this.mModelExterior != null)
             {
                 original = UnityEngine.Object.Instantiate<GameObject>(this.mModelExterior);
-                if (this.hasFlag(0x80))
+                if (this.hasFlag(FlagHuman))
                 {
                     this.addHumanAnimations(original, Human.Gender.Unknown, Location.Exterior);
                 }
@@ -365,7 +365,7 @@ namespace Planetbase
                 return original;
             }
             original = UnityEngine.Object.Instantiate<GameObject>(this.mModel);
-            if (this.hasFlag(0x80))
+            if (this.hasFlag(FlagHuman))
             {
                 this.addHumanAnimations(original, Human.Gender.Unknown, Location.Exterior);
             }
@@ -382,7 +382,7 @@ namespace Planetbase
         public bool isFearless()
         {
             // Security or aggressive roles count as fearless.
-            return (this.hasFlag(0x20) || this.hasFlag(0x40));
+            return (this.hasFlag(FlagSecurity) || this.hasFlag(FlagAggressive));
         }
 
         public string getName(Human.Gender gender = Human.Gender.Unknown)
@@ -490,10 +490,10 @@ namespace Planetbase
 
         protected string loadNamePlural()
         {
-            string str = "specialization_" + base.GetType().Name.ToLower() + "_plural";
-            if (StringList.exists(str))
+            string name = "specialization_" + base.GetType().Name.ToLower() + "_plural";
+            if (StringList.exists(name))
             {
-                return StringList.get(str);
+                return StringList.get(name);
             }
             return StringList.get("specialization_bot_" + base.GetType().Name.ToLower() + "_plural");
         }
@@ -576,20 +576,20 @@ namespace Planetbase
         /// </summary>
         private GameObject[] getHeadsArray(GameObject[] common, GameObject[] specific)
         {
-            int num = (specific == null) ? 0 : specific.Length;
-            GameObject[] objArray = new GameObject[common.Length + num];
+            int specificCount = (specific == null) ? 0 : specific.Length;
+            GameObject[] heads = new GameObject[common.Length + specificCount];
             for (int i = 0; i < common.Length; i++)
             {
-                objArray[i] = common[i];
+                heads[i] = common[i];
             }
             if (specific != null)
             {
                 for (int j = 0; j < specific.Length; j++)
                 {
-                    objArray[j + common.Length] = specific[j];
+                    heads[j + common.Length] = specific[j];
                 }
             }
-            return objArray;
+            return heads;
         }
 
         /// <summary>

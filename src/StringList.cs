@@ -107,21 +107,21 @@ namespace Planetbase
 					if (childNode.Name == "string")
 					{
 						// The key is the first attribute, whatever its name.
-						string value = childNode.Attributes[0].Value;
-						string text2 = childNode.InnerText;
+						string key = childNode.Attributes[0].Value;
+						string value = childNode.InnerText;
 						// The first file to define a key wins, in main, help, tutorial order;
 						// later copies are only logged.
-						if (!mStrings.ContainsKey(value))
+						if (!mStrings.ContainsKey(key))
 						{
-							mStrings.Add(value, text2);
-							if (value.Contains("loading_hint"))
+							mStrings.Add(key, value);
+							if (key.Contains("loading_hint"))
 							{
-								mLoadingHints.Add(text2);
+								mLoadingHints.Add(value);
 							}
 						}
 						else
 						{
-							Debug.LogWarning("Duplicate string: " + value);
+							Debug.LogWarning("Duplicate string: " + key);
 						}
 					}
 				}

@@ -15,7 +15,7 @@ namespace Planetbase
 			mValue = 5;
 			mSize = SmallResourceSize;
 			mMerchantCategory = MerchantCategory.Food;
-			mFlags = 4;
+			mFlags = Flags.Food;
 		}
 	}
 } // namespace Planetbase

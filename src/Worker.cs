@@ -15,7 +15,7 @@ namespace Planetbase
 			mModelExterior = ResourceUtil.loadPrefab("Prefabs/Characters/PrefabAstronaut");
 			mModelTracksuit = ResourceUtil.loadPrefab("Prefabs/Characters/PrefabMaleTracksuit");
 			mModelTracksuitFemale = ResourceUtil.loadPrefab("Prefabs/Characters/PrefabFemaleTracksuit");
-			mFlags = 129;
+			mFlags = FlagHuman | FlagMiner;
 			mDefaultRatio = 0.4f;
 			mCharacterType = typeof(Colonist);
 			mColor = CharacterDefinitions.getInstance().Worker.MainColor;
