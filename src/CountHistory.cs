@@ -72,11 +72,11 @@ namespace Planetbase
 			mTypeName = Serialization.deserializeString(node["type-name"]);
 			string valueString = Serialization.deserializeString(node["counts"]);
 			string[] counts = valueString.Split(new char[]{' '});
-			foreach(string valueString2 in counts)
+			foreach(string countString in counts)
 			{
-				if(valueString2.Length > 0)
+				if(countString.Length > 0)
 				{
-					mCounts.Add(int.Parse(valueString2.Trim()));
+					mCounts.Add(int.Parse(countString.Trim()));
 				}
 			}
 		}

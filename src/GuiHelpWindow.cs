@@ -86,7 +86,7 @@ namespace Planetbase
 		{
 			// Width follows screen height, not width, so the window keeps its proportion on wide
 			// displays.
-			return (float)UnityEngine.Screen.height * 0.9f;
+			return UnityEngine.Screen.height * 0.9f;
 		}
 
 		public string getHelpItemId()

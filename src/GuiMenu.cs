@@ -54,7 +54,7 @@ namespace Planetbase
         public bool hasCancelItem()
         {
             // This field is never set in this class, so the result is always false.
-            return mHasCancelIten;
+            return mHasCancelItem;
         }
 
         public string getName()
@@ -91,14 +91,13 @@ namespace Planetbase
             // Whole rows beyond the first; the first row's height is added separately below.
             int menu_y = (itemCount - 1) / mColumns;
             // Some extra height to fit the panel label.
-            Rect rect = new Rect()
+            return new Rect()
             {
                 x = margin,
                 y = margin,
                 width = width * menu_x + margin * (menu_x + 1) + margin,
                 height = height * menu_y + margin * (menu_y + 1) + height + margin * 2,
             };
-            return rect;
         }
 
         private const int FlagLastLevel = 1;
@@ -106,7 +105,7 @@ namespace Planetbase
         private string mName;
         private List<GuiMenuItem> mItems = new List<GuiMenuItem>();
         private GuiMenuItem mBackItem;
-        private bool mHasCancelIten;
+        private bool mHasCancelItem;
         private int mColumns;
     }
 }

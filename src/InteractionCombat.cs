@@ -191,11 +191,11 @@ namespace Planetbase
 				if(characterA.hasStatusFlag(CharacterStatus.Armed))
 				{
 					// Fighters take less damage from being shot.
-					float speed = !characterB.getSpecialization().hasFlag(Specialization.FlagSecurity) ? 1.0f : 0.8f;
+					float damageFactor = !characterB.getSpecialization().hasFlag(Specialization.FlagSecurity) ? 1.0f : 0.8f;
 
-					// Apply a random amount of damage scaled by the time step and speed.
+					// Apply a random amount of damage scaled by the time step and damageFactor.
 					characterB.setCondition(TypeList<ConditionType, ConditionTypeList>.find<ConditionCombatWounds>());
-					if(characterB.decayIndicator(CharacterIndicator.Health, UnityEngine.Random.Range(timeStep * 0.1f, timeStep * 0.2f) * speed))
+					if(characterB.decayIndicator(CharacterIndicator.Health, UnityEngine.Random.Range(timeStep * 0.1f, timeStep * 0.2f) * damageFactor))
 					{
 						return true;
 					}

@@ -39,7 +39,7 @@ namespace Planetbase
 		/// Shared message that stands in for this one when several similar alerts arrive; see
 		/// MessageLog.addMessage.
 		/// </summary>
-		private Message mCondendensedMessage = null;
+		private Message mCondensedMessage = null;
 		/// <summary>
 		/// Starts at 1; getDescription only shows a count from 2 upward, e.g. "... (x3)".
 		/// </summary>
@@ -301,14 +301,14 @@ namespace Planetbase
 			mTargetIcon = targetIcon;
 		}
 
-		public void setCondensedMessage(Message condendensedMessage)
+		public void setCondensedMessage(Message condensedMessage)
 		{
-			mCondendensedMessage = condendensedMessage;
+			mCondensedMessage = condensedMessage;
 		}
 
 		public Message getCondensedMessage()
 		{
-			return mCondendensedMessage;
+			return mCondensedMessage;
 		}
 
 		public void setTargetPosition(Vector3 targetPosition)

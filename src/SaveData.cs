@@ -28,9 +28,7 @@ namespace Planetbase
 
 			public int Compare( SaveData x, SaveData y )
 			{
-				int result = Comparer<DateTime>.Default.Compare( x.getDate(), y.getDate() );
-
-				return ( 0 - result );
+				return ( 0 - Comparer<DateTime>.Default.Compare( x.getDate(), y.getDate() ) );
 			}
 		}
 
@@ -64,7 +62,7 @@ namespace Planetbase
 
 			// Only format version 8 counts as valid; any other version is still listed but
 			// flagged.
-			mValid = Serialization.getVersionNumber( path ) == 8;
+			mValid = Serialization.getVersionNumber( path ) == Serialization.VersionNumber;
 		}
 
 		/// <summary>
@@ -256,20 +254,20 @@ namespace Planetbase
 
 			for( int i = 2; i <= 3; ++i )
 			{
-				string path2 = getPresetsavePath( prefix, i );
+				string candidatePath = getPresetsavePath( prefix, i );
 
-				if( File.Exists( path2 ) )
+				if( File.Exists( candidatePath ) )
 				{
-					DateTime date2 = File.GetLastWriteTime( path2 );
-					if( date2 < date )
+					DateTime candidateDate = File.GetLastWriteTime( candidatePath );
+					if( candidateDate < date )
 					{
-						date = date2;
-						path = path2;
+						date = candidateDate;
+						path = candidatePath;
 					}
 				}
 				else
 				{
-					return path2;
+					return candidatePath;
 				}
 			}
 

@@ -113,8 +113,7 @@ namespace Planetbase
 		public int getEvolution(string name)
 		{
 			// Throws KeyNotFoundException for a name that was never registered.
-			CountHistory data = mData[name];
-            return data.getEvolution();
+            return mData[name].getEvolution();
         }
 
         public void serialize(XmlNode parent, string name)

@@ -52,7 +52,7 @@ namespace Planetbase
         /// </summary>
         public static T find<S>()
         {
-            TypeList<T, LT> inst = (TypeList<T, LT>)getInstance();
+            TypeList<T, LT> inst = getInstance();
             string typeName = typeof(S).Name;
 
             if (inst.mTypeDictionary.ContainsKey(typeName))
@@ -68,7 +68,7 @@ namespace Planetbase
         /// </summary>
         public static T findCaseInsensitive(string typeName)
         {
-            TypeList<T, LT> inst = (TypeList<T, LT>)getInstance();
+            TypeList<T, LT> inst = getInstance();
 
             typeName = typeName.ToLower();
             for (int i = 0, count = inst.mTypeList.Count; i < count; ++i)
@@ -84,7 +84,7 @@ namespace Planetbase
 
         public static T find(string typeName)
         {
-            TypeList<T, LT> inst = (TypeList<T, LT>)getInstance();
+            TypeList<T, LT> inst = getInstance();
 
             if (inst.mTypeDictionary.ContainsKey(typeName))
             {
@@ -99,7 +99,7 @@ namespace Planetbase
         /// </summary>
         public static T findPartial(string typeName)
         {
-            TypeList<T, LT> inst = (TypeList<T, LT>)getInstance();
+            TypeList<T, LT> inst = getInstance();
 
             for (int i = 0, count = inst.mTypeList.Count; i < count; ++i)
             {
