@@ -133,7 +133,7 @@ namespace Planetbase
             {
                 // For example, with a consumption time of 10, one second adds 0.0025 morale, or
                 // 0.025 over the whole meal.
-                float moraleRestore = timeStep * 0.025f / recoveryUsageTime;
+                float moraleRestore = timeStep * GameplayConstants.VariedMealMoraleRecovery / recoveryUsageTime;
                 mCharacter.restoreStatus(CharacterIndicator.Morale, moraleRestore);
             }
 

@@ -14,7 +14,7 @@ namespace Planetbase
             Resource resource = character.getLoadedResource();
             if (resource != null && !resource.isTraded())
             {
-                ConstructionComponent component = character.getTargetComponent() as ConstructionComponent;
+                ConstructionComponent component = character.getTargetComponent();
                 if (component != null && component.isBuilt())
                 {
                     List<ResourceType> neededResources = component.getNeededResources();

@@ -63,7 +63,7 @@ namespace Planetbase
             }
 
             // Random chance of a mining accident once the game has run long enough.
-            if (construction.hasFlag(Construction.Flags.Mine) && Singleton<Colony>.getInstance().getGameTime() > 1800)
+            if (construction.hasFlag(Construction.Flags.Mine) && Singleton<Colony>.getInstance().getGameTime() > GameplayConstants.MiningTraumaGracePeriod)
             {
                 Human worker = mCharacter as Human;
                 if (worker != null)
@@ -72,11 +72,11 @@ namespace Planetbase
                     // Random.Range(0, 40) excludes 40, so each roll has a 1 in 40 chance, about
                     // one accident per 1200 seconds of mining.
                     mRollDiceTime += timeStep;
-                    if (mRollDiceTime > 30)
+                    if (mRollDiceTime > GameplayConstants.MiningAccidentPeriod)
                     {
                         // Resetting to 0 drops any time past 30.
                         mRollDiceTime = 0;
-                        if (Random.Range(0, 40) == 0)
+                        if (Random.Range(0, GameplayConstants.MiningTraumaChance) == 0)
                         {
                             onMiningAccident(worker);
                         }

@@ -39,18 +39,18 @@ namespace Planetbase
 
 		public override void onGui()
 		{
-			float widthRatio = Screen.width * 0.3f;
+			float textWidth = Screen.width * 0.3f;
 			GUIStyle style = Singleton<GuiStyles>.getInstance().getLabelStyle(FontSize.Large, FontStyle.Bold, TextAnchor.MiddleCenter, FontType.Title);
 
 			// mHeight of zero means the text was not measured yet; the first frame measures it and
 			// starts the text one screen below the top.
 			if (mHeight == 0.0f)
 			{
-				mHeight = style.CalcHeight(new GUIContent(mCreditsString), widthRatio);
+				mHeight = style.CalcHeight(new GUIContent(mCreditsString), textWidth);
 				mOffset = -Screen.height;
 			}
 
-			GUI.Label(new Rect(Screen.width * 0.75f - widthRatio * 0.5f, -mOffset, widthRatio, mHeight), mCreditsString, style);
+			GUI.Label(new Rect(Screen.width * 0.75f - textWidth * 0.5f, -mOffset, textWidth, mHeight), mCreditsString, style);
 			if (this.mGuiRenderer.renderBackButton())
 			{
 				GameManager.getInstance().setGameStateTitle();

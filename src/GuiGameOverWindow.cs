@@ -23,7 +23,7 @@ namespace Planetbase
 
 		public override float getWidth()
 		{
-			return (float)UnityEngine.Screen.height * 0.5f;
+			return UnityEngine.Screen.height * 0.5f;
 		}
 		#region GuiWindowDestroyable
 		/// <summary>

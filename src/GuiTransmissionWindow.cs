@@ -82,7 +82,7 @@ namespace Planetbase
 
 		public override float getWidth()
 		{
-			return (float)UnityEngine.Screen.height * 0.6f;
+			return UnityEngine.Screen.height * 0.6f;
 		}
 	}
 }

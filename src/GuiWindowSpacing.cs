@@ -12,7 +12,7 @@ namespace Planetbase
 		/// </summary>
 		public GuiWindowSpacing(float scale = 1.0f)
 		{
-			mHeight = (float)Screen.height * 0.02f;
+			mHeight = Screen.height * 0.02f;
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace Planetbase
 		/// </summary>
 		public MainLight()
 		{
-			mGameObject = GameObject.Instantiate(ResourceUtil.loadPrefab("Prefabs/Misc/PrefabMainLight")) as GameObject;
+			mGameObject = GameObject.Instantiate(ResourceUtil.loadPrefab("Prefabs/Misc/PrefabMainLight"));
 			mGameObject.name = "Main Light";
 			mComponent = mGameObject.GetComponent<Light>();
 		}

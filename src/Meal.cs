@@ -22,8 +22,8 @@ namespace Planetbase
 			mValue = 5;
 			mStatusRecovery = CharacterIndicator.Nutrition;
 			// One meal restores 0.4 of the Nutrition indicator.
-			mStatusRecoveryAmount = 0.4f;
-			mConsumptionTime = 30.0f;
+			mStatusRecoveryAmount = GameplayConstants.MealFoodRecovery;
+			mConsumptionTime = GameplayConstants.MealConsumptionTime;
 			mMerchantCategory = MerchantCategory.Food;
 
 			// Set resource flags.

@@ -49,10 +49,10 @@ namespace Planetbase
 			// localized string must contain them verbatim.
 			string visitorAmount = getVisitorCountToString(mVisitorCount);
 			string visitorType = mEventType.getVisitorDescription().ToLower();
-			string visitors = StringList.get("visitor_event_description", visitorAmount, visitorType);
-			visitors = Util.highlightWord (visitors, visitorAmount, GuiStyles.UiColorMainHex);
-			visitors = Util.highlightWord (visitors, visitorType, GuiStyles.UiColorMainHex);
-			return visitors;
+			string description = StringList.get("visitor_event_description", visitorAmount, visitorType);
+			description = Util.highlightWord (description, visitorAmount, GuiStyles.UiColorMainHex);
+			description = Util.highlightWord (description, visitorType, GuiStyles.UiColorMainHex);
+			return description;
 		}
 
 		/// <summary>

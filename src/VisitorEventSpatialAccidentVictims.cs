@@ -22,8 +22,7 @@ namespace Planetbase
         {
             // The integer overload excludes the upper bound, so this yields 0 or 1, each with an
             // even chance.
-            int type = Random.Range(0, 2);
-            switch (type)
+            switch (Random.Range(0, 2))
             {
 
                 case 0:
