@@ -16,7 +16,7 @@ namespace Planetbase
 					if(airlock.isOperational())
 					{
 						// At most five characters can use one airlock at the same time.
-						if(airlock.getInteractionCount() < 5)
+						if(airlock.getInteractionCount() < GameplayConstants.MaxAirlockInteractions)
 						{
 							// Interior characters exit; any other location counts as outside and
 							// enters.

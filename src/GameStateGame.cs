@@ -461,7 +461,7 @@ namespace Planetbase
 			XmlDocument document = Serialization.createSave(StringList.get("planet_" + mPlanetIndex), mPlanetIndex);
 			serialize(document.DocumentElement);
 			document.Save(path);
-			Singleton<MessageLog>.getInstance().addMessage(new Message(StringList.get("message_game_saved"), ResourceList.StaticIcons.MessageAlert, 1));
+			Singleton<MessageLog>.getInstance().addMessage(new Message(StringList.get("message_game_saved"), ResourceList.StaticIcons.MessageAlert, Message.FlagWarning));
 		}
 
 		/// <summary>

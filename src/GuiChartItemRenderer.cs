@@ -101,7 +101,7 @@ namespace Planetbase
             {
                 if (item.isStatEnabled(pair.Key))
                 {
-                    var color = (Color)GuiStyles.UiColorMain;
+                    var color = GuiStyles.UiColorMain;
                     var resourceType = TypeList<ResourceType, ResourceTypeList>.find(pair.Key);
                     if (resourceType != null)
                     {
@@ -146,11 +146,11 @@ namespace Planetbase
             {
                 // Negative samples are clamped to the baseline. In GL space a larger value plots
                 // higher.
-                int value1 = Mathf.Max(list[i], 0);
-                int value2 = Mathf.Max(list[i + 1], 0);
-                var point1 = position + new Vector2(i * stepX, value1 * stepY);
-                var point2 = position + new Vector2((i + 1) * stepX, value2 * stepY);
-                drawSegment(point1, point2, lineSize);
+                int value = Mathf.Max(list[i], 0);
+                int nextValue = Mathf.Max(list[i + 1], 0);
+                var point = position + new Vector2(i * stepX, value * stepY);
+                var nextPoint = position + new Vector2((i + 1) * stepX, nextValue * stepY);
+                drawSegment(point, nextPoint, lineSize);
             }
             endDrawLine();
 

@@ -128,7 +128,7 @@ namespace Planetbase
 
 		public override float getWidth()
 		{
-			return (float)UnityEngine.Screen.height * 0.7f;
+			return UnityEngine.Screen.height * 0.7f;
 		}
 
 		private GuiIndicatorItem mPowerGridIndicator;

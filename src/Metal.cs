@@ -12,7 +12,7 @@ namespace Planetbase
 		/// </summary>
 		public Metal()
 		{
-			mStatsColor = new Color32( (byte)0, (byte)164, (byte)244, (byte)255 );
+			mStatsColor = new Color32( 0, 164, 244, 255 );
 			mModel = loadModel();
 			mIcon = loadIcon();
 			mSize = ResourceType.LargeResourceSize;

@@ -52,16 +52,16 @@ namespace Planetbase
 					mFirstUpdate = false;
 				}
 				Transform transform = CameraManager.getInstance().getTransform();
-				Vector3 vector = mTargetPosition + new Vector3(70f, 20f, 70f);
-				Vector3 normalized = (mTargetPosition - vector).normalized;
-				float magnitude = (mTargetPosition - vector).magnitude;
+				Vector3 cameraPosition = mTargetPosition + new Vector3(70f, 20f, 70f);
+				Vector3 viewDirection = (mTargetPosition - cameraPosition).normalized;
+				float viewDistance = (mTargetPosition - cameraPosition).magnitude;
 				// If anything blocks the view from the +X side, mirror to -X; the second spot is
 				// not tested.
-				if (Physics.Raycast(new Ray(vector, normalized), magnitude))
+				if (Physics.Raycast(new Ray(cameraPosition, viewDirection), viewDistance))
 				{
-					vector = mTargetPosition + new Vector3(-70f, 20f, 70f);
+					cameraPosition = mTargetPosition + new Vector3(-70f, 20f, 70f);
 				}
-				transform.position = vector;
+				transform.position = cameraPosition;
 				transform.LookAt(mTargetPosition);
 			}
 			else
@@ -77,7 +77,7 @@ namespace Planetbase
 				Construction.setRenderTops(mRenderTopsState, ignoreDisability: true);
 				mRestoredTops = true;
 			}
-			if (mTime > 14f)
+			if (mTime > TotalTime)
 			{
 				onEnd();
 			}

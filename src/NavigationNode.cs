@@ -145,19 +145,19 @@ namespace Planetbase
             }
         }
 
-        public static void link(NavigationNode n1, NavigationNode n2)
+        public static void link(NavigationNode node1, NavigationNode node2)
         {
-            n1.addLink(n2);
-            n2.addLink(n1);
+            node1.addLink(node2);
+            node2.addLink(node1);
         }
 
         /// <summary>
-        /// Only n1 gets the link. unlink on such a pair logs a warning for the missing back-link on
-        /// n2.
+        /// Only node1 gets the link. unlink on such a pair logs a warning for the missing back-link on
+        /// node2.
         /// </summary>
-        public static void linkOneWay(NavigationNode n1, NavigationNode n2)
+        public static void linkOneWay(NavigationNode node1, NavigationNode node2)
         {
-            n1.addLink(n2);
+            node1.addLink(node2);
         }
 
         public static void unlink(NavigationNode node1, NavigationNode node2)

@@ -9,27 +9,27 @@ namespace Planetbase
 		/// </summary>
 		public static T load<T>(string path)
 		{
-			T ret = (T)(object)Resources.Load(path);
-			if ((object)ret == null)
+			T resource = (T)(object)Resources.Load(path);
+			if ((object)resource == null)
 			{
 				Debug.LogError("Could not load " + typeof(T).Name + ": " + path);
 			}
-			return ret;
+			return resource;
 		}
 
 		public static GameObject loadPrefab(string path)
 		{
-			GameObject ret = load<GameObject>(path);
-			if (ret != null)
+			GameObject prefab = load<GameObject>(path);
+			if (prefab != null)
 			{
-				return ret;
+				return prefab;
 			}
 			else
 			{
 				Debug.LogWarning("Could not load prefab: " + path);
 			}
 
-			return ret;
+			return prefab;
 		}
 
 		public static Texture2D loadIcon(string path)

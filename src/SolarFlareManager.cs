@@ -104,17 +104,17 @@ namespace Planetbase
 		private void updateDetection( float timeLeft, float timeStep )
 		{
 			// Telescope has detected the solar flare
-			if ( timeLeft > 5*60.0f && timeLeft - timeStep <= 5*60.0f &&
+			if ( timeLeft > GameplayConstants.DisasterWarningTime1 && timeLeft - timeStep <= GameplayConstants.DisasterWarningTime1 &&
 			     Random.value <= Colony.getInstance().getDisasterInterceptionChance() )
 			{
-				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_solar_flare_detected" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), 4 ) );
+				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_solar_flare_detected" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), Message.FlagImportant ) );
 			}
 
 			// Telescope has predicted the solar flare
 			if ( timeLeft > FlareTime && timeLeft - timeStep <= FlareTime &&
 			     Random.value <= Colony.getInstance().getDisasterInterceptionChance() )
 			{
-				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_solar_flare_soon" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), 4 ) );
+				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_solar_flare_soon" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), Message.FlagImportant ) );
 			}
 		}
 
@@ -138,7 +138,7 @@ namespace Planetbase
 			TimeManager.getInstance().setNormalSpeed();
 
 			// Show a message in the log
-			MessageLog.getInstance().addMessage( new Message( StringList.get( "message_solar_flare_now" ), ResourceList.StaticIcons.MessageAlert, 1 ) );
+			MessageLog.getInstance().addMessage( new Message( StringList.get( "message_solar_flare_now" ), ResourceList.StaticIcons.MessageAlert, Message.FlagWarning ) );
 
 			// Play the solar flare ambient sound loop
 			EnvironmentManager.getInstance().refreshAmbientSound();

@@ -14,10 +14,10 @@ namespace Planetbase
         // Public methods
         //--------------------------------------------------------------------------
 
-        public TutorialTaskConnectStructures(ModuleType m1 = null, ModuleType m2 = null)
+        public TutorialTaskConnectStructures(ModuleType moduleType1 = null, ModuleType moduleType2 = null)
         {
-            mModuleType1 = m1;
-            mModuleType2 = m2;
+            mModuleType1 = moduleType1;
+            mModuleType2 = moduleType2;
         }
         public override String getString()
         {
