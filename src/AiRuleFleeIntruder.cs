@@ -9,7 +9,7 @@ namespace Planetbase
         private const float kFleeDistance = 20f;
 
         /// <summary>Distance along the flee direction at which to look for a target node.</summary>
-        private const float kFloodFillRadius = 40f;
+        private const float kFleeTargetDistance = 40f;
 
         /// <summary>Search radius for intruder.</summary>
         private const float kSearchRadius = 10000f;
@@ -37,7 +37,7 @@ namespace Planetbase
                         // east gives the node nearest a point 40 units west. If both positions
                         // coincide, normalizing gives a zero vector and the node nearest the
                         // character itself is used.
-                        NavigationNode fleeStart = NavigationGraph.getInterior().findNearestNode(character.getPosition() + fleeDirection * kFloodFillRadius);
+                        NavigationNode fleeStart = NavigationGraph.getInterior().findNearestNode(character.getPosition() + fleeDirection * kFleeTargetDistance);
                         if (fleeStart != null)
                         {
                             if (goTarget(character, new Target(fleeStart.getPosition(), Location.Interior)))

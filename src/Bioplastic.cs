@@ -12,7 +12,7 @@ namespace Planetbase
 		/// </summary>
 		public Bioplastic()
 		{
-			mStatsColor = new Color32( (byte)185, (byte)253, (byte)5, (byte)255 );
+			mStatsColor = new Color32( 185, 253, 5, 255 );
 			mModel = loadModel();
 			mIcon = loadIcon();
 			mValue = 10;

@@ -373,8 +373,7 @@ namespace Planetbase
 		{
 			if( mResourceContainer != null )
 			{
-				Resource resource = mResourceContainer.extract( resourceType );
-				return resource;
+				return mResourceContainer.extract( resourceType );
 			}
 
 			return null;
@@ -892,8 +891,8 @@ namespace Planetbase
 
 		private void updateSurveyance()
 		{
-			int surveyedContructionCount =  mComponentType.getSurveyedConstructionCount();
-			if( surveyedContructionCount > 0 && isOperational() && anyInteractions() )
+			int surveyedConstructionCount =  mComponentType.getSurveyedConstructionCount();
+			if( surveyedConstructionCount > 0 && isOperational() && anyInteractions() )
 			{
 				if( mSurveyedConstructions == null )
 				{
@@ -902,7 +901,7 @@ namespace Planetbase
 
 				// The component claims unsurveyed constructions up to the type's count and stops
 				// early when none are left. Stopping operation releases every claim.
-				while( mSurveyedConstructions.Count < surveyedContructionCount )
+				while( mSurveyedConstructions.Count < surveyedConstructionCount )
 				{
 					Construction construction = Construction.findUnsurveyed();
 					if( construction != null )
@@ -963,8 +962,8 @@ namespace Planetbase
 		public bool canProduce()
 		{
 			
-			List<ResourceType> RC = mComponentType.getResourceConsumption();		//ResourceConsumption
-			if (RC != null)
+			List<ResourceType> resourceConsumption = mComponentType.getResourceConsumption();
+			if (resourceConsumption != null)
 			{
 				if( mComponentType.hasFlag( FlagNeedSingleIngredient ) )
 				{
@@ -983,9 +982,9 @@ namespace Planetbase
 					
 					int haveIngrSum = 0;
 
-					for (int i = 0,count=RC.Count; i < count; i++)
+					for (int i = 0,count=resourceConsumption.Count; i < count; i++)
 					{
-						var resourceType = RC[i];
+						var resourceType = resourceConsumption[i];
 						
 							// The counts of all accepted ingredient types are summed, so several
 							// different types can together reach the minimum.
@@ -999,9 +998,9 @@ namespace Planetbase
 				}
 				else
 				{
-					for (int i = 0,count=RC.Count; i < count; i++)
+					for (int i = 0,count=resourceConsumption.Count; i < count; i++)
 					{
-						if ( !mResourceContainer.contains( RC[i] ) ) return false;
+						if ( !mResourceContainer.contains( resourceConsumption[i] ) ) return false;
 					}
 					return true;
 				}
@@ -1099,9 +1098,9 @@ namespace Planetbase
 			}
 		}
 
-		private void consumeResources( Recipe recipee )
+		private void consumeResources( Recipe recipe )
 		{
-			ResourceSubtype[] ingredients = recipee.getIngredients();
+			ResourceSubtype[] ingredients = recipe.getIngredients();
 
 			for( int i = 0,count=ingredients.Length; i < count; i++)
 			{
@@ -1125,14 +1124,14 @@ namespace Planetbase
 			var production = mComponentType.getProduction();
 			var resourceConsumption = mComponentType.getResourceConsumption();
 
-			Recipe recipee = findRecipee();
-			if( recipee != null )
+			Recipe recipe = findRecipe();
+			if( recipe != null )
 			{
 				// A recipe whose first ingredient is Unknown places no specific ingredient demand,
 				// so the component type's general consumption list is used instead.
-				if( recipee.getIngredients()[0] != ResourceSubtype.Unknown )
+				if( recipe.getIngredients()[0] != ResourceSubtype.Unknown )
 				{
-					consumeResources( recipee );
+					consumeResources( recipe );
 				}
 				else
 				{
@@ -1141,9 +1140,9 @@ namespace Planetbase
 
 				// One product is made per recipe ingredient, and at least one. A two-ingredient
 				// recipe yields 2 resources, and an empty ingredient array still yields 1.
-				for( int i = 0,count=Mathf.Max(recipee.getIngredients().Length,1); i < count ; i++ )
+				for( int i = 0,count=Mathf.Max(recipe.getIngredients().Length,1); i < count ; i++ )
 				{
-					produceResource( production[0].getResourceType(), recipee.getMeal(), shouldEmbedProduction() );
+					produceResource( production[0].getResourceType(), recipe.getMeal(), shouldEmbedProduction() );
 				}
 			}
 			else
@@ -1181,15 +1180,15 @@ namespace Planetbase
 			}
 		}
 
-		private Recipe findRecipee()
+		private Recipe findRecipe()
 		{
-			List<Recipe> recipees = mComponentType.getRecipes();
+			List<Recipe> recipes = mComponentType.getRecipes();
 
-			if( recipees != null )
+			if( recipes != null )
 			{
-				for( int recipeIndex = 0, recipeCount = recipees.Count; recipeIndex < recipeCount; recipeIndex++ )
+				for( int recipeIndex = 0, recipeCount = recipes.Count; recipeIndex < recipeCount; recipeIndex++ )
 				{
-					Recipe recipe = recipees[recipeIndex];
+					Recipe recipe = recipes[recipeIndex];
 					ResourceSubtype[] ingredients = recipe.getIngredients();
 
 					bool containsAll = true;
@@ -1493,7 +1492,7 @@ namespace Planetbase
 					Transform constructionTransform = mParentConstruction.getTransform();
 					// Only the parent's resource positions within 0.75 of the construction radius
 					// of this component are used. This keeps output near the machine that made it.
-					float leisureRadius = mParentConstruction.getRadius() * 0.75f;
+					float nearbyRadius = mParentConstruction.getRadius() * 0.75f;
 
 					foreach( var resourcePosition in resourcePositions )
 					{
@@ -1502,7 +1501,7 @@ namespace Planetbase
 						Vector3 absoluteResourcePosition = constructionTransform.position + constructionTransform.right * resourcePosition.x + constructionTransform.forward * resourcePosition.y;
 						float distance = (position - absoluteResourcePosition).magnitude;
 
-						if( distance < leisureRadius )
+						if( distance < nearbyRadius )
 						{
 							absoluteResourcePositions.Add( absoluteResourcePosition );
 						}
@@ -1608,14 +1607,14 @@ namespace Planetbase
 			{
 				// A transition point is preferred as the walk target; the anchor is the fallback
 				// when there is none.
-				Transform anchorPoint = getTransitionPoint( mInteractionPointIndex );
+				Transform targetPoint = getTransitionPoint( mInteractionPointIndex );
 
-				if( anchorPoint == null )
+				if( targetPoint == null )
 				{
-					anchorPoint = getAnchorPoint( mInteractionPointIndex );
+					targetPoint = getAnchorPoint( mInteractionPointIndex );
 				}
 				
-				return anchorPoint;
+				return targetPoint;
 			}
 
 			return null;

@@ -56,7 +56,7 @@ namespace Planetbase
 
 		public override float getWidth()
 		{
-			return (float)UnityEngine.Screen.height * 0.85f;
+			return UnityEngine.Screen.height * 0.85f;
 		}
 
 		/// <summary>
@@ -68,13 +68,13 @@ namespace Planetbase
 			GuiLabelItem checkBox = new GuiLabelItem(string.Empty, icon, name);
 			if(!mShowObjects.ContainsKey(statName))
 			{
-				RefBool boolean = new RefBool(false);
+				RefBool showStat = new RefBool(false);
 				// Automatically show chart for vegetables, as it is helpful for the player to know.
 				if(statName == typeof(Vegetables).Name)
 				{
-					boolean.set (true);
+					showStat.set (true);
 				}
-				mShowObjects.Add(statName, boolean);
+				mShowObjects.Add(statName, showStat);
 			}
 
 			checkBox.addCheckbox(mShowObjects[statName], onClick, mShowObjects[statName]);

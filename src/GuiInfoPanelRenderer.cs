@@ -178,11 +178,11 @@ namespace Planetbase
             // Production selection
             if (panel.isAlternativeProduction() && (panel.getPendingResources() == null))
             {
-                var production2 = panel.getProduction();
-                if ((production2 != null) && production2.Count > 1)
+                var productionItems = panel.getProduction();
+                if ((productionItems != null) && productionItems.Count > 1)
                 {
                     y += margin * 0.5f;
-                    renderProductionSelection(x1, y, production2, panel.getComponent());
+                    renderProductionSelection(x1, y, productionItems, panel.getComponent());
                     y += iconSize + margin;
                 }
             }
@@ -280,8 +280,8 @@ namespace Planetbase
             // More than 10 slots shrinks each icon to 4/5: a small icon size of 40 becomes 32.
             int size = (totalSlots <= 10) ? GuiStyles.getIconSizeSmall() : (GuiStyles.getIconSizeSmall() * 4 / 5);
             int count = (resources != null) ? resources.Count : 0;
-            int j = 0;
-            int k = 0;
+            int row = 0;
+            int column = 0;
             for (int i = 0; i < totalSlots; i++)
             {
                 var resource = (i >= count) ? null : resources[i];
@@ -297,14 +297,14 @@ namespace Planetbase
                 {
                     text = hint + ": " + text;
                 }
-                mGuiRenderer.renderIcon(x + k * size, y + j * size, size, icon, text, ResourceList.getInstance().TextureSlot);
-                k++;
+                mGuiRenderer.renderIcon(x + column * size, y + row * size, size, icon, text, ResourceList.getInstance().TextureSlot);
+                column++;
                 // True on the 15th, 30th and later slots, which starts a new row.
                 if (i % ResourceRows == 14f)
                 {
-                    k = 0;
-                    j++;
-                    if (j >= 10)
+                    column = 0;
+                    row++;
+                    if (row >= 10)
                     {
                         break;
                     }

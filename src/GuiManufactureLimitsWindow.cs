@@ -26,7 +26,7 @@ namespace Planetbase
 				{
 					ResourceType resourceType = production[0].getResourceType();
 					resourceTypes.Add(resourceType);
-					mRootItem.addChild(createAmountRow(resourceType.getName(), resourceType.getIcon() as Texture2D, manufactureLimits.getLimit(resourceType), 5, int.MaxValue, manufactureLimits.getLimitEnabled(resourceType)));
+					mRootItem.addChild(createAmountRow(resourceType.getName(), resourceType.getIcon(), manufactureLimits.getLimit(resourceType), 5, int.MaxValue, manufactureLimits.getLimitEnabled(resourceType)));
 				}
 			}
 		}

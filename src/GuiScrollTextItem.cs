@@ -25,9 +25,9 @@ namespace Planetbase
 			return mScrollPosition;
 		}
 
-		public void setScrollPosition(Vector2 scrollPostion)
+		public void setScrollPosition(Vector2 scrollPosition)
 		{
-			mScrollPosition = scrollPostion;
+			mScrollPosition = scrollPosition;
 		}
 
 		/// <summary>

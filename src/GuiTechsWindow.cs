@@ -23,7 +23,7 @@ namespace Planetbase
 		/// </summary>
 		public override float getWidth()
 		{
-			return (float)UnityEngine.Screen.height * 0.75f;
+			return UnityEngine.Screen.height * 0.75f;
 		}
 	}
 }

@@ -25,8 +25,8 @@ namespace Planetbase
 				ComponentType componentType = TypeList<ComponentType, ComponentTypeList>.findPartial(id);
 				if(componentType != null)
 				{
-					string recipies = componentType.getRecipeDescription();
-					mText = mText.Replace("(recipe_list)", recipies);
+					string recipes = componentType.getRecipeDescription();
+					mText = mText.Replace("(recipe_list)", recipes);
 				}
 			}
 			// Folders are searched in array order and the first folder holding the icon wins; if

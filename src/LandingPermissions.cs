@@ -90,8 +90,8 @@ namespace Planetbase
 			// "<ClassName>-percentage"; renaming a class breaks older saves.
 			foreach( Specialization specialization in this.mSpecializationPercentages.Keys )
 			{
-				string name2 = specialization.GetType().Name;
-				Serialization.serializeInt( node, name2 + "-percentage", this.mSpecializationPercentages[specialization].get() );
+				string typeName = specialization.GetType().Name;
+				Serialization.serializeInt( node, typeName + "-percentage", this.mSpecializationPercentages[specialization].get() );
 			}
 		}
 

@@ -50,31 +50,31 @@ namespace Planetbase
 		{
 			string[] firstNames = gender == Human.Gender.Male ? mMaleFirstNames : mFemaleFirstNames;
 
-			string str = string.Empty;
+			string name = string.Empty;
 			if (doctor)
 			{
-				str += "Dr. ";
+				name += "Dr. ";
 			}
 			// 1 in 8 gives "First M. Last", 1 in 8 gives "F.M. Last", and the rest "First Last".
 			int firstNameType = mRandom.Next(0, 8);
 			if (firstNameType == 0)
 			{
-				str += firstNames[mRandom.Next(0, firstNames.Length)] + " ";
-				str += firstNames[mRandom.Next(0, firstNames.Length)][0] + ". ";
+				name += firstNames[mRandom.Next(0, firstNames.Length)] + " ";
+				name += firstNames[mRandom.Next(0, firstNames.Length)][0] + ". ";
 			}
 			else if (firstNameType == 1)
 			{
-				str += firstNames[mRandom.Next(0, firstNames.Length)][0] + ".";
-				str += firstNames[mRandom.Next(0, firstNames.Length)][0] + ". ";
+				name += firstNames[mRandom.Next(0, firstNames.Length)][0] + ".";
+				name += firstNames[mRandom.Next(0, firstNames.Length)][0] + ". ";
 			}
 			else
 			{
-				str += firstNames[mRandom.Next(0, firstNames.Length)] + " ";
+				name += firstNames[mRandom.Next(0, firstNames.Length)] + " ";
 			}
 
-			str += getRandomLastName();
+			name += getRandomLastName();
 
-			return str;
+			return name;
 		}
 
 		private string getRandomLastName()
@@ -106,8 +106,7 @@ namespace Planetbase
 		private string[] loadList(string name)
 		{
 			TextAsset textAsset = (TextAsset)Resources.Load("Text/" + name);
-			string[] ret = textAsset.text.Split(Separators, StringSplitOptions.RemoveEmptyEntries);
-			return ret;
+			return textAsset.text.Split(Separators, StringSplitOptions.RemoveEmptyEntries);
 		}
 	}
 } // namespace Planetbase

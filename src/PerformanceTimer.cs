@@ -61,7 +61,7 @@ namespace Planetbase
 			long lastTime = getLastMillis();
 			// The threshold is compared in whole milliseconds, truncated, so 1.9 ms does not
 			// exceed a threshold of 1.
-			if(lastTime > (int)thresholdMillis)
+			if(lastTime > thresholdMillis)
 			{
 				Debug.LogWarning(context + " is taking " + formatTime(getLastMicros()));
 			}
@@ -72,12 +72,12 @@ namespace Planetbase
 		{
 			if(micros > 1e6)
 			{
-				float seconds = (float)((double)micros * 1e-6);
+				float seconds = (float)(micros * 1e-6);
 				return seconds.ToString("n2") + "s";
 			}
 			else if(micros > 1000.0)
 			{
-				return ((float)micros * 1e-3f).ToString("n2") + "ms";
+				return (micros * 1e-3f).ToString("n2") + "ms";
 			}
 
 			return getLastMicros() + "us";

@@ -73,7 +73,7 @@ namespace Planetbase
 					if ( mFirstUpdate )
 						onStart();
 
-					updatePositon();
+					updatePosition();
 
 					// Update emission rate
 					mTime += timeStep;
@@ -134,14 +134,14 @@ namespace Planetbase
 			if ( timeLeft > 5*60.0f && timeLeft - timeStep <= 5*60.0f &&
 			     Random.value <= Colony.getInstance().getDisasterInterceptionChance() )
 			{
-				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_sandstorm_detected" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), 4 ) );
+				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_sandstorm_detected" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), Message.FlagImportant ) );
 			}
 
 			// Telescope has predicted the sandstorm
 			if ( timeLeft > SandstormTime && timeLeft - timeStep <= SandstormTime &&
 			     Random.value <= Colony.getInstance().getDisasterInterceptionChance() )
 			{
-				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_sandstorm_soon" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), 4 ) );
+				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_sandstorm_soon" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), Message.FlagImportant ) );
 			}
 		}
 
@@ -169,10 +169,10 @@ namespace Planetbase
 			mParticleSystem = mParticles.GetComponent< ParticleSystem >();
 			mParticleSystem.playbackSpeed = TimeManager.getInstance().getReducedTimeScale();
 			mOriginalEmissionRate = mParticleSystem.emissionRate;
-			updatePositon();
+			updatePosition();
 
 			// Show a message in the log
-			MessageLog.getInstance().addMessage( new Message( StringList.get( "message_sandstorm_now" ), ResourceList.StaticIcons.MessageAlert, 1 ) );
+			MessageLog.getInstance().addMessage( new Message( StringList.get( "message_sandstorm_now" ), ResourceList.StaticIcons.MessageAlert, Message.FlagWarning ) );
 
 			// Play the sandstorm ambient sound loop
 			EnvironmentManager.getInstance().refreshAmbientSound();
@@ -200,7 +200,7 @@ namespace Planetbase
 		/// The particles are placed 30 units ahead of the camera at a fixed height of 10, then
 		/// pulled 100 units back along their own forward axis.
 		/// </summary>
-		private void updatePositon()
+		private void updatePosition()
 		{
 			Transform cameraTransform = CameraManager.getInstance().getTransform();
 			Vector3 position = cameraTransform.position + cameraTransform.forward * 30.0f;
