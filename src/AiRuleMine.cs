@@ -47,7 +47,7 @@ namespace Planetbase
                 return true;
             }
 
-            if (Singleton<SolarFlareManager>.getInstance().isSolarFlareInprogress() || Singleton<SandstormManager>.getInstance().isSandstormInprogress())
+            if (Singleton<SolarFlareManager>.getInstance().isSolarFlareInProgress() || Singleton<SandstormManager>.getInstance().isSandstormInProgress())
             {
                 // During a solar flare or sandstorm, work ends after 16.25 seconds.
                 if (mTime > 16.25f)

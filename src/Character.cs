@@ -368,7 +368,7 @@ namespace Planetbase
 			Vector3 goal = lastLeg ? mTarget.getPosition() : mPath.getFirstNode().getPosition();
 			float stopDistance = lastLeg ? mTarget.getRadius() : 0f;
 			float step = mWalkingSpeed * mSpecialization.getSpeedFactor() * timeStep;
-			if (mLocation == Location.Exterior && Singleton<SandstormManager>.getInstance().isSandstormInprogress())
+			if (mLocation == Location.Exterior && Singleton<SandstormManager>.getInstance().isSandstormInProgress())
 			{
 				step *= GameplayConstants.SandstormSpeedFactor;
 			}

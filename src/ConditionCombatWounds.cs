@@ -7,7 +7,7 @@ namespace Planetbase
 	{
 		public ConditionCombatWounds()
 		{
-			mFlags = FlagRequiresTratment | FlagRecoverWhenHealthy;
+			mFlags = FlagRequiresTreatment | FlagRecoverWhenHealthy;
 			mHealthDecayTime = 300.0f;
 			mSeverity = Sign.Severity.Critical;
 		}

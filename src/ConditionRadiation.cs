@@ -7,7 +7,7 @@ namespace Planetbase
 	{
 		public ConditionRadiation()
 		{
-			mFlags = FlagRequiresTratment | FlagRecoverWhenHealthy;
+			mFlags = FlagRequiresTreatment | FlagRecoverWhenHealthy;
 			mHealthDecayTime = 900.0f;
 			mSeverity = Sign.Severity.High;
 		}

@@ -7,7 +7,7 @@ namespace Planetbase
 	{
 		public ConditionTraumaInjuries()
 		{
-			mFlags = FlagRequiresTratment | FlagRecoverWhenHealthy;
+			mFlags = FlagRequiresTreatment | FlagRecoverWhenHealthy;
 			mHealthDecayTime = 600.0f;
 			mSeverity = Sign.Severity.High;
 		}

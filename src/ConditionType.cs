@@ -9,7 +9,7 @@ namespace Planetbase
     public class ConditionType : Localizable
     {
         public const int FlagContagious = 1;
-        public const int FlagRequiresTratment = 2;
+        public const int FlagRequiresTreatment = 2;
         public const int FlagRecoverWhenHealthy = 4;
         protected Sign.Severity mSeverity;
         protected DescriptionItem mDescriptionItem;

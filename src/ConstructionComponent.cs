@@ -1380,7 +1380,7 @@ namespace Planetbase
 		{
 			if( mResourceContainer != null )
 			{
-				return mResourceContainer.getStoragetRatio();
+				return mResourceContainer.getStorageRatio();
 			}
 
 			// Without a container, the ratio reads as full (1), which ranks the component worst in

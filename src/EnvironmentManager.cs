@@ -59,11 +59,11 @@ namespace Planetbase
 			AudioPlayer audioPlayer = Singleton<AudioPlayer>.getInstance();
 			SoundList soundList = SoundList.getInstance();
 			SoundDefinition sound = soundList.Ambient;
-			if (SandstormManager.getInstance().isSandstormInprogress())
+			if (SandstormManager.getInstance().isSandstormInProgress())
 			{
 				sound = soundList.AmbientSandstorm;
 			}
-			else if (SolarFlareManager.getInstance().isSolarFlareInprogress())
+			else if (SolarFlareManager.getInstance().isSolarFlareInProgress())
 			{
 				sound = soundList.AmbientSolarFlare;
 			}

@@ -208,7 +208,7 @@ namespace Planetbase
 		}
 
 		// Vital constructions (oxygen, the water it is made from, airlocks) stay on.
-		public void disableAllNolVitalConstructions()
+		public void disableAllNonVitalConstructions()
 		{
 			foreach( Construction construction in mConstructions )
 			{

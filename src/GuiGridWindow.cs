@@ -114,7 +114,7 @@ namespace Planetbase
 		private void onDisable(object parameter)
 		{
 			Grid largestGrid = Grid.getLargest() ?? (Grid)parameter;
-			largestGrid.disableAllNolVitalConstructions();
+			largestGrid.disableAllNonVitalConstructions();
 		}
 
 		/// <summary>

@@ -13,7 +13,7 @@ namespace Planetbase
         /// <summary>
         /// Slots per row in renderSlots, which wraps after every 15th slot.
         /// </summary>
-        public const float ResourceRows = 15f;
+        public const float ResourceColumns = 15f;
         public GuiInfoPanelRenderer(GuiRenderer guiRenderer)
         {
             mGuiRenderer = guiRenderer;
@@ -300,7 +300,7 @@ namespace Planetbase
                 mGuiRenderer.renderIcon(x + column * size, y + row * size, size, icon, text, ResourceList.getInstance().TextureSlot);
                 column++;
                 // True on the 15th, 30th and later slots, which starts a new row.
-                if (i % ResourceRows == 14f)
+                if (i % ResourceColumns == 14f)
                 {
                     column = 0;
                     row++;

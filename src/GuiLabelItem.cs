@@ -131,7 +131,7 @@ namespace Planetbase
 		#endregion // Multi Click
 
 		#region Flags
-		public const int FlagNobackground = 1;
+		public const int FlagNoBackground = 1;
 		#endregion // Flags
 
 		public void setText(string text)

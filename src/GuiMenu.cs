@@ -67,7 +67,7 @@ namespace Planetbase
             return mColumns;
         }
 
-        public bool isLastlevel()
+        public bool isLastLevel()
         {
             return mLastLevel;
         }

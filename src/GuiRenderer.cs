@@ -380,7 +380,7 @@ namespace Planetbase
 			}
 			else
 			{
-				if (!label.hasFlag(GuiLabelItem.FlagNobackground))
+				if (!label.hasFlag(GuiLabelItem.FlagNoBackground))
 				{
 					GUI.Box(rect, string.Empty, getBoxStyle(FontSize.Normal));
 				}

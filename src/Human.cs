@@ -96,12 +96,12 @@ namespace Planetbase
 			if (mLocation == Location.Exterior)
 			{
 				decayIndicator(CharacterIndicator.Oxygen, timeStep / GameplayConstants.HumanOxygenExteriorDecayTime);
-				if (Singleton<SandstormManager>.getInstance().isSandstormInprogress())
+				if (Singleton<SandstormManager>.getInstance().isSandstormInProgress())
 				{
 					decayIndicator(CharacterIndicator.Health, timeStep / GameplayConstants.SandstormHealthDecayTime);
 					stormHurt = true;
 				}
-				if (Singleton<SolarFlareManager>.getInstance().isSolarFlareInprogress())
+				if (Singleton<SolarFlareManager>.getInstance().isSolarFlareInProgress())
 				{
 					decayIndicator(CharacterIndicator.Health, timeStep / GameplayConstants.SolarFlareHealthDecayTime);
 					stormHurt = true;

@@ -197,7 +197,7 @@ namespace Planetbase
         /// The cell is looked up from the node's current position. If the node was moved by
         /// setPosition into another cell since it was added, the lookup finds a different cell.
         /// </summary>
-        public void removeMode(NavigationNode node)
+        public void removeNode(NavigationNode node)
         {
             node.destroy();
             getCell(getCellIndices(node.getPosition())).remove(node);

@@ -5,9 +5,6 @@ namespace Planetbase
 {
 	public class SandstormManager : Singleton< SandstormManager >
 	{
-		// Constants
-		const float SandstormTime = 120.0f;
-
 		// Particles
 		private GameObject mParticles;
 		private ParticleSystem mParticleSystem;
@@ -131,21 +128,21 @@ namespace Planetbase
 		private void updateDetection( float timeLeft, float timeStep )
 		{
 			// Telescope has detected the sandstorm
-			if ( timeLeft > 5*60.0f && timeLeft - timeStep <= 5*60.0f &&
+			if ( timeLeft > GameplayConstants.DisasterWarningTime1 && timeLeft - timeStep <= GameplayConstants.DisasterWarningTime1 &&
 			     Random.value <= Colony.getInstance().getDisasterInterceptionChance() )
 			{
 				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_sandstorm_detected" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), Message.FlagImportant ) );
 			}
 
 			// Telescope has predicted the sandstorm
-			if ( timeLeft > SandstormTime && timeLeft - timeStep <= SandstormTime &&
+			if ( timeLeft > GameplayConstants.DisasterWarningTime2 && timeLeft - timeStep <= GameplayConstants.DisasterWarningTime2 &&
 			     Random.value <= Colony.getInstance().getDisasterInterceptionChance() )
 			{
 				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_sandstorm_soon" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), Message.FlagImportant ) );
 			}
 		}
 
-		public bool isSandstormInprogress()
+		public bool isSandstormInProgress()
 		{
 			return mSandstormInProgress;
 		}

@@ -229,19 +229,19 @@ namespace Planetbase
 
 		public static string getQuicksavePath()
 		{
-			return getPrestsavePath( "quick" );
+			return getPresetsavePath( "quick" );
 		}
 
 		public static string getAutosavePath()
 		{
-			return getPrestsavePath( "auto" );
+			return getPresetsavePath( "auto" );
 		}
 
 		/// <summary>
 		/// Rotates through three slots (prefix1..prefix3): the first missing slot is used,
 		/// otherwise the one with the oldest write time is overwritten.
 		/// </summary>
-		public static string getPrestsavePath( string prefix )
+		public static string getPresetsavePath( string prefix )
 		{
 			// Find the oldest preset save to overwrite.
 			string path = getPresetsavePath( prefix, 1 );

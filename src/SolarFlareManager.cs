@@ -5,9 +5,6 @@ namespace Planetbase
 {
 	public class SolarFlareManager : Singleton< SolarFlareManager >
 	{
-		// Constants
-		const float FlareTime = 120.0f;
-
 		// Intensity
 		private float mIntensity;
 		private bool mFirstUpdate;
@@ -89,7 +86,7 @@ namespace Planetbase
 					// Once overdue, the flare waits until the time of day is below 0.25 and no
 					// sandstorm is running, so the two disasters never start together. Meanwhile
 					// the countdown keeps going further negative.
-					if ( mTimeToNextSolarFlare < 0.0f && EnvironmentManager.getInstance().getTimeOfDay() < 0.25f && !SandstormManager.getInstance().isSandstormInprogress() )
+					if ( mTimeToNextSolarFlare < 0.0f && EnvironmentManager.getInstance().getTimeOfDay() < 0.25f && !SandstormManager.getInstance().isSandstormInProgress() )
 					{
 						triggerSolarFlare();
 
@@ -111,14 +108,14 @@ namespace Planetbase
 			}
 
 			// Telescope has predicted the solar flare
-			if ( timeLeft > FlareTime && timeLeft - timeStep <= FlareTime &&
+			if ( timeLeft > GameplayConstants.DisasterWarningTime2 && timeLeft - timeStep <= GameplayConstants.DisasterWarningTime2 &&
 			     Random.value <= Colony.getInstance().getDisasterInterceptionChance() )
 			{
 				MessageLog.getInstance().addMessage( new Message( StringList.get( "message_solar_flare_soon" ), TypeList< ModuleType, ModuleTypeList >.find< ModuleTypeTelescope >().getIcon(), Message.FlagImportant ) );
 			}
 		}
 
-		public bool isSolarFlareInprogress()
+		public bool isSolarFlareInProgress()
 		{
 			return mSolarFlareInProgress;
 		}

@@ -200,7 +200,7 @@ namespace Planetbase.Tests
 			Game.click("OK");
 			Game.click("Continue");
 
-			Assert.True(SandstormManager.getInstance().isSandstormInprogress());
+			Assert.True(SandstormManager.getInstance().isSandstormInProgress());
 			Assert.True(SandstormManager.getInstance().getIntensity() > 0.0f);
 			Assert.NotNull(DrawRecord.find(StringList.get("message_sandstorm_now")));
 		}

@@ -270,13 +270,13 @@ namespace Planetbase.Tests
 			SandstormManager sandstormManager = Singleton<SandstormManager>.getInstance();
 			SolarFlareManager solarFlareManager = Singleton<SolarFlareManager>.getInstance();
 
-			Assert.False(Game.runColonyUntil(() => sandstormManager.isSandstormInprogress(), 4.0f * 60.0f - 5.0f));
-			Assert.True(Game.runColonyUntil(() => sandstormManager.isSandstormInprogress(), 4.0f * 60.0f + 10.0f));
+			Assert.False(Game.runColonyUntil(() => sandstormManager.isSandstormInProgress(), 4.0f * 60.0f - 5.0f));
+			Assert.True(Game.runColonyUntil(() => sandstormManager.isSandstormInProgress(), 4.0f * 60.0f + 10.0f));
 			Assert.Equal(1.0f, Time.timeScale);
 			Assert.True(hasMessage("Sandstorm!"));
 			Assert.True(GameObject.all.Exists(o => o.name.Contains("Sandstorm")));
 
-			Assert.True(Game.runColonyUntil(() => solarFlareManager.isSolarFlareInprogress(), 24.0f * 60.0f));
+			Assert.True(Game.runColonyUntil(() => solarFlareManager.isSolarFlareInProgress(), 24.0f * 60.0f));
 			Assert.Equal(1.0f, Time.timeScale);
 			Assert.True(hasMessage("Solar flare!"));
 		}
