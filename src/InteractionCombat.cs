@@ -193,7 +193,7 @@ namespace Planetbase
 					// Fighters take less damage from being shot.
 					float damageFactor = !characterB.getSpecialization().hasFlag(Specialization.FlagSecurity) ? 1.0f : 0.8f;
 
-					// Apply a random amount of damage scaled by the time step and damageFactor.
+					// Apply a random amount of damage scaled by the time step and the damage factor.
 					characterB.setCondition(TypeList<ConditionType, ConditionTypeList>.find<ConditionCombatWounds>());
 					if(characterB.decayIndicator(CharacterIndicator.Health, UnityEngine.Random.Range(timeStep * 0.1f, timeStep * 0.2f) * damageFactor))
 					{

@@ -152,8 +152,8 @@ namespace Planetbase
         }
 
         /// <summary>
-        /// Only node1 gets the link. unlink on such a pair logs a warning for the missing back-link on
-        /// node2.
+        /// Only node1 gets the link. unlink on such a pair logs a warning for the missing back-link
+        /// on node2.
         /// </summary>
         public static void linkOneWay(NavigationNode node1, NavigationNode node2)
         {
